@@ -193,7 +193,7 @@ namespace QuataLia.PackageCore
         /// </summary>
         /// <param name="random">种子随机数</param>
         /// <returns>密码数组</returns>
-        private byte[] GetPasswordArray(uint random)
+        internal byte[] GetPasswordArray(uint random)
         {
             List<byte> byteList = new List<byte>();
             byte[] passwordBytes = new byte[12];

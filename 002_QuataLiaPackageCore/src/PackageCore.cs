@@ -26,7 +26,7 @@ namespace QuataLia.PackageCore
                 return string.Empty;
             }
 
-            tmpIdx = fullPath.LastIndexOf("\\");
+            tmpIdx = fullPath.LastIndexOfAny(new char[] { '\\', '/' });
             if (tmpIdx < 0 || tmpIdx + 1 > fullPath.Length)
             {
                 return string.Empty;
