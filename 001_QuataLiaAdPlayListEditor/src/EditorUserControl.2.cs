@@ -12,7 +12,6 @@ using QuataLia.Utilities;
 using DevExpress.XtraGrid;
 using DevExpress.Utils;
 using QuataLia.AdPlayListEditor.Properties;
-using QuataLia.AdPlayListEditor.Controls;
 
 namespace QuataLia.AdPlayListEditor
 {

@@ -9,7 +9,6 @@ using System.Reflection;
 using System.Resources;
 using System.Text;
 using System.Windows.Forms;
-using AxWMPLib;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
@@ -18,7 +17,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
 using QuataLia.PackageCore;
 using QuataLia.Utilities;
-using WMPLib;
 
 namespace QuataLia.AdPlayListEditor
 {

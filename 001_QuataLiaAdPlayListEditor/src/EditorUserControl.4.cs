@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using QuataLia.PackageCore;
 using QuataLia.Utilities;
 using OpenCvSharp;
-using WMPLib;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Registrator;
@@ -862,7 +861,7 @@ namespace QuataLia.AdPlayListEditor
                             case "Split1 VID(L)+PIC(R)+BOT":
                                 m_SelectScreenScale = 1;
                                 break;
-                            case "分割１ VID(L)+PIC(R)+BOT":
+                            case "分割1 VID(L)+PIC(R)+BOT":
                                 m_SelectScreenScale = 1;
                                 break;
                             case "分屏2 VID(R)+PIC(L)+BOT":

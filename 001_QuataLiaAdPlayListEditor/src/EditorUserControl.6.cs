@@ -779,7 +779,7 @@ namespace QuataLia.AdPlayListEditor
         private void browseScrollingTextButton_Click(object sender, EventArgs e)
         {
             string[] filenames;
-            filenames = Utilities.Utilities.OpenFileDialog("TEXT File(*.txt)|*.txt", false, "EditorUserControl.LastBrowseScrollingTextFolder");
+            filenames = Utilities.OpenFileDialog("TEXT File(*.txt)|*.txt", false, "EditorUserControl.LastBrowseScrollingTextFolder");
             if (filenames != null)
             {
                 scrollingTextPathTextBox.Text = filenames[0];

@@ -9,12 +9,8 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Base;
-using AxWMPLib;
 using OpenCvSharp;
 using QuataLia.Utilities;
-using QuataLia.AdPlayer;
-using QuataLia.Common;
-using QuataLia.PlayerControl;
 using QuataLia; 
 
 namespace QuataLia.AdPlayListEditor

@@ -33,6 +33,14 @@ namespace QuataLia.AdPlayListEditor
         private const int MAX_TOP_MEDIA_ITEM = 1;
         private const int MAX_BOT_MEDIA_ITEM = 1;
         private FrmProgress frmProgress;
+        /// <summary>
+        /// 每个节目单的视频总播放时间
+        /// </summary>
+        private List<Sidtime> eachTime = new List<Sidtime>();
+        /// <summary>
+        /// 保存提示之后是否可以继续：选“是”而没有保存时为false
+        /// </summary>
+        private bool confirmSave = true;
         private DataSet m_DataSet;
         /// <summary>
         /// This field is static, so all editor instances share one value.

@@ -73,6 +73,7 @@ namespace QuataLia.AdPlayListEditor
 			// This must be attached before MainForm is created, because the form's libraries are
 			// resolved from embedded resources rather than from disk.
 			AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomain_AssemblyResolve);
+			Application.ApplicationExit += new EventHandler(Application_ApplicationExit);
 
 			// This blocks until the main form closes, so the code below runs only after the UI has
 			// ended.

@@ -163,6 +163,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
+        public bool Focus()
+        {
+            return m_Grid != null && m_Grid.Focus();
+        }
+
         public void BeginUpdate()
         {
             m_UpdateCount++;

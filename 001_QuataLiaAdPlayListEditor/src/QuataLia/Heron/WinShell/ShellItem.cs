@@ -1,0 +1,31 @@
+namespace QuataLia.Heron.WinShell
+{
+    /// <summary>
+    /// 文件浏览器中的一项（文件夹或文件）
+    /// </summary>
+    internal class ShellItem
+    {
+        private string m_Path;
+
+        internal ShellItem(string path)
+        {
+            m_Path = path;
+        }
+
+        internal string Path
+        {
+            get { return m_Path; }
+        }
+    }
+
+    /// <summary>
+    /// Shell 项的更新类型
+    /// </summary>
+    internal enum ShellItemUpdateType
+    {
+        Created,
+        Renamed,
+        Updated,
+        Deleted
+    }
+}
