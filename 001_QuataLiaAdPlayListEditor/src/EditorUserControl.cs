@@ -210,16 +210,14 @@ namespace QuataLia.AdPlayListEditor
             sItem.is_topEnabled = false;
             sItem.is_botEnabled = false;
 
-            // The handlers come off before Clear and go back on after it, so removing the old tabs
-            // never runs the tab Selecting or SelectedIndexChanged handlers on a half-built tab
-            // set.
+            // The handlers come off before Clear and go back on once the new tabs and their grids
+            // exist, so removing the old tabs or adding the new ones never runs the tab Selecting
+            // or SelectedIndexChanged handlers on a half-built tab set.
             mediaTabControl.Selecting -= mediaTabControl_Selecting;
             mediaTabControl.SelectedIndexChanged -= mediaTabControl_SelectedIndexChanged;
             // The tabs and the grids inside them are rebuilt on every call, so any grid rows shown
             // before are gone until the caller loads them again.
             mediaTabControl.TabPages.Clear();
-            mediaTabControl.Selecting += mediaTabControl_Selecting;
-            mediaTabControl.SelectedIndexChanged += mediaTabControl_SelectedIndexChanged;
 
             // Modes "100", "101", "102", "201" and "202" are built in here. Any other mode is read
             // from XmlData\<mode>.Xml under the startup folder.
@@ -355,6 +353,8 @@ namespace QuataLia.AdPlayListEditor
             {
                 AddGridControl(tp);
             }    
+            mediaTabControl.Selecting += mediaTabControl_Selecting;
+            mediaTabControl.SelectedIndexChanged += mediaTabControl_SelectedIndexChanged;
 
 
         }
