@@ -122,7 +122,7 @@ namespace QuataLia.AdPlayListEditor
 
                             if (!allLoaded) continue;
 
-                            foreach (XmlNode areaNode in gpldoc.SelectNodes("/TorranoPoster/Programme/AreaList"))
+                            foreach (XmlNode areaNode in gpldoc.SelectNodes("/SignwayPoster/Programme/AreaList"))
                             {
                                 foreach (XmlNode resNode in areaNode.SelectNodes("Resource"))
                                     resourceCount++;
@@ -165,7 +165,7 @@ namespace QuataLia.AdPlayListEditor
 
                                 if (allLoaded)
                                 {
-                                    XmlNode screenTypeNode = gpldoc.SelectSingleNode("/TorranoPoster/Programme/ScreenType");
+                                    XmlNode screenTypeNode = gpldoc.SelectSingleNode("/SignwayPoster/Programme/ScreenType");
                                     // A .pls file without ScreenType keeps whatever mode the
                                     // ScheduleItem constructor set. Each attribute read here
                                     // throws if that attribute is absent.
@@ -204,7 +204,7 @@ namespace QuataLia.AdPlayListEditor
                                     }
 
 
-                                    foreach (XmlNode areaNode in gpldoc.SelectNodes("/TorranoPoster/Programme/AreaList"))
+                                    foreach (XmlNode areaNode in gpldoc.SelectNodes("/SignwayPoster/Programme/AreaList"))
                                     {
                                         // Only the video and image1..3 areas get a grid table.
                                         // Matching is case-insensitive. A scrolltext area is read

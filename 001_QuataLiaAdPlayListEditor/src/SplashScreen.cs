@@ -13,6 +13,7 @@ namespace QuataLia.AdPlayListEditor
         private static volatile string m_Status = string.Empty;
         private static volatile bool m_CloseRequested;
         private static Thread m_Thread;
+        private static SplashScreen m_Splash;
 
         private Label statusLabel;
         private System.Windows.Forms.Timer updateTimer;
@@ -54,22 +55,23 @@ namespace QuataLia.AdPlayListEditor
 
         internal static void ShowSplashScreen()
         {
-            if (m_Thread != null)
+            if (m_Thread != null || m_Splash != null)
             {
                 return;
             }
-            ManualResetEvent shown = new ManualResetEvent(false);
-            m_Thread = new Thread(delegate ()
+            // Mono的Windows Forms把所有异步完成消息都交给第一个创建控件的线程上的一个控件；
+            // 启动画面的线程结束后这些消息就不再被处理，所以在Mono上启动画面留在调用线程上
+            if (Type.GetType("Mono.Runtime") != null)
             {
-                SplashScreen splash = new SplashScreen();
-                splash.Shown += delegate { shown.Set(); };
-                Application.Run(splash);
-            });
+                m_Splash = new SplashScreen();
+                m_Splash.Show();
+                m_Splash.Refresh();
+                return;
+            }
+            m_Thread = new Thread(delegate () { Application.Run(new SplashScreen()); });
             m_Thread.IsBackground = true;
             m_Thread.SetApartmentState(ApartmentState.STA);
             m_Thread.Start();
-            // 窗口系统先在启动画面的线程上初始化完，主线程再创建窗口
-            shown.WaitOne(5000);
         }
 
         /// <summary>

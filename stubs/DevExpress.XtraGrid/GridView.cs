@@ -22,6 +22,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridView : BaseView
     {
+        private static readonly Bitmap NoPicture = new Bitmap(1, 1);
         private DataGridView m_Grid;
         private int m_LastRowCount;
         private int m_UpdateCount;
@@ -349,6 +350,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
+            // A picture cell without a picture shows nothing (NullText is not drawn).
+            if (e.Value is DBNull && m_Grid.Columns[e.ColumnIndex] is DataGridViewImageColumn)
+            {
+                e.Value = NoPicture;
+                e.FormattingApplied = true;
+            }
             if (CustomDrawCell == null || e.RowIndex < 0)
             {
                 return;

@@ -57,7 +57,7 @@ namespace QuataLia.Tests
         {
             DataRow row = table.NewRow();
             row["sequenceNumber"] = table.Rows.Count + 1;
-            row["imageFile"] = Utilities.GetFileName(path);
+            row["imageFile"] = PackageCore.Utilities.GetFileName(path);
             row["imageFileFull"] = path;
             row["intervalTime"] = time;
             row["transferMode"] = mode;
@@ -94,7 +94,7 @@ namespace QuataLia.Tests
             CompressAdPlayListPackage2 compress = new CompressAdPlayListPackage2(
                 gpl, new List<ScheduleItem> { first, second }, media);
             Assert.True(compress.DoCompress(Worker(), new DoWorkEventArgs(null)));
-            Assert.Equal(PackageType.GPL, Utilities.ValidatePackage(gpl));
+            Assert.Equal(PackageType.GPL, PackageCore.Utilities.ValidatePackage(gpl));
 
             string output = m_Folder + "out/";
             ExtractPackage extract = new ExtractPackage();
@@ -144,7 +144,7 @@ namespace QuataLia.Tests
             string notPackage = MakeFile("plain.gpl", 400);
             Assert.False(new ExtractPackage().DoExtract(Worker(), new DoWorkEventArgs(notPackage + "|" + m_Folder + "x/")));
             Assert.False(new ExtractPackage().DoExtract(Worker(), new DoWorkEventArgs(m_Folder + "missing.gpl|" + m_Folder)));
-            Assert.Equal(PackageType.Unknown, Utilities.ValidatePackage(notPackage));
+            Assert.Equal(PackageType.Unknown, PackageCore.Utilities.ValidatePackage(notPackage));
         }
 
         [Fact]
@@ -156,7 +156,7 @@ namespace QuataLia.Tests
             string cfg = m_Folder + "ADPSysSet.CFG";
             MediaCard card = new MediaCard(new List<ScheduleItem>(), false);
             Assert.True(card.SaveSystemConfig(xml, cfg));
-            Assert.Equal(PackageType.CFG, Utilities.ValidatePackage(cfg));
+            Assert.Equal(PackageType.CFG, PackageCore.Utilities.ValidatePackage(cfg));
             Assert.DoesNotContain("Volume", File.ReadAllText(cfg));
 
             string loaded = Application.StartupPath + "\\buffer\\iSysPara.xml";
@@ -172,7 +172,7 @@ namespace QuataLia.Tests
             List<string> files = new List<string> { MakeFile("a.cfg", 10), MakeFile("b.txt", 1025) };
             string gpl = m_Folder + "new.gpl";
             new AdPlayListCard3().GetNewGpl(gpl, files);
-            Assert.Equal(PackageType.GPL, Utilities.ValidatePackage(gpl));
+            Assert.Equal(PackageType.GPL, PackageCore.Utilities.ValidatePackage(gpl));
 
             byte[] bytes = File.ReadAllBytes(gpl);
             byte[] head = new byte[FileHeader.SIZE];
@@ -183,7 +183,7 @@ namespace QuataLia.Tests
             Assert.Equal((uint)bytes.Length, header.FileSize);
             // header, two table entries, "a.cfg\0b.txt\0" padded to 4
             Assert.Equal((uint)(FileHeader.SIZE + 2 * 32 + 12), header.DataOffset);
-            Assert.NotEqual("00000000000000000000000000000000", Utilities.GetPackageSignature(gpl));
+            Assert.NotEqual("00000000000000000000000000000000", PackageCore.Utilities.GetPackageSignature(gpl));
 
             Assert.Null(FileHeader.FromByteArray(new byte[FileHeader.SIZE]));
             Assert.Null(FileHeader.FromByteArray(new byte[10]));
@@ -209,8 +209,8 @@ namespace QuataLia.Tests
         [Fact]
         public void GetFileNameSplitsBothSeparators()
         {
-            Assert.Equal("a.jpg", Utilities.GetFileName(@"C:\media\a.jpg"));
-            Assert.Equal("a.jpg", Utilities.GetFileName("/home/u/media/a.jpg"));
+            Assert.Equal("a.jpg", PackageCore.Utilities.GetFileName(@"C:\media\a.jpg"));
+            Assert.Equal("a.jpg", PackageCore.Utilities.GetFileName("/home/u/media/a.jpg"));
         }
     }
 }

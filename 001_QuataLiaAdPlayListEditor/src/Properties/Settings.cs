@@ -14,6 +14,18 @@ namespace QuataLia.AdPlayListEditor.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// 保存前把每个设置赋值一次：Mono的设置文件会写出全部设置，而仍是默认值的设置会被写成空值
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+            {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("en-US")]
         public string Language

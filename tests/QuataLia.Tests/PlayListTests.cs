@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using QuataLia.AdPlayListEditor;
+using QuataLia.PackageCore;
+using Xunit;
+
+namespace QuataLia.Tests
+{
+    public class PlayListTests : IDisposable
+    {
+        internal static readonly string Folder = Path.Combine(Path.GetTempPath(), "quatalia-media") + "/";
+
+        public PlayListTests()
+        {
+            Directory.CreateDirectory(Folder);
+        }
+
+        public void Dispose()
+        {
+        }
+
+        internal static string Picture(string name, int width, int height, Color color)
+        {
+            string path = Folder + name;
+            using (Bitmap bitmap = new Bitmap(width, height))
+            {
+                using (Graphics g = Graphics.FromImage(bitmap))
+                {
+                    g.Clear(color);
+                }
+                bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
+            return path;
+        }
+
+        /// <summary>New through the main window's action, answering the orientation dialog.</summary>
+        internal static void NewPlayList(EditorUserControl editor)
+        {
+            EditorHost.Answer<ScreenResolutionForm>(f => f.AcceptButton.PerformClick());
+            editor.DoAction(MainAction.New);
+        }
+
+        private static void AddSchedule(EditorUserControl editor, DateTime begin, DateTime end, int modeTag)
+        {
+            EditorHost.Answer<ScheduleEditForm>(f =>
+            {
+                EditorHost.Field<CheckBox>(f, "dateCheckBox").Checked = true;
+                EditorHost.Field<DateTimePicker>(f, "beginDatePicker").Value = begin;
+                EditorHost.Field<DateTimePicker>(f, "endDatePicker").Value = end;
+                foreach (Control control in EditorHost.Field<Panel>(f, "panel1").Controls)
+                {
+                    if (control is PictureBox && Convert.ToInt32(control.Tag) == modeTag)
+                    {
+                        EditorHost.Call(f, "Mode_Click", control, EventArgs.Empty);
+                    }
+                }
+                EditorHost.Click(f, "okButton");
+            });
+            EditorHost.Call(editor, "addScheduleButton_Click", editor, EventArgs.Empty);
+        }
+
+        private static List<string> Files(DataSet data, string table)
+        {
+            List<string> files = new List<string>();
+            if (data.Tables.Contains(table))
+            {
+                foreach (DataRow row in data.Tables[table].Rows)
+                {
+                    files.Add(row["imageFile"] + "|" + row["intervalTime"] + "|" + row["transferMode"]);
+                }
+            }
+            return files;
+        }
+
+        [Fact]
+        public void PlayListSavedAndOpenedComesBackAsItWas()
+        {
+            string photo = Picture("photo.jpg", 320, 200, Color.Red);
+            string banner = Picture("banner.png", 200, 100, Color.Blue);
+            string gpl = Folder + "two.gpl";
+            File.Delete(gpl);
+
+            EditorHost.Run(() =>
+            {
+                EditorUserControl editor = EditorHost.Editor;
+                NewPlayList(editor);
+                editor.AppendMedia(photo);
+
+                AddSchedule(editor, new DateTime(2027, 5, 1), new DateTime(2027, 5, 31), 2);
+                TabControl tabs = EditorHost.Field<TabControl>(editor, "mediaTabControl");
+                Assert.Equal(new[] { "VID", "PIC", "BOT" }, Array.ConvertAll(new[] { 0, 1, 2 }, i => tabs.TabPages[i].Text.Substring(0, 3)));
+                editor.AppendMedia(photo);
+                tabs.SelectedIndex = 1;
+                editor.AppendMedia(banner);
+
+                EditorHost.Call(editor, "SavePlayList", gpl);
+                Assert.Equal(PackageType.GPL, PackageCore.Utilities.ValidatePackage(gpl));
+
+                EditorHost.Call(editor, "LoadPlayList", gpl);
+                ListView list = EditorHost.Field<ListView>(editor, "scheduleListView");
+                DataSet data = EditorHost.Field<DataSet>(editor, "m_DataSet");
+                Assert.Equal(2, list.Items.Count);
+                ScheduleItem first = (ScheduleItem)list.Items[0].Tag;
+                ScheduleItem second = (ScheduleItem)list.Items[1].Tag;
+                if (first.ScreenMode != "100")
+                {
+                    ScheduleItem swap = first;
+                    first = second;
+                    second = swap;
+                }
+                Assert.Equal("100", first.ScreenMode);
+                Assert.Equal("101", second.ScreenMode);
+                Assert.Equal("2027-05-01 -> 2027-05-31", second.DateString);
+                Assert.Contains(MainForm.GetString("EditorUserControl.ScreenMode_101"),
+                    new[] { list.Items[0].SubItems[2].Text, list.Items[1].SubItems[2].Text });
+                Assert.Equal(new[] { "photo.jpg|00:00:10|0" }, Files(data, first.Id + "_vidGridControl"));
+                Assert.Equal(new[] { "photo.jpg|00:00:10|0" }, Files(data, second.Id + "_vidGridControl"));
+                Assert.Equal(new[] { "banner.png|00:00:10|0" }, Files(data, second.Id + "_img1GridControl"));
+            });
+        }
+
+        [Fact]
+        public void ScheduleEndingBeforeItStartsIsRefused()
+        {
+            EditorHost.Run(() =>
+            {
+                ScheduleItem item = new ScheduleItem(true, false, new DateTime(2027, 6, 10), new DateTime(2027, 6, 1));
+                item.CheckDate = true;
+                Assert.Equal("> " + MainForm.GetString("EditorUserControl.Begin2End"),
+                    EditorHost.Editor.ValidateScheduleItem(item, false, string.Empty));
+                item.EndDateTime = new DateTime(2027, 6, 10);
+                Assert.Equal(string.Empty, EditorHost.Editor.ValidateScheduleItem(item, false, string.Empty));
+            });
+        }
+    }
+}
