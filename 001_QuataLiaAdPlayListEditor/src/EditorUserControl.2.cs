@@ -397,6 +397,7 @@ namespace QuataLia.AdPlayListEditor
         /// </summary>
         bool ConfirmSavePlayList()
         {
+            confirmSave = true;
             string name = string.Empty;
             if (titleButton.Tag != null)
             {
@@ -503,6 +504,7 @@ namespace QuataLia.AdPlayListEditor
             }
             if (string.IsNullOrEmpty(filePath))
             {
+                confirmSave = false;
                 return;
             }
             // Any existing file at the chosen path is deleted before the package is written.
