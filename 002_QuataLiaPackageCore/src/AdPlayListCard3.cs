@@ -645,7 +645,7 @@ namespace QuataLia.PackageCore
                                     foreach (string single in Directory.GetFiles(dir))
                                     {
                                         // get file name for each frame
-                                        int indexTmp = single.LastIndexOf(@"\");
+                                        int indexTmp = single.LastIndexOfAny(new char[] { '\\', '/' });
                                         String nameTmp = single.Substring(indexTmp + 1);
                                         if (nameTmp == "PlayList.SCH")
                                         {
@@ -796,7 +796,7 @@ namespace QuataLia.PackageCore
                                     foreach (string single in Directory.GetFiles(dir))
                                     {
                                         string nameTmp = "PlayList.SCH";
-                                        int indexTmp = file.LastIndexOf(@"\");
+                                        int indexTmp = file.LastIndexOfAny(new char[] { '\\', '/' });
                                         String sSingle = single.Substring(indexTmp + 1);
                                         if (sSingle == nameTmp)
                                         {

@@ -823,7 +823,7 @@ namespace QuataLia.PackageCore
                                     passwordIndex = 0;
                                 }
                             }
-                            writer.Write(Encoding.Default.GetString(buffer));
+                            writer.Write(new StreamReader(new MemoryStream(buffer), Encoding.Default).ReadToEnd());
                             cacheOffset += cacheSize;
                             writer.Close();
                         }

@@ -60,13 +60,19 @@ namespace QuataLia.Tests
         /// <summary>Once a TForm is open, answers it with answer (on the UI thread).</summary>
         internal static void Answer<TForm>(Action<TForm> answer) where TForm : Form
         {
+            Answer<TForm>(typeof(TForm).Name, answer);
+        }
+
+        /// <summary>The same for a form known by its type's name (the message box).</summary>
+        internal static void Answer<TForm>(string typeName, Action<TForm> answer) where TForm : Form
+        {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 50;
             timer.Tick += delegate
             {
                 foreach (Form form in Application.OpenForms)
                 {
-                    if (form is TForm && form.Visible)
+                    if (form is TForm && form.GetType().Name == typeName && form.Visible)
                     {
                         timer.Stop();
                         timer.Dispose();

@@ -40,11 +40,16 @@ namespace QuataLia.Tests
         /// <summary>New through the main window's action, answering the orientation dialog.</summary>
         internal static void NewPlayList(EditorUserControl editor)
         {
+            if (EditorHost.Field<object>(editor, "m_Status").ToString() == "Modified")
+            {
+                // The save prompt is answered No.
+                EditorHost.Answer<Form>("MessageBoxForm", f => f.DialogResult = DialogResult.No);
+            }
             EditorHost.Answer<ScreenResolutionForm>(f => f.AcceptButton.PerformClick());
             editor.DoAction(MainAction.New);
         }
 
-        private static void AddSchedule(EditorUserControl editor, DateTime begin, DateTime end, int modeTag)
+        internal static void AddSchedule(EditorUserControl editor, DateTime begin, DateTime end, int modeTag)
         {
             EditorHost.Answer<ScheduleEditForm>(f =>
             {

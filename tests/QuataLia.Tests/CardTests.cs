@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using QuataLia.AdPlayListEditor;
+using QuataLia.PackageCore;
+using Xunit;
+
+namespace QuataLia.Tests
+{
+    public class CardTests
+    {
+        private static readonly string Buffer = Application.StartupPath + "/buffer/";
+
+        [Fact]
+        public void PlayerSettingsLoadBackAsSaved()
+        {
+            EditorHost.Run(() =>
+            {
+                EditorHost.Answer<SystemConfigForm>(f =>
+                {
+                    EditorHost.Field<ComboBox>(f, "clockDisplayComboBox").SelectedIndex = 3;
+                    SystemConfigUserControl common = EditorHost.Field<SystemConfigUserControl>(f, "commonSystemConfig");
+                    common.TimerMode = 2;
+                    GridIBindingListItem timer = common.TimerConfigData[1];
+                    timer.IsChecked = true;
+                    timer.OnTime = DateTime.Today.AddHours(8.25);
+                    timer.OffTime = DateTime.Today.AddHours(22.5);
+                    EditorHost.Click(f, "okButton");
+                });
+                EditorHost.Call(EditorHost.Editor, "playerSettingsToolStripButton_Click", EditorHost.Editor, EventArgs.Empty);
+            });
+            foreach (string file in new[] { "iSysPara.cfg", "TIME.cfg", "CLIENTVIEW.cfg", "ADPSysSet.CFG", "../config/ADPSysSet.CFG" })
+            {
+                Assert.True(File.Exists(Buffer + file), file);
+            }
+            Assert.Contains("<startTime>08:15</startTime>", File.ReadAllText(Buffer + "TIME.cfg"));
+
+            // As after a restart: the buffer's XML is gone and a new form reads ADPSysSet.CFG.
+            File.Delete(Buffer + "iSysPara.xml");
+            int clock = -1;
+            GridIBindingListItem loaded = null;
+            int mode = -1;
+            EditorHost.Run(() =>
+            {
+                typeof(EditorUserControl).GetField("m_SystemConfigForm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .SetValue(EditorHost.Editor, null);
+                EditorHost.Answer<SystemConfigForm>(f =>
+                {
+                    clock = EditorHost.Field<ComboBox>(f, "clockDisplayComboBox").SelectedIndex;
+                    SystemConfigUserControl common = EditorHost.Field<SystemConfigUserControl>(f, "commonSystemConfig");
+                    mode = common.TimerMode;
+                    loaded = common.TimerConfigData[1];
+                    EditorHost.Click(f, "cancelButton");
+                });
+                EditorHost.Call(EditorHost.Editor, "playerSettingsToolStripButton_Click", EditorHost.Editor, EventArgs.Empty);
+            });
+            Assert.Equal(3, clock);
+            Assert.Equal(2, mode);
+            Assert.True(loaded.IsChecked);
+            Assert.Equal("08:15 22:30", loaded.OnTime.ToString("HH:mm") + " " + loaded.OffTime.ToString("HH:mm"));
+        }
+
+        /// <summary>
+        /// The root drive stands in for the card; MONO_IOMAP may put MEDIA into an existing
+        /// /media, so both are looked at and cleaned the way the card code names them.
+        /// </summary>
+        [Fact]
+        public void CardForX86HoldsTheEncryptedPlayListAndTheMedia()
+        {
+            string photo = PlayListTests.Picture("card.jpg", 80, 60, Color.Purple);
+            string message = null;
+            try
+            {
+                EditorHost.Run(() =>
+                {
+                    EditorUserControl editor = EditorHost.Editor;
+                    PlayListTests.NewPlayList(editor);
+                    editor.AppendMedia(photo);
+                    EditorHost.Answer<CreateCardForm>(f =>
+                    {
+                        CheckedListBox disks = EditorHost.Field<CheckedListBox>(f, "diskCheckedListBox");
+                        disks.SetItemChecked(disks.Items.IndexOf("/"), true);
+                        EditorHost.Field<RadioButton>(f, "x86RadioButton").Checked = true;
+                        f.AcceptButton.PerformClick();
+                    });
+                    EditorHost.Answer<Form>("MessageBoxForm", f =>
+                    {
+                        message = EditorHost.Field<string>(f, "msgbox_text");
+                        f.DialogResult = DialogResult.OK;
+                    });
+                    EditorHost.Call(editor, "createCardToolStripButton_Click", editor, EventArgs.Empty);
+                });
+                Assert.Contains(string.Format(MainForm.GetString("CardProgressForm.Done"), "/"), message ?? string.Empty);
+
+                List<string> card = CardFiles("MEDIA");
+                Assert.NotEmpty(CardFolders("SYSTEM"));
+                string schedule = card.Find(f => f.EndsWith("/PlayList.SCH"));
+                Assert.Equal(PackageType.SCH, PackageCore.Utilities.ValidatePackage(schedule));
+                Assert.Contains(card, f => f.EndsWith("/ADPlaylist.GPL"));
+                string pls = card.Find(f => f.EndsWith(".pls"));
+                Assert.Equal("%PLS", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pls), 0, 4));
+                Assert.DoesNotContain("card.jpg", File.ReadAllText(pls));
+                Assert.Contains(card, f => f.EndsWith("/IMAGE/" + MediaEncrypt.encrypt(photo) + ".jpg"));
+            }
+            finally
+            {
+                // Only what the card code writes goes; a /media of the system's stays.
+                foreach (string folder in CardFolders("MEDIA"))
+                {
+                    foreach (string entry in Directory.GetFileSystemEntries(folder))
+                    {
+                        string name = Path.GetFileName(entry);
+                        if (Directory.Exists(entry) && (name == "IMAGE" || name == "VIDEO" || name == "YUV"))
+                        {
+                            Directory.Delete(entry, true);
+                        }
+                        else if (name.EndsWith(".pls") || name == "PlayList.SCH" || name == "ADPlaylist.GPL" || name == "ADPKey.BIN")
+                        {
+                            File.Delete(entry);
+                        }
+                    }
+                }
+                foreach (string folder in CardFolders("SYSTEM"))
+                {
+                    Directory.Delete(folder, true);
+                }
+                if (Directory.Exists("/MEDIA") && Array.Exists(Directory.GetDirectories("/"), d => d == "/MEDIA")
+                    && Directory.GetFileSystemEntries("/MEDIA").Length == 0)
+                {
+                    Directory.Delete("/MEDIA");
+                }
+            }
+        }
+
+        /// <summary>The root folders named so, in any case (MONO_IOMAP matches names without case).</summary>
+        private static List<string> CardFolders(string name)
+        {
+            return new List<string>(Array.FindAll(Directory.GetDirectories("/"),
+                d => string.Equals(Path.GetFileName(d), name, StringComparison.OrdinalIgnoreCase)
+                    && (name != "SYSTEM" || Path.GetFileName(d) == "SYSTEM")));
+        }
+
+        private static List<string> CardFiles(string name)
+        {
+            List<string> files = new List<string>();
+            foreach (string folder in CardFolders(name))
+            {
+                files.AddRange(Directory.GetFiles(folder, "*", SearchOption.AllDirectories));
+            }
+            return files;
+        }
+    }
+}
