@@ -65,7 +65,7 @@ namespace QuataLia.AdPlayListEditor
             {
                 m_Splash = new SplashScreen();
                 m_Splash.Show();
-                m_Splash.Refresh();
+                Application.DoEvents();
                 return;
             }
             m_Thread = new Thread(delegate () { Application.Run(new SplashScreen()); });
@@ -80,6 +80,11 @@ namespace QuataLia.AdPlayListEditor
         internal static void SetStatus(string status)
         {
             m_Status = status;
+            if (m_Splash != null && !m_Splash.InvokeRequired && !m_Splash.IsDisposed)
+            {
+                m_Splash.statusLabel.Text = status;
+                m_Splash.statusLabel.Refresh();
+            }
         }
 
         internal static void CloseSplashScreen()
