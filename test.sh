@@ -9,7 +9,7 @@ runner=$(ls -d "$HOME"/.nuget/packages/xunit.runner.console/2.9.3/tools/net48)
 # The runner is copied beside the tests so that Application.StartupPath is the test folder.
 cp -f "$runner"/* "$bin"/
 export MONO_IOMAP=all
-cmd=(mono "$bin/xunit.console.exe" "$bin/QuataLia.Tests.dll" -noshadow -noappdomain -xml "$bin/results.xml")
+cmd=(timeout 1200 mono "$bin/xunit.console.exe" "$bin/QuataLia.Tests.dll" -noshadow -noappdomain -xml "$bin/results.xml")
 if [ -z "${DISPLAY:-}" ]; then
     xvfb-run -a "${cmd[@]}"
 else

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -15,6 +16,7 @@ namespace QuataLia.Tests
     internal static class EditorHost
     {
         private static MainForm s_Main;
+        private static Exception s_Fault;
         private static readonly object s_Lock = new object();
 
         internal static MainForm Main
@@ -28,6 +30,18 @@ namespace QuataLia.Tests
                         ManualResetEvent shown = new ManualResetEvent(false);
                         Thread thread = new Thread(delegate ()
                         {
+                            // A fault in the editor's code closes its dialogs and fails the test.
+                            Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e)
+                            {
+                                s_Fault = e.Exception;
+                                foreach (Form form in new System.Collections.Generic.List<Form>(Application.OpenForms.Cast<Form>()))
+                                {
+                                    if (form != s_Main)
+                                    {
+                                        form.Close();
+                                    }
+                                }
+                            };
                             s_Main = new MainForm();
                             s_Main.Shown += delegate { shown.Set(); };
                             Application.Run(s_Main);
@@ -49,22 +63,22 @@ namespace QuataLia.Tests
 
         internal static void Run(Action action)
         {
+            s_Fault = null;
             Main.Invoke(action);
-        }
-
-        internal static T Run<T>(Func<T> function)
-        {
-            return (T)Main.Invoke(function);
+            if (s_Fault != null)
+            {
+                throw new InvalidOperationException("The editor failed on its UI thread.", s_Fault);
+            }
         }
 
         /// <summary>Once a TForm is open, answers it with answer (on the UI thread).</summary>
-        internal static void Answer<TForm>(Action<TForm> answer) where TForm : Form
+        internal static System.Windows.Forms.Timer Answer<TForm>(Action<TForm> answer) where TForm : Form
         {
-            Answer<TForm>(typeof(TForm).Name, answer);
+            return Answer<TForm>(typeof(TForm).Name, answer);
         }
 
         /// <summary>The same for a form known by its type's name (the message box).</summary>
-        internal static void Answer<TForm>(string typeName, Action<TForm> answer) where TForm : Form
+        internal static System.Windows.Forms.Timer Answer<TForm>(string typeName, Action<TForm> answer) where TForm : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 50;
@@ -82,6 +96,7 @@ namespace QuataLia.Tests
                 }
             };
             timer.Start();
+            return timer;
         }
 
         internal static object Call(object target, string method, params object[] arguments)

@@ -129,6 +129,39 @@ namespace QuataLia.Tests
         }
 
         [Fact]
+        public void NewGoesOnAfterTheSavePromptUnlessItsSaveWasCancelled()
+        {
+            string photo = Picture("prompt.jpg", 40, 30, Color.Gray);
+            EditorHost.Run(() =>
+            {
+                EditorUserControl editor = EditorHost.Editor;
+                NewPlayList(editor);
+                editor.AppendMedia(photo);
+                ListView list = EditorHost.Field<ListView>(editor, "scheduleListView");
+                ScheduleItem item = (ScheduleItem)list.Items[0].Tag;
+
+                // Yes, then the save dialog is cancelled: nothing is saved and New stops there.
+                bool asked = false;
+                EditorHost.Answer<Form>("MessageBoxForm", f => f.DialogResult = DialogResult.Yes);
+                EditorHost.Answer<Form>("DialogForm", f => f.DialogResult = DialogResult.Cancel);
+                System.Windows.Forms.Timer orientation = EditorHost.Answer<ScreenResolutionForm>(f =>
+                {
+                    asked = true;
+                    f.DialogResult = DialogResult.Cancel;
+                });
+                editor.DoAction(MainAction.New);
+                orientation.Stop();
+                Assert.False(asked);
+                Assert.Same(item, list.Items[0].Tag);
+
+                // No: New goes on with an empty playlist.
+                NewPlayList(editor);
+                Assert.NotSame(item, list.Items[0].Tag);
+                Assert.Equal(PlayListStatus.New.ToString(), EditorHost.Field<object>(editor, "m_Status").ToString());
+            });
+        }
+
+        [Fact]
         public void ScheduleEndingBeforeItStartsIsRefused()
         {
             EditorHost.Run(() =>
