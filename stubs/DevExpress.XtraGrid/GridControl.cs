@@ -15,7 +15,6 @@ namespace DevExpress.XtraGrid
         private object m_DataSource;
         private string m_DataMember = string.Empty;
         private BaseView m_MainView;
-        private int m_UpdateCount;
 
         internal readonly DataGridView Grid = new DataGridView();
 
@@ -74,16 +73,11 @@ namespace DevExpress.XtraGrid
 
         public void BeginUpdate()
         {
-            m_UpdateCount++;
             Grid.SuspendLayout();
         }
 
         public void EndUpdate()
         {
-            if (m_UpdateCount > 0)
-            {
-                m_UpdateCount--;
-            }
             Grid.ResumeLayout();
             Grid.Invalidate();
         }

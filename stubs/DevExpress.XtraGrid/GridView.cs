@@ -25,7 +25,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         private static readonly Bitmap NoPicture = new Bitmap(1, 1);
         private DataGridView m_Grid;
         private int m_LastRowCount;
-        private int m_UpdateCount;
 
         public GridColumnCollection Columns { get; } = new GridColumnCollection();
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
@@ -171,23 +170,17 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public void BeginUpdate()
         {
-            m_UpdateCount++;
-            if (m_Grid != null)
+            if (GridControl != null)
             {
-                m_Grid.SuspendLayout();
+                GridControl.BeginUpdate();
             }
         }
 
         public void EndUpdate()
         {
-            if (m_UpdateCount > 0)
+            if (GridControl != null)
             {
-                m_UpdateCount--;
-            }
-            if (m_Grid != null)
-            {
-                m_Grid.ResumeLayout();
-                m_Grid.Invalidate();
+                GridControl.EndUpdate();
             }
         }
 
