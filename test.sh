@@ -5,7 +5,8 @@ cd "$(dirname "$0")"
 dotnet build QuataLia.sln -c Debug -nologo -v q || { echo "0 passed, 1 failed"; exit 1; }
 
 bin=tests/QuataLia.Tests/bin/Debug/net48
-runner=$(ls -d "$HOME"/.nuget/packages/xunit.runner.console/2.9.3/tools/net48)
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+runner="${packages%/}/xunit.runner.console/2.9.3/tools/net48"
 # The runner is copied beside the tests so that Application.StartupPath is the test folder.
 cp -f "$runner"/* "$bin"/
 export MONO_IOMAP=all
