@@ -11,11 +11,6 @@ namespace QuataLia.AdPlayListEditor
     {
         private ListChangedEventHandler m_ListChanged;
 
-        public GridIBindingListItem this[int index]
-        {
-            get { return (GridIBindingListItem)List[index]; }
-        }
-
         public int Add(GridIBindingListItem item)
         {
             return List.Add(item);

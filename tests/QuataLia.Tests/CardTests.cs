@@ -23,7 +23,7 @@ namespace QuataLia.Tests
                     EditorHost.Field<ComboBox>(f, "clockDisplayComboBox").SelectedIndex = 3;
                     SystemConfigUserControl common = EditorHost.Field<SystemConfigUserControl>(f, "commonSystemConfig");
                     common.TimerMode = 2;
-                    GridIBindingListItem timer = common.TimerConfigData[1];
+                    GridIBindingListItem timer = (GridIBindingListItem)((System.Collections.IList)common.TimerConfigData)[1];
                     timer.IsChecked = true;
                     timer.OnTime = DateTime.Today.AddHours(8.25);
                     timer.OffTime = DateTime.Today.AddHours(22.5);
@@ -51,7 +51,7 @@ namespace QuataLia.Tests
                     clock = EditorHost.Field<ComboBox>(f, "clockDisplayComboBox").SelectedIndex;
                     SystemConfigUserControl common = EditorHost.Field<SystemConfigUserControl>(f, "commonSystemConfig");
                     mode = common.TimerMode;
-                    loaded = common.TimerConfigData[1];
+                    loaded = (GridIBindingListItem)((System.Collections.IList)common.TimerConfigData)[1];
                     EditorHost.Click(f, "cancelButton");
                 });
                 EditorHost.Call(EditorHost.Editor, "playerSettingsToolStripButton_Click", EditorHost.Editor, EventArgs.Empty);

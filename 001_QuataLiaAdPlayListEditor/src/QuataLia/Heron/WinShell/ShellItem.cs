@@ -5,17 +5,6 @@ namespace QuataLia.Heron.WinShell
     /// </summary>
     internal class ShellItem
     {
-        private string m_Path;
-
-        internal ShellItem(string path)
-        {
-            m_Path = path;
-        }
-
-        internal string Path
-        {
-            get { return m_Path; }
-        }
     }
 
     /// <summary>
