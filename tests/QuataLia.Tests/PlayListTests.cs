@@ -14,11 +14,6 @@ namespace QuataLia.Tests
     {
         internal static readonly string Folder = Path.Combine(Path.GetTempPath(), "quatalia-media") + "/";
 
-        public PlayListTests()
-        {
-            Directory.CreateDirectory(Folder);
-        }
-
         public void Dispose()
         {
         }
@@ -26,6 +21,7 @@ namespace QuataLia.Tests
         internal static string Picture(string name, int width, int height, Color color)
         {
             string path = Folder + name;
+            Directory.CreateDirectory(Folder);
             using (Bitmap bitmap = new Bitmap(width, height))
             {
                 using (Graphics g = Graphics.FromImage(bitmap))
