@@ -2,6 +2,7 @@
 // column per visible GridColumn (pictures, check boxes, times, text) bound to FieldName, and
 // maps row handles to row indexes. Options that only style the real grid keep their value.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -25,6 +26,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         private static readonly Bitmap NoPicture = new Bitmap(1, 1);
         private DataGridView m_Grid;
         private int m_LastRowCount;
+        private DataTable m_Table;
+        private List<DataRow> m_KeptSelection;
 
         public GridColumnCollection Columns { get; } = new GridColumnCollection();
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
@@ -201,18 +204,67 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             ApplyOptions();
 
+            // A DataSet's table is bound itself: bound through DataSet and DataMember, Mono's grid
+            // goes on following the tables it showed before instead of the one it shows.
             object source = GridControl.DataSource;
-            string member = GridControl.DataMember;
             DataSet set = source as DataSet;
-            if (set != null && !set.Tables.Contains(member))
+            DataTable table = set != null && set.Tables.Contains(GridControl.DataMember) ? set.Tables[GridControl.DataMember] : null;
+            m_Grid.DataSource = set != null ? table : source;
+            if (m_Table != table)
             {
-                source = null;
-                member = string.Empty;
+                Follow(m_Table, false);
+                Follow(table, true);
+                m_Table = table;
             }
-            m_Grid.DataMember = string.Empty;
-            m_Grid.DataSource = source;
-            m_Grid.DataMember = member;
             OnRowCountChanged();
+        }
+
+        /// <summary>
+        /// A row added, changed or deleted in the table leaves the selection as it was: the inner
+        /// grid selects whatever row it makes current. Attached after the grid binds the table, so
+        /// the selection comes back after the grid has followed the change.
+        /// </summary>
+        private void Follow(DataTable table, bool attach)
+        {
+            if (table == null)
+            {
+                return;
+            }
+            if (attach)
+            {
+                table.RowChanging += KeepSelection;
+                table.RowDeleting += KeepSelection;
+                table.RowChanged += RestoreSelection;
+                table.RowDeleted += RestoreSelection;
+            }
+            else
+            {
+                table.RowChanging -= KeepSelection;
+                table.RowDeleting -= KeepSelection;
+                table.RowChanged -= RestoreSelection;
+                table.RowDeleted -= RestoreSelection;
+            }
+        }
+
+        private void KeepSelection(object sender, DataRowChangeEventArgs e)
+        {
+            m_KeptSelection = new List<DataRow>();
+            for (int i = 0; i < RowCount; i++)
+            {
+                if (IsRowSelected(i))
+                {
+                    m_KeptSelection.Add(GetDataRow(i));
+                }
+            }
+        }
+
+        private void RestoreSelection(object sender, DataRowChangeEventArgs e)
+        {
+            for (int i = 0; m_KeptSelection != null && i < RowCount; i++)
+            {
+                m_Grid.Rows[i].Selected = m_KeptSelection.Contains(GetDataRow(i));
+            }
+            m_KeptSelection = null;
         }
 
         private void BuildColumns()

@@ -101,6 +101,31 @@ namespace QuataLia.Tests
         }
 
         [Fact]
+        public void DeletingTheSelectedRowLeavesTheOthersInTheTableAndTheGrid()
+        {
+            string[] photos = Array.ConvertAll(new[] { "one", "two", "three" }, n => PlayListTests.Picture(n + ".jpg", 32, 24, Color.Orange));
+            string gpl = PlayListTests.Folder + "three.gpl";
+            EditorHost.Run(() =>
+            {
+                EditorUserControl editor = EditorHost.Editor;
+                PlayListTests.NewPlayList(editor);
+                Array.ForEach(photos, editor.AppendMedia);
+                PlayListTests.AddSchedule(editor, DateTime.Today, DateTime.Today, 2);
+                // Reopened, the playlist's tables are new to the grid.
+                EditorHost.Call(editor, "SavePlayList", gpl);
+                EditorHost.Call(editor, "LoadPlayList", gpl);
+                DevExpress.XtraGrid.Views.Grid.GridView grid = (DevExpress.XtraGrid.Views.Grid.GridView)EditorHost.Call(editor, "GetCurrentGridView");
+                grid.FocusedRowHandle = 2;
+
+                EditorHost.Answer<Form>("MessageBoxForm", f => f.DialogResult = DialogResult.Yes);
+                EditorHost.Call(editor, "deleteMediaButton_Click", editor, EventArgs.Empty);
+                DataTable table = EditorHost.Field<DataSet>(editor, "m_DataSet").Tables[grid.GridControl.DataMember];
+                Assert.Equal(new[] { "one.jpg", "two.jpg" }, Array.ConvertAll(table.Select(), r => r["imageFile"].ToString()));
+                Assert.Equal(2, grid.RowCount);
+            });
+        }
+
+        [Fact]
         public void PreviewWritesAPageNamingTheMediaAndTheScrollingText()
         {
             string photo = PlayListTests.Picture("preview.jpg", 64, 48, Color.Yellow);
