@@ -237,13 +237,17 @@ namespace QuataLia.PackageCore
             {
                 string textFile = text.TextFilePath ?? string.Empty;
                 string textName = Utilities.GetFileName(textFile);
+                string textFolder = textFile.Substring(0, Math.Max(0, textFile.Length - textName.Length - 1));
                 //FontSize的读取和设置会互换20与24，这里写出设置前的值，以便读回后相同
                 int fontSize = text.FontSize == 20 ? 24 : (text.FontSize == 24 ? 20 : text.FontSize);
                 w.WriteStartElement("AreaList");
                 w.WriteAttributeString("name", "scrolltext");
+                //写卡时与其它媒体一样读取name、signature和URL；编辑器读取第一个子节点Text
                 w.WriteStartElement("Resource");
+                w.WriteAttributeString("name", textName);
+                w.WriteAttributeString("signature", MediaEncrypt.encrypt(textFile) ?? string.Empty);
                 w.WriteStartElement("Text");
-                w.WriteAttributeString("path", textFile.Substring(0, Math.Max(0, textFile.Length - textName.Length - 1)));
+                w.WriteAttributeString("path", textFolder);
                 w.WriteAttributeString("file", textName);
                 w.WriteAttributeString("encoding", item.Encoding ?? string.Empty);
                 w.WriteAttributeString("size", fontSize.ToString());
@@ -253,6 +257,7 @@ namespace QuataLia.PackageCore
                 w.WriteAttributeString("bgcolor", ColorTranslator.ToHtml(text.BackColor));
                 w.WriteString(text.TextString ?? string.Empty);
                 w.WriteEndElement();
+                w.WriteElementString("URL", textFolder);
                 w.WriteEndElement();
                 w.WriteEndElement();
             }

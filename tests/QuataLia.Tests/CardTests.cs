@@ -70,6 +70,8 @@ namespace QuataLia.Tests
         public void CardForX86HoldsTheEncryptedPlayListAndTheMedia()
         {
             string photo = PlayListTests.Picture("card.jpg", 80, 60, Color.Purple);
+            string text = PlayListTests.Folder + "card.txt";
+            File.WriteAllText(text, "Sale today");
             string message = null;
             try
             {
@@ -78,6 +80,7 @@ namespace QuataLia.Tests
                     EditorUserControl editor = EditorHost.Editor;
                     PlayListTests.NewPlayList(editor);
                     editor.AppendMedia(photo);
+                    editor.AppendMedia(text);
                     EditorHost.Answer<CreateCardForm>(f =>
                     {
                         CheckedListBox disks = EditorHost.Field<CheckedListBox>(f, "diskCheckedListBox");
@@ -103,6 +106,7 @@ namespace QuataLia.Tests
                 Assert.Equal("%PLS", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pls), 0, 4));
                 Assert.DoesNotContain("card.jpg", File.ReadAllText(pls));
                 Assert.Contains(card, f => f.EndsWith("/IMAGE/" + MediaEncrypt.encrypt(photo) + ".jpg"));
+                Assert.Contains(card, f => f.EndsWith("/VIDEO/" + MediaEncrypt.encrypt(text) + ".txt"));
             }
             finally
             {
@@ -116,7 +120,7 @@ namespace QuataLia.Tests
                         {
                             Directory.Delete(entry, true);
                         }
-                        else if (name.EndsWith(".pls") || name == "PlayList.SCH" || name == "ADPlaylist.GPL" || name == "ADPKey.BIN")
+                        else if (name.EndsWith(".pls") || name == "PlayList.SCH" || name == "ADPlaylist.GPL" || name == "ADPKey.BIN" || name == "card.txt")
                         {
                             File.Delete(entry);
                         }
