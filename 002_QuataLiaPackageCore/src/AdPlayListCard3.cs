@@ -555,10 +555,10 @@ namespace QuataLia.PackageCore
                                                     }
                                                 }
                                             }
-                                            Image img = Image.FromFile(str_img);
+                                            Image img = Image.FromFile(str_img.Replace('\\', Path.DirectorySeparatorChar));
                                             img.RotateFlip(RotateFlipType.Rotate90FlipNone);
                                             media.FileName = media.Signature + "." + Utilities.GetFileExtension(media.FileName);
-                                            img.Save(scheduleImageFile + media.FileName, ImageFormat.Jpeg);
+                                            img.Save((scheduleImageFile + media.FileName).Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Jpeg);
                                             singleWorker.ReportProgress(100000);
 
                                             progressValueGrown += progressValuePer;
@@ -592,8 +592,8 @@ namespace QuataLia.PackageCore
                                                 }
                                             }
                                         }            
-                                        Image img = Image.FromFile(str_img);
-                                        img.Save(scheduleImageFile + media.FileName, ImageFormat.Jpeg);
+                                        Image img = Image.FromFile(str_img.Replace('\\', Path.DirectorySeparatorChar));
+                                        img.Save((scheduleImageFile + media.FileName).Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Jpeg);
                                         singleWorker.ReportProgress(100000);
 
                                         progressValueGrown += progressValuePer;
@@ -1251,14 +1251,14 @@ namespace QuataLia.PackageCore
                     trueHeight = width;
                 }
                 // resize 
-                Image originalImage = Image.FromFile(sourceImage);
+                Image originalImage = Image.FromFile(sourceImage.Replace('\\', Path.DirectorySeparatorChar));
                 Bitmap resizeImage = new Bitmap(originalImage, new Size(trueWidth, trueHeight));
                 
                 if (rotate == 1)
                 {
                     resizeImage.RotateFlip((RotateFlipType.Rotate90FlipNone));
                 }
-                resizeImage.Save(dummyImg, ImageFormat.Bmp);
+                resizeImage.Save(dummyImg.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
                 bitmapFile = File.Open(dummyImg, FileMode.Open);
                 yuvWriter = new BinaryWriter(File.Open(yuvPath, FileMode.Create));
                 fileWriterY1 = new BinaryWriter(File.Open(dummyY1, FileMode.Create));

@@ -81,19 +81,7 @@ namespace QuataLia.Tests
                     PlayListTests.NewPlayList(editor);
                     editor.AppendMedia(photo);
                     editor.AppendMedia(text);
-                    EditorHost.Answer<CreateCardForm>(f =>
-                    {
-                        CheckedListBox disks = EditorHost.Field<CheckedListBox>(f, "diskCheckedListBox");
-                        disks.SetItemChecked(disks.Items.IndexOf("/"), true);
-                        EditorHost.Field<RadioButton>(f, "x86RadioButton").Checked = true;
-                        f.AcceptButton.PerformClick();
-                    });
-                    EditorHost.Answer<Form>("MessageBoxForm", f =>
-                    {
-                        message = EditorHost.Field<string>(f, "msgbox_text");
-                        f.DialogResult = DialogResult.OK;
-                    });
-                    EditorHost.Call(editor, "createCardToolStripButton_Click", editor, EventArgs.Empty);
+                    message = CreateCard(editor, "x86RadioButton");
                 });
                 Assert.Contains(string.Format(MainForm.GetString("CardProgressForm.Done"), "/"), message ?? string.Empty);
 
@@ -110,31 +98,93 @@ namespace QuataLia.Tests
             }
             finally
             {
-                // Only what the card code writes goes; a /media of the system's stays.
-                foreach (string folder in CardFolders("MEDIA"))
+                RemoveCard();
+            }
+        }
+
+        /// <summary>
+        /// A reopened playlist names its media by the .pls URL, a backslash and the name; SW110
+        /// converts its pictures with System.Drawing.
+        /// </summary>
+        [Fact]
+        public void CardForSW110OfAReopenedPlayListHoldsItsPictures()
+        {
+            string photo = PlayListTests.Picture("sw110.jpg", 80, 60, Color.Teal);
+            string gpl = PlayListTests.Folder + "sw110.gpl";
+            string message = null;
+            try
+            {
+                EditorHost.Run(() =>
                 {
-                    foreach (string entry in Directory.GetFileSystemEntries(folder))
+                    EditorUserControl editor = EditorHost.Editor;
+                    PlayListTests.NewPlayList(editor);
+                    PlayListTests.AddSchedule(editor, DateTime.Today, DateTime.Today.AddDays(7), 2);
+                    editor.AppendMedia(photo);
+                    EditorHost.Field<TabControl>(editor, "mediaTabControl").SelectedIndex = 1;
+                    editor.AppendMedia(photo);
+                    EditorHost.Call(editor, "SavePlayList", gpl);
+                    EditorHost.Call(editor, "LoadPlayList", gpl);
+                    message = CreateCard(editor, "sw110RadioButton");
+                });
+                Assert.Contains(string.Format(MainForm.GetString("CardProgressForm.Done"), "/"), message ?? string.Empty);
+
+                List<string> card = CardFiles("MEDIA");
+                Assert.Contains(card, f => f.Contains("/IMAGE/") && f.EndsWith(".jpg"));
+                Assert.Contains(card, f => f.Contains("/YUV/") && f.EndsWith(".yuv"));
+                Assert.DoesNotContain(Directory.GetFileSystemEntries("/"), entry => entry.Contains("\\"));
+            }
+            finally
+            {
+                RemoveCard();
+            }
+        }
+
+        /// <summary>Create Card on the root drive for one player type, answering its dialogs; returns the summary.</summary>
+        private static string CreateCard(EditorUserControl editor, string typeRadioButton)
+        {
+            string message = null;
+            EditorHost.Answer<CreateCardForm>(f =>
+            {
+                CheckedListBox disks = EditorHost.Field<CheckedListBox>(f, "diskCheckedListBox");
+                disks.SetItemChecked(disks.Items.IndexOf("/"), true);
+                EditorHost.Field<RadioButton>(f, typeRadioButton).Checked = true;
+                f.AcceptButton.PerformClick();
+            });
+            EditorHost.Answer<Form>("MessageBoxForm", f =>
+            {
+                message = EditorHost.Field<string>(f, "msgbox_text");
+                f.DialogResult = DialogResult.OK;
+            });
+            EditorHost.Call(editor, "createCardToolStripButton_Click", editor, EventArgs.Empty);
+            return message;
+        }
+
+        /// <summary>Only what the card code writes goes; a /media of the system's stays.</summary>
+        private static void RemoveCard()
+        {
+            foreach (string folder in CardFolders("MEDIA"))
+            {
+                foreach (string entry in Directory.GetFileSystemEntries(folder))
+                {
+                    string name = Path.GetFileName(entry);
+                    if (Directory.Exists(entry) && (name == "IMAGE" || name == "VIDEO" || name == "YUV"))
                     {
-                        string name = Path.GetFileName(entry);
-                        if (Directory.Exists(entry) && (name == "IMAGE" || name == "VIDEO" || name == "YUV"))
-                        {
-                            Directory.Delete(entry, true);
-                        }
-                        else if (name.EndsWith(".pls") || name == "PlayList.SCH" || name == "ADPlaylist.GPL" || name == "ADPKey.BIN" || name == "card.txt")
-                        {
-                            File.Delete(entry);
-                        }
+                        Directory.Delete(entry, true);
+                    }
+                    else if (name.EndsWith(".pls") || name == "PlayList.SCH" || name == "ADPlaylist.GPL" || name == "ADPKey.BIN" || name == "card.txt")
+                    {
+                        File.Delete(entry);
                     }
                 }
-                foreach (string folder in CardFolders("SYSTEM"))
-                {
-                    Directory.Delete(folder, true);
-                }
-                if (Directory.Exists("/MEDIA") && Array.Exists(Directory.GetDirectories("/"), d => d == "/MEDIA")
-                    && Directory.GetFileSystemEntries("/MEDIA").Length == 0)
-                {
-                    Directory.Delete("/MEDIA");
-                }
+            }
+            foreach (string folder in CardFolders("SYSTEM"))
+            {
+                Directory.Delete(folder, true);
+            }
+            if (Directory.Exists("/MEDIA") && Array.Exists(Directory.GetDirectories("/"), d => d == "/MEDIA")
+                && Directory.GetFileSystemEntries("/MEDIA").Length == 0)
+            {
+                Directory.Delete("/MEDIA");
             }
         }
 
