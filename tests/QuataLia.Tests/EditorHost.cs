@@ -50,6 +50,14 @@ namespace QuataLia.Tests
                         thread.SetApartmentState(ApartmentState.STA);
                         thread.Start();
                         shown.WaitOne();
+                        // The window goes and its thread ends before the process does: still
+                        // running while Mono finalizes what is left at exit, it now and then
+                        // crashed the runner after every test had passed.
+                        AppDomain.CurrentDomain.ProcessExit += delegate
+                        {
+                            s_Main.Invoke((MethodInvoker)s_Main.Dispose);
+                            thread.Join(5000);
+                        };
                     }
                     return s_Main;
                 }
