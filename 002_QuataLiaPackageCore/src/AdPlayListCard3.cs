@@ -700,7 +700,7 @@ namespace QuataLia.PackageCore
                                                                                         {
                                                                                             foreach (XmlNode child4 in child3)
                                                                                             {
-                                                                                                if (child4.Name.Equals("Resource"))
+                                                                                                if (child4.Name.Equals("Resource") && child4.Attributes["name"].Value != "")
                                                                                                 {
                                                                                                     string mediaFile = "";
                                                                                                     string ext = "";

@@ -242,7 +242,7 @@ namespace QuataLia.PackageCore
                 int fontSize = text.FontSize == 20 ? 24 : (text.FontSize == 24 ? 20 : text.FontSize);
                 w.WriteStartElement("AreaList");
                 w.WriteAttributeString("name", "scrolltext");
-                //写卡时与其它媒体一样读取name、signature和URL；编辑器读取第一个子节点Text
+                //写卡时与其它媒体一样读取name、signature和URL，输入的文字没有文件，name为空，不复制文件；编辑器读取第一个子节点Text
                 w.WriteStartElement("Resource");
                 w.WriteAttributeString("name", textName);
                 w.WriteAttributeString("signature", MediaEncrypt.encrypt(textFile) ?? string.Empty);

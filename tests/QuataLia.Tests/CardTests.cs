@@ -81,6 +81,13 @@ namespace QuataLia.Tests
                     PlayListTests.NewPlayList(editor);
                     editor.AppendMedia(photo);
                     editor.AppendMedia(text);
+                    // A second schedule whose scrolling text is typed, with no file behind it.
+                    PlayListTests.AddSchedule(editor, DateTime.Today, DateTime.Today.AddDays(7), 2);
+                    editor.AppendMedia(photo);
+                    EditorHost.Call(EditorHost.Field<CheckBox>(editor, "scrollingTextCheckBox"), "OnClick", EventArgs.Empty);
+                    TextBox typed = EditorHost.Field<TextBox>(editor, "scrollingContentTextBox");
+                    typed.ForeColor = Color.Black;
+                    typed.Text = "Typed sale text";
                     message = CreateCard(editor, "x86RadioButton");
                 });
                 Assert.Contains(string.Format(MainForm.GetString("CardProgressForm.Done"), "/"), message ?? string.Empty);
@@ -90,9 +97,11 @@ namespace QuataLia.Tests
                 string schedule = card.Find(f => f.EndsWith("/PlayList.SCH"));
                 Assert.Equal(PackageType.SCH, PackageCore.Utilities.ValidatePackage(schedule));
                 Assert.Contains(card, f => f.EndsWith("/ADPlaylist.GPL"));
-                string pls = card.Find(f => f.EndsWith(".pls"));
-                Assert.Equal("%PLS", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pls), 0, 4));
-                Assert.DoesNotContain("card.jpg", File.ReadAllText(pls));
+                List<string> pls = card.FindAll(f => f.EndsWith(".pls"));
+                Assert.Equal(2, pls.Count);
+                Assert.Equal("%PLS", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pls[0]), 0, 4));
+                Assert.DoesNotContain("card.jpg", File.ReadAllText(pls[0]));
+                Assert.Contains(pls, f => CardPlayList(f).Contains("Typed sale text"));
                 Assert.Contains(card, f => f.EndsWith("/IMAGE/" + MediaEncrypt.encrypt(photo) + ".jpg"));
                 Assert.Contains(card, f => f.EndsWith("/VIDEO/" + MediaEncrypt.encrypt(text) + ".txt"));
             }
@@ -157,6 +166,20 @@ namespace QuataLia.Tests
             });
             EditorHost.Call(editor, "createCardToolStripButton_Click", editor, EventArgs.Empty);
             return message;
+        }
+
+        /// <summary>The playlist in a card's .pls package, unmasked with the card's own key.</summary>
+        private static string CardPlayList(string pls)
+        {
+            byte[] data = File.ReadAllBytes(pls);
+            FileHeader header = FileHeader.FromByteArray(data);
+            byte[] key = (byte[])EditorHost.Call(new AdPlayListCard3(), "GetPasswordArray", header.RandomNumber);
+            int start = (int)header.DataOffset;
+            for (int i = start; i < data.Length; i++)
+            {
+                data[i] ^= key[(i - start) % key.Length];
+            }
+            return System.Text.Encoding.UTF8.GetString(data, start, data.Length - start);
         }
 
         /// <summary>Only what the card code writes goes; a /media of the system's stays.</summary>
