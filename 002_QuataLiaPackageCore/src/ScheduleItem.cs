@@ -486,12 +486,11 @@ namespace QuataLia.PackageCore
                 String[] splitedBeginDate = beginDate.Split('-');
                 String[] splitedEndDate = endDate.Split('-');
 
-                // A wrong number of parts leaves IsDateAssigned true while the defaults are used.
                 if (splitedBeginDate != null && splitedEndDate != null
                     && splitedBeginDate.Length == 3 && splitedEndDate.Length == 3)
                 {
-                    // Parsing stops at the first failure, but the parts already parsed stay in the
-                    // variables and are still used in the DateTime built below.
+                    // A failed TryParse leaves 0 in its variable, so every date part goes back to
+                    // its default.
                     if (!Int32.TryParse(splitedBeginDate[0], out BeginYear)
                         || !Int32.TryParse(splitedBeginDate[1], out BeginMonth)
                         || !Int32.TryParse(splitedBeginDate[2], out BeginDay)
@@ -500,7 +499,17 @@ namespace QuataLia.PackageCore
                         || !Int32.TryParse(splitedEndDate[2], out EndDay))
                     {
                         m_IsDateAssigned = false;
+                        BeginYear = Now.Year;
+                        BeginMonth = Now.Month;
+                        BeginDay = Now.Day;
+                        EndYear = Now.AddHours(1).Year;
+                        EndMonth = Now.AddHours(1).Month;
+                        EndDay = Now.AddHours(1).Day;
                     }
+                }
+                else
+                {
+                    m_IsDateAssigned = false;
                 }
             }
 
@@ -520,7 +529,15 @@ namespace QuataLia.PackageCore
                         || !Int32.TryParse(splitedEndTime[1], out EndMi))
                     {
                         m_IsTimeAssigned = false;
+                        BeginHour = Now.Hour;
+                        BeginMi = 00;
+                        EndHour = Now.AddHours(1).Hour;
+                        EndMi = 00;
                     }
+                }
+                else
+                {
+                    m_IsTimeAssigned = false;
                 }
             }
 

@@ -16,6 +16,9 @@ namespace  QuataLia.PackageCore
     {
         #region IXmlSerializable Members
 
+        // A serializer built with extra types is not cached by the framework, so one is kept.
+        private static readonly XmlSerializer s_Serializer = new XmlSerializer(typeof(ArrayList), new Type[] { typeof(Node) });
+
         public XmlSchema GetSchema()
         {
             return null;
@@ -34,11 +37,12 @@ namespace  QuataLia.PackageCore
         }
         public void ReadXml(XmlReader reader)
         {
-            XmlSerializer ser = new XmlSerializer(typeof(ArrayList), new Type[] { typeof(Node) });
+            XmlSerializer ser = s_Serializer;
             // Steps past the wrapper element so the deserializer starts on the ArrayList element
-            // inside it.
+            // inside it, and past the wrapper's end element after it.
             reader.Read();
             ArrayList list = ser.Deserialize(reader) as ArrayList;
+            reader.ReadEndElement();
             if (list == null) return;
             foreach (Node node in list)
             {
@@ -51,7 +55,7 @@ namespace  QuataLia.PackageCore
 
         public void WriteXml(XmlWriter writer)
         {
-            XmlSerializer ser = new XmlSerializer(typeof(ArrayList), new Type[] { typeof(Node) });
+            XmlSerializer ser = s_Serializer;
             ArrayList list = new ArrayList();
             // StringDictionary stores keys lowercased, so saved keys come back in lowercase.
             foreach (string key in this.Keys)

@@ -41,7 +41,7 @@ namespace QuataLia.Tests
             return path;
         }
 
-        private static DataTable AddTable(DataSet set, string name)
+        internal static DataTable AddTable(DataSet set, string name)
         {
             DataTable table = set.Tables.Add(name);
             table.Columns.Add("sequenceNumber", typeof(string));
@@ -53,7 +53,7 @@ namespace QuataLia.Tests
             return table;
         }
 
-        private static void AddRow(DataTable table, string path, string time, int mode)
+        internal static void AddRow(DataTable table, string path, string time, int mode)
         {
             DataRow row = table.NewRow();
             row["sequenceNumber"] = table.Rows.Count + 1;
@@ -204,6 +204,35 @@ namespace QuataLia.Tests
             Assert.Equal(k1, File.ReadAllBytes(m_Folder + "k3.bin"));
             AdpKey.CreateKey(m_Folder + "none.gpl", m_Folder + "k4.bin", "12345678");
             Assert.False(File.Exists(m_Folder + "k4.bin"));
+        }
+
+        [Fact]
+        public void ScheduleItemFromTextKeepsTheDefaultsForDatesAndTimesItCannotRead()
+        {
+            ScheduleItem item = new ScheduleItem("2027-xx-01", "2027-06-30", "08:30", "18:00");
+            Assert.False(item.IsDateAssigned);
+            Assert.Equal(DateTime.Today, item.BeginDateTime.Date);
+            Assert.True(item.IsTimeAssigned);
+            Assert.Equal(8, item.BeginDateTime.Hour);
+        }
+
+        public class Holder
+        {
+            public SerializableStringDictionary Folders;
+            public string After;
+        }
+
+        [Fact]
+        public void StringDictionaryReadsBackInsideALargerObject()
+        {
+            Holder holder = new Holder { Folders = new SerializableStringDictionary(), After = "next" };
+            holder.Folders.Add("open", "/media/in");
+            System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(Holder));
+            StringWriter text = new StringWriter();
+            serializer.Serialize(text, holder);
+            Holder read = (Holder)serializer.Deserialize(new StringReader(text.ToString()));
+            Assert.Equal("/media/in", read.Folders["open"]);
+            Assert.Equal("next", read.After);
         }
 
         [Fact]
