@@ -9,6 +9,10 @@ packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //'
 runner="${packages%/}/xunit.runner.console/2.9.3/tools/net48"
 # The runner is copied beside the tests so that Application.StartupPath is the test folder.
 cp -f "$runner"/* "$bin"/
+# The editor runs ffmpeg and mencoder from its own folder, as the start command links them.
+for tool in ffmpeg mencoder; do
+    [ -x "/usr/bin/$tool" ] && ln -sf "/usr/bin/$tool" "$bin/$tool"
+done
 export MONO_IOMAP=all
 cmd=(timeout 1200 mono "$bin/xunit.console.exe" "$bin/QuataLia.Tests.dll" -noshadow -noappdomain -xml "$bin/results.xml")
 if [ -z "${DISPLAY:-}" ]; then

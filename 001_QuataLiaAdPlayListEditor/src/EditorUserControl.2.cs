@@ -280,8 +280,8 @@ namespace QuataLia.AdPlayListEditor
         internal string ValidateScheduleItem(ScheduleItem newItem, bool isUpdate, string originalDateString)
         {
             List<String> warnings = new List<string>();
-            // The limit warning fires only when the list holds exactly 100 entries.
-            if (scheduleListView.Items.Count == 100)
+            // The limit warning fires only when an entry is added to a list of exactly 100.
+            if (!isUpdate && scheduleListView.Items.Count == 100)
             {
                 warnings.Add( string.Format(MainForm.GetString("EditorUserControl.MaxGroup"),100));
             }
@@ -392,8 +392,8 @@ namespace QuataLia.AdPlayListEditor
             }
         }
         /// <summary>
-        /// Returns false only when the user picks Cancel. Yes saves and No discards changes, and
-        /// both return true. Nothing is asked unless the playlist is Modified.
+        /// Returns false when the user picks Cancel, or Yes and then cancels the save dialog. Yes
+        /// saves and No discards changes. Nothing is asked unless the playlist is Modified.
         /// </summary>
         bool ConfirmSavePlayList()
         {
@@ -417,8 +417,8 @@ namespace QuataLia.AdPlayListEditor
                 DialogResult result = MessageBox.Show(string.Format(MainForm.GetString("EditorUserControl.ConfirmSave"), name.ToString()), "ADPlayListEditor", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
                 if (result == DialogResult.Yes)
                 {
-                    // true is returned even if the user then closes the file dialog without
-                    // saving.
+                    // SavePlayList clears confirmSave when the user closes the file dialog
+                    // without saving.
                     SavePlayList(false, name.ToString());
                 }
                 else if (result == DialogResult.Cancel)
@@ -426,7 +426,7 @@ namespace QuataLia.AdPlayListEditor
                     return false;
                 }
             }
-            return true;
+            return confirmSave;
         }
         /// <summary>
         /// Rebuilds the four media collections from the tables. They are cleared first, so saving
@@ -539,6 +539,7 @@ namespace QuataLia.AdPlayListEditor
                 titleButton.Tag = filePath;
                 m_Status = PlayListStatus.Saved;
             }
+            savePackageProgressForm.Dispose();
         }
         /// <summary>
         /// Writes straight to the given path, with no dialog. The title, status and untitled
@@ -575,6 +576,7 @@ namespace QuataLia.AdPlayListEditor
             SavePackageProgressForm savePackageProgressForm = new SavePackageProgressForm(filePath, scheduleItemList, m_DataSet);
             savePackageProgressForm.hintLabel.Text = MainForm.GetString("SavePackageProgressForm.SavePackage");
             savePackageProgressForm.ShowDialog();
+            savePackageProgressForm.Dispose();
         }
 
         /// <summary>

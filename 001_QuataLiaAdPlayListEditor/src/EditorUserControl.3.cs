@@ -44,15 +44,13 @@ namespace QuataLia.AdPlayListEditor
             {
                 item = (ScheduleItem)scheduleListView.SelectedItems[0].Tag;
 
-                if (item != null)
+                if (item != null && gridView != null)
                 {
                     // The table name joins the schedule item Id and the grid control name, so
                     // every item has its own table for each grid.
                     dataTableName = item.Id + "_" + gridView.GridControl.Name;
                 }
             }
-            // This is checked after gridView.GridControl.Name has already been read, so it does
-            // not guard that access.
             if (string.IsNullOrEmpty(dataTableName) || gridView == null)
             {
                 return;
@@ -72,49 +70,55 @@ namespace QuataLia.AdPlayListEditor
             if (fileExt == "txt")
             {
                 // The handler is detached while the checkbox and fields are set from code, and
-                // attached again at the end. An exception before that point leaves it detached.
+                // attached again at the end, also when reading the file fails.
                 this.scrollingTextCheckBox.CheckStateChanged -= new System.EventHandler(this.scrollingTextCheckBox_CheckStateChanged);
-                this.scrollingTextCheckBox.Checked = true;
-                this.scrollingTextPathTextBox.Text = file;
-                this.scrollingTextPathTextBox.Tag = file;
-                this.scrollingContentTextBox.Enabled = this.scrollingTextCheckBox.Enabled = this.defaultButton.Enabled = this.scrollingTextScorllingSpeedComboBox.Enabled = this.scrollingTextTransparencyComboBox.Enabled = this.scrollingTextColorButton.Enabled = this.scrollingTextBackColorButton.Enabled = this.scrollingTextFontcomboBox.Enabled = this.scrollingTextEncodingCombox.Enabled = this.scrollingTextPathTextBox.Enabled = this.browseScrollingTextButton.Enabled = true;
-                this.scrollingContentTextBox.ForeColor = Color.Black;
-                // item is dereferenced here without a null check. The earlier guard only ensures
-                // dataTableName is set, which happens only when item is not null.
-                item.ScrollingText.Enabled = true;
-                item.ScrollingText.TextFilePath = file;
-                Encoding encode = Encoding.GetEncoding(this._Encoding);
-                scrollingContentTextBox.Text = File.ReadAllText(item.ScrollingText.TextFilePath, encode);
-                // Carriage returns and line feeds are removed, so the caption becomes one line
-                // with the lines joined together without spaces.
-                if (scrollingContentTextBox.Text.Contains("\r"))
+                try
                 {
-                    this.scrollingContentTextBox.Text = this.scrollingContentTextBox.Text.Replace("\r", "");
+                    this.scrollingTextCheckBox.Checked = true;
+                    this.scrollingTextPathTextBox.Text = file;
+                    this.scrollingTextPathTextBox.Tag = file;
+                    this.scrollingContentTextBox.Enabled = this.scrollingTextCheckBox.Enabled = this.defaultButton.Enabled = this.scrollingTextScorllingSpeedComboBox.Enabled = this.scrollingTextTransparencyComboBox.Enabled = this.scrollingTextColorButton.Enabled = this.scrollingTextBackColorButton.Enabled = this.scrollingTextFontcomboBox.Enabled = this.scrollingTextEncodingCombox.Enabled = this.scrollingTextPathTextBox.Enabled = this.browseScrollingTextButton.Enabled = true;
+                    this.scrollingContentTextBox.ForeColor = Color.Black;
+                    // item is dereferenced here without a null check. The earlier guard only ensures
+                    // dataTableName is set, which happens only when item is not null.
+                    item.ScrollingText.Enabled = true;
+                    item.ScrollingText.TextFilePath = file;
+                    Encoding encode = Encoding.GetEncoding(this._Encoding);
+                    scrollingContentTextBox.Text = File.ReadAllText(item.ScrollingText.TextFilePath, encode);
+                    // Carriage returns and line feeds are removed, so the caption becomes one line
+                    // with the lines joined together without spaces.
+                    if (scrollingContentTextBox.Text.Contains("\r"))
+                    {
+                        this.scrollingContentTextBox.Text = this.scrollingContentTextBox.Text.Replace("\r", "");
+                    }
+                    if (scrollingContentTextBox.Text.Contains("\n"))
+                    {
+                        this.scrollingContentTextBox.Text = this.scrollingContentTextBox.Text.Replace("\n", "");
+                    }
+                    item.ScrollingText.TextString = this.scrollingContentTextBox.Text;
+                    this.scrollingTextColorButton.BackColor = Color.Red;
+                    this.scrollingTextBackColorButton.BackColor = Color.Black;
+                    this.scrollingTextFontcomboBox.SelectedIndex = 0;
+                    this.scrollingTextEncodingCombox.SelectedIndex = 0;
+                    this.scrollingTextScorllingSpeedComboBox.SelectedIndex = 0;
+                    this.scrollingTextTransparencyComboBox.SelectedIndex = 0;
+                    // The item settings are copied only when the font box shows text after index 0 was
+                    // selected; otherwise the item keeps its old values.
+                    if (!string.IsNullOrEmpty(this.scrollingTextFontcomboBox.Text))
+                    {
+                        item.ScrollingText.FontSize = int.Parse(this.scrollingTextFontcomboBox.Text);
+                        // Speed is stored starting at 1, so index 0 becomes speed 1.
+                        item.ScrollingText.Speed = this.scrollingTextScorllingSpeedComboBox.SelectedIndex + 1;
+                        item.ScrollingText.Transparency = this.scrollingTextTransparencyComboBox.Text;
+                        item.ScrollingText.ForeColor = this.scrollingTextColorButton.BackColor;
+                        item.ScrollingText.BackColor = this.scrollingTextBackColorButton.BackColor;
+                        item.Encoding = this._Encoding;
+                    }
                 }
-                if (scrollingContentTextBox.Text.Contains("\n"))
+                finally
                 {
-                    this.scrollingContentTextBox.Text = this.scrollingContentTextBox.Text.Replace("\n", "");
+                    this.scrollingTextCheckBox.CheckStateChanged += new System.EventHandler(this.scrollingTextCheckBox_CheckStateChanged);
                 }
-                item.ScrollingText.TextString = this.scrollingContentTextBox.Text;
-                this.scrollingTextColorButton.BackColor = Color.Red;
-                this.scrollingTextBackColorButton.BackColor = Color.Black;
-                this.scrollingTextFontcomboBox.SelectedIndex = 0;
-                this.scrollingTextEncodingCombox.SelectedIndex = 0;
-                this.scrollingTextScorllingSpeedComboBox.SelectedIndex = 0;
-                this.scrollingTextTransparencyComboBox.SelectedIndex = 0;
-                // The item settings are copied only when the font box shows text after index 0 was
-                // selected; otherwise the item keeps its old values.
-                if (!string.IsNullOrEmpty(this.scrollingTextFontcomboBox.Text))
-                {
-                    item.ScrollingText.FontSize = int.Parse(this.scrollingTextFontcomboBox.Text);
-                    // Speed is stored starting at 1, so index 0 becomes speed 1.
-                    item.ScrollingText.Speed = this.scrollingTextScorllingSpeedComboBox.SelectedIndex + 1;
-                    item.ScrollingText.Transparency = this.scrollingTextTransparencyComboBox.Text;
-                    item.ScrollingText.ForeColor = this.scrollingTextColorButton.BackColor;
-                    item.ScrollingText.BackColor = this.scrollingTextBackColorButton.BackColor;
-                    item.Encoding = this._Encoding;
-                }
-                this.scrollingTextCheckBox.CheckStateChanged += new System.EventHandler(this.scrollingTextCheckBox_CheckStateChanged);
             }
             else if (fileExt == "jpg" || fileExt == "jpeg" || fileExt == "bmp" || fileExt == "png" || fileExt == "gif")
             {
@@ -252,6 +256,8 @@ namespace QuataLia.AdPlayListEditor
         public string GetVideoLength(string file)
         {
             string s = "";
+            // Stays as it is when ffmpeg prints no length for the file.
+            mediaFormatTime = "00:00:00";
             // Set up ProcessStartInfo's properties
             Process p = new Process();
             p.StartInfo.FileName = Application.StartupPath + "\\ffmpeg";
@@ -277,7 +283,7 @@ namespace QuataLia.AdPlayListEditor
             p.Dispose();
 
             // mediaFormatTime is set by Output while ffmpeg's error stream is read. If no line
-            // contained "Duration", it still holds whatever value it had before this call.
+            // gave a length, it is still 00:00:00.
             s = mediaFormatTime;
 
             return s;
@@ -288,7 +294,7 @@ namespace QuataLia.AdPlayListEditor
             string m_strFileDuartion = "";
             if (!String.IsNullOrEmpty(output.Data))
             {
-                if (output.Data.Contains("Duration"))
+                if (output.Data.Contains("Duration") && !output.Data.Contains("Duration: N/A"))
                 {
                     int index = output.Data.LastIndexOf("Duration");
                     // The eight characters after "Duration: " (the word plus colon and space is 10

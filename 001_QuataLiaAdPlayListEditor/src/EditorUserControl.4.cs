@@ -220,16 +220,16 @@ namespace QuataLia.AdPlayListEditor
                                             // name. SetScheduleDataMember is assumed to bind each
                                             // grid to tables named this way for this schedule.
                                             string tmpTableName = item.Id;
-                                            if (areaNode.Attributes["name"].Value.ToLower() == "video")
+                                            if (!eachTime.Exists(t => t.item_id == item.Id))
                                             {
                                                 //针对每个schedule中的each_time单独相加
                                                 Sidtime time_list;
                                                 time_list.item_id = item.Id;
                                                 time_list.id_totalTime = 0;
-                                                // One Sidtime per schedule that has a video area.
-                                                // num records its list index so the time sums below
-                                                // can find it again. A schedule with no video area
-                                                // gets no entry.
+                                                // One Sidtime per schedule, made at its first media
+                                                // area, whichever area that is. num records its
+                                                // list index so the time sums below can find it
+                                                // again.
                                                 time_list.num = eachTime.Count;
                                                 eachTime.Add(time_list);
                                             }
@@ -312,6 +312,9 @@ namespace QuataLia.AdPlayListEditor
                                                         }
                                                     }
                                                 }
+                                                // The row keeps the duration as "hh:mm:ss", the form
+                                                // that the time sums below and the grids read.
+                                                duration = string.Format("{0:d2}:{1:d2}:{2:d2}", intervalValue / 3600, intervalValue % 3600 / 60, intervalValue % 60);
 
                                                 DataRow tmpRow = m_DataSet.Tables[tmpTableName].NewRow();
 
@@ -381,12 +384,9 @@ namespace QuataLia.AdPlayListEditor
                                                             img1.SaveImage(fileNameTemp);
                                                         }
 
-                                                        // Both images are released only inside the oversize
-                                                        // branch. An image at or under the limit is not
-                                                        // released here.
-                                                        Cv.ReleaseImage(image);
                                                         Cv.ReleaseImage(img1);
                                                     }
+                                                    Cv.ReleaseImage(image);
 
                                                     tmpRow["intervalTime"] = duration;
                                                     // The image2 and image3 areas always show a fixed
@@ -416,9 +416,7 @@ namespace QuataLia.AdPlayListEditor
                                                         }
                                                         // tNum is the entry's num, which equals its index in
                                                         // eachTime because num was set to eachTime.Count
-                                                        // just before Add. If no entry matches item.Id, tNum
-                                                        // stays 0 and the time is added to the first
-                                                        // schedule's total.
+                                                        // just before Add.
                                                         timeLists[tNum].id_totalTime += (itvHour * 60 + itvMininute) * 60 + itvSecond;
                                                         // totalTime holds only the running total of the
                                                         // schedule currently being loaded, not the sum over
@@ -460,8 +458,7 @@ namespace QuataLia.AdPlayListEditor
 
                                                     // Every other non-image resource (video files and
                                                     // the like) is also summed into the schedule's
-                                                    // total. The duration must be in two-digit
-                                                    // "hh:mm:ss" form or Convert/Substring throws.
+                                                    // total.
                                                     itvHour = Convert.ToInt32(tmpRow["intervalTime"].ToString().Substring(0, 2));
                                                     itvMininute = Convert.ToInt32(tmpRow["intervalTime"].ToString().Substring(3, 2));
                                                     itvSecond = Convert.ToInt32(tmpRow["intervalTime"].ToString().Substring(6, 2));
@@ -585,8 +582,14 @@ namespace QuataLia.AdPlayListEditor
                         titleButton.Tag = filePath;
 
                         // Opened is set even when some .pls files failed to load. Error is set
-                        // only when PlayList.SCH is absent.
+                        // only when PlayList.SCH is absent or unreadable.
                         m_Status = PlayListStatus.Opened;
+                    }
+                    else
+                    {
+                        titleButton.Text = string.Empty;
+                        titleButton.Tag = string.Empty;
+                        m_Status = PlayListStatus.Error;
                     }
                 }
                 else
@@ -615,6 +618,7 @@ namespace QuataLia.AdPlayListEditor
 
             frmProgress.Close();
             frmProgress.Dispose();
+            pf.Dispose();
             #endregion
         }
 

@@ -16,9 +16,8 @@ namespace QuataLia.AdPlayListEditor
         #region 工具栏
         private void closeToolStripButton_Click(object sender, EventArgs e)
         {
-            // The form is reset only when ConfirmSavePlayList returns true. The lines after this
-            // block still run either way, clearing defaultItem and the total time even when the
-            // close is cancelled.
+            // The form, defaultItem and the total time are reset only when ConfirmSavePlayList
+            // returns true.
             if (ConfirmSavePlayList())
             {
                 foreach (TabPage tabPage in mediaTabControl.TabPages)
@@ -80,19 +79,19 @@ namespace QuataLia.AdPlayListEditor
                 // Once Closed, createCardToolStripButton_Click no longer copies titleButton.Tag as
                 // the current playlist.
                 m_Status = PlayListStatus.Closed;
-            }
-            defaultItem = null;
-            EditorUserControl.totalTime = 0;
-            // The VID tab caption carries the running total time, so it is reset to zero along
-            // with totalTime.
-            foreach (TabPage page in mediaTabControl.TabPages)
-            {
-                if (page.Name == "vidTabPage")
+                defaultItem = null;
+                EditorUserControl.totalTime = 0;
+                // The VID tab caption carries the running total time, so it is reset to zero along
+                // with totalTime.
+                foreach (TabPage page in mediaTabControl.TabPages)
                 {
-                    page.Text = "VID  00:00:00";
+                    if (page.Name == "vidTabPage")
+                    {
+                        page.Text = "VID  00:00:00";
+                    }
                 }
+                Refresh();
             }
-            Refresh();
         }
 
         private void saveToolStripButton_Click(object sender, EventArgs e)

@@ -439,9 +439,11 @@ namespace QuataLia.AdPlayListEditor
                                 m_DataSet.Tables[dataMember].Rows[j]["sequenceNumber"] = j;
                             }
                         }
-                        // Delete() only marks the row. The grid sits inside BeginUpdate/EndUpdate,
-                        // so it repaints once per deleted row instead of once for every change.
-                        m_DataSet.Tables[dataMember].Rows[fileindex].Delete();
+                        // The row leaves the table at once, also a loaded one that Delete() would only
+                        // mark, so table indexes keep matching the grid's. The grid sits inside
+                        // BeginUpdate/EndUpdate, so it repaints once per deleted row instead of once
+                        // for every change.
+                        m_DataSet.Tables[dataMember].Rows.RemoveAt(fileindex);
                         gridView.EndUpdate();
                     }
                 }
@@ -617,11 +619,9 @@ namespace QuataLia.AdPlayListEditor
                     e.Cancel = true;
                 }
 
-            // This reads the Tag again without a null check, so a null item throws here even
-            // though Cancel was already set above. Mode 100 and 200 allow only the VID tab, 101
-            // and 102 block the top tab, 201 and 202 allow all tabs, and any other mode blocks all
-            // tabs.
-            switch (((ScheduleItem)scheduleListView.SelectedItems[0].Tag).ScreenMode)
+            // Mode 100 and 200 allow only the VID tab, 101 and 102 block the top tab, 201 and 202
+            // allow all tabs, and any other mode or no item blocks all tabs.
+            switch (item == null ? null : item.ScreenMode)
             {
                 case "100":
                 case "200":
@@ -660,25 +660,27 @@ namespace QuataLia.AdPlayListEditor
 
             if (scheduleListView.Items.Count == 0)
             {
-                TabTextBrush = new SolidBrush(Color.DimGray);
+                TabTextBrush.Color = Color.DimGray;
             }
             else
             {
                 if (scheduleListView.SelectedItems == null || scheduleListView.SelectedItems.Count != 1)
                 {
-                    TabTextBrush = new SolidBrush(Color.DimGray);
+                    TabTextBrush.Color = Color.DimGray;
                 }
                 else
                 {
                     ScheduleItem item = (ScheduleItem)scheduleListView.SelectedItems[0].Tag;
                     if (item == null)
                     {
-                        TabTextBrush = new SolidBrush(Color.DimGray);
+                        TabTextBrush.Color = Color.DimGray;
                     }
                 }
             }
 
             g.DrawString(this.mediaTabControl.TabPages[e.Index].Text, TabFont, TabTextBrush, TabTextArea);
+            TabTextBrush.Dispose();
+            TabFont.Dispose();
         }
 
         private void mediaGridView_SelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e)
@@ -820,12 +822,16 @@ namespace QuataLia.AdPlayListEditor
 
         private void PreviewtoolStripButton_Click(object sender, EventArgs e)
         {
-            if (scheduleListView.SelectedItems.Count < 1)
+            if (scheduleListView.SelectedItems.Count != 1)
             {
                 return;
             }
 
             ScheduleItem item = (ScheduleItem)scheduleListView.SelectedItems[0].Tag;
+            if (item == null)
+            {
+                return;
+            }
             // Before previewing, the item is updated with the current encoding, the media from the
             // grids and the caption text. The gray placeholder turns into empty text.
             item.Encoding = this._Encoding;
@@ -886,6 +892,7 @@ namespace QuataLia.AdPlayListEditor
                 scrollingTextColorButton.BackColor = cdl.Color;
                 m_Status = PlayListStatus.Modified;
             }
+            cdl.Dispose();
         }
 
         private void scrollingTextScorllingSpeedComboBox_SelectedIndexChanged(object sender, EventArgs e)

@@ -84,6 +84,7 @@ namespace QuataLia.AdPlayListEditor
 
                 m_Status = PlayListStatus.Modified;
             }
+            dlg.Dispose();
         }
 
         private void scrollingTextEncodingCombox_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -115,7 +116,8 @@ namespace QuataLia.AdPlayListEditor
                 {
                     scrollingContentTextBox.Text = "";                    
                     scrollingContentTextBox.Text = System.IO.File.ReadAllText(scrollingTextPathTextBox.Text, System.Text.Encoding.GetEncoding(_Encoding));
-                    currentScheduleItem.ScrollingText.TextString = scrollingContentTextBox.Text;
+                    if (currentScheduleItem != null)
+                        currentScheduleItem.ScrollingText.TextString = scrollingContentTextBox.Text;
                 }
                 catch
                 {

@@ -150,11 +150,13 @@ namespace QuataLia.AdPlayListEditor
 
         public void BeginEdit()
         {
-            m_Editing = true;
-
-            // The snapshot is taken here so CancelEdit can restore the values from before the
-            // edit.
-            RecordCache.Assign(this);
+            // The snapshot is taken at the first BeginEdit only, so CancelEdit restores the
+            // values from before the edit.
+            if (!m_Editing)
+            {
+                m_Editing = true;
+                RecordCache.Assign(this);
+            }
         }
 
         public void CancelEdit()
@@ -167,6 +169,7 @@ namespace QuataLia.AdPlayListEditor
             if (m_Editing)
             {
                 Assign(RecordCache);
+                m_Editing = false;
             }
         }
 

@@ -452,8 +452,8 @@ namespace QuataLia.AdPlayListEditor
                                     wplBuilder.Append("\r\n</head>");
                                     wplBuilder.Append("\r\n<body><seq>");
                                     // The path keeps the forward slashes from the Replace above
-                                    // and goes unescaped into a single-quoted attribute.
-                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", resource.MediaPath);
+                                    // and is escaped for the single-quoted attribute.
+                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", System.Security.SecurityElement.Escape(resource.MediaPath));
                                 }
                                 else
                                 {
@@ -462,7 +462,7 @@ namespace QuataLia.AdPlayListEditor
                                     DateTime dt21 = DateTime.Parse(intervalTime21);
                                     int time21 = dt21.Hour * 3600 + dt21.Minute * 60 + dt21.Second;
                                     resource2.PlayTime = resource2.PlayTime + time21;
-                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", resource.MediaPath);
+                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", System.Security.SecurityElement.Escape(resource.MediaPath));
                                 }
                             }
                             else
@@ -499,8 +499,7 @@ namespace QuataLia.AdPlayListEditor
                                 {
                                     resource2.resourceType = ReType.jpg;
                                 }
-                                // This test is on the extension as written, without ToLower.
-                                if (mediaType.Equals("swf"))
+                                if (mediaType.ToLower().Equals("swf"))
                                 {
                                     resource2.resourceType = ReType.flash;
                                 }
@@ -586,7 +585,7 @@ namespace QuataLia.AdPlayListEditor
                                     wplBuilder.Append("\r\n<title>视频播放列表</title>");
                                     wplBuilder.Append("\r\n</head>");
                                     wplBuilder.Append("\r\n<body><seq>");
-                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", resource.MediaPath);
+                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", System.Security.SecurityElement.Escape(resource.MediaPath));
                                 }
                                 else
                                 {
@@ -595,7 +594,7 @@ namespace QuataLia.AdPlayListEditor
                                     DateTime dt21 = DateTime.Parse(intervalTime21);
                                     int time21 = dt21.Hour * 3600 + dt21.Minute * 60 + dt21.Second;
                                     resource2.PlayTime = resource2.PlayTime + time21;
-                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", resource.MediaPath);
+                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", System.Security.SecurityElement.Escape(resource.MediaPath));
                                 }
                             }
                             else
@@ -623,7 +622,7 @@ namespace QuataLia.AdPlayListEditor
                                 {
                                     resource2.resourceType = ReType.jpg;
                                 }
-                                if (mediaType.Equals("swf"))
+                                if (mediaType.ToLower().Equals("swf"))
                                 {
                                     resource2.resourceType = ReType.flash;
                                 }
@@ -706,7 +705,7 @@ namespace QuataLia.AdPlayListEditor
                                     wplBuilder.Append("\r\n<title>视频播放列表</title>");
                                     wplBuilder.Append("\r\n</head>");
                                     wplBuilder.Append("\r\n<body><seq>");
-                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", resource.MediaPath);
+                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", System.Security.SecurityElement.Escape(resource.MediaPath));
                                 }
                                 else
                                 {
@@ -715,7 +714,7 @@ namespace QuataLia.AdPlayListEditor
                                     DateTime dt21 = DateTime.Parse(intervalTime21);
                                     int time21 = dt21.Hour * 3600 + dt21.Minute * 60 + dt21.Second;
                                     resource2.PlayTime = resource2.PlayTime + time21;
-                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", resource.MediaPath);
+                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", System.Security.SecurityElement.Escape(resource.MediaPath));
                                 }
                             }
                             else
@@ -743,7 +742,7 @@ namespace QuataLia.AdPlayListEditor
                                 {
                                     resource2.resourceType = ReType.jpg;
                                 }
-                                if (mediaType.Equals("swf"))
+                                if (mediaType.ToLower().Equals("swf"))
                                 {
                                     resource2.resourceType = ReType.flash;
                                 }
@@ -896,7 +895,7 @@ namespace QuataLia.AdPlayListEditor
                                     wplBuilder.Append("\r\n<title>视频播放列表</title>");
                                     wplBuilder.Append("\r\n</head>");
                                     wplBuilder.Append("\r\n<body><seq>");
-                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", resource.MediaPath);
+                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", System.Security.SecurityElement.Escape(resource.MediaPath));
                                 }
                                 else
                                 {
@@ -905,7 +904,7 @@ namespace QuataLia.AdPlayListEditor
                                     DateTime dt21 = DateTime.Parse(intervalTime21);
                                     int time21 = dt21.Hour * 3600 + dt21.Minute * 60 + dt21.Second;
                                     resource2.PlayTime = resource2.PlayTime + time21;
-                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", resource.MediaPath);
+                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", System.Security.SecurityElement.Escape(resource.MediaPath));
                                 }
                             }
                             else
@@ -933,7 +932,7 @@ namespace QuataLia.AdPlayListEditor
                                 {
                                     resource2.resourceType = ReType.jpg;
                                 }
-                                if (mediaType.Equals("swf"))
+                                if (mediaType.ToLower().Equals("swf"))
                                 {
                                     resource2.resourceType = ReType.flash;
                                 }
@@ -1109,7 +1108,7 @@ namespace QuataLia.AdPlayListEditor
                                     wplBuilder.Append("\r\n<title>视频播放列表</title>");
                                     wplBuilder.Append("\r\n</head>");
                                     wplBuilder.Append("\r\n<body><seq>");
-                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", resource.MediaPath);
+                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", System.Security.SecurityElement.Escape(resource.MediaPath));
                                 }
                                 else
                                 {
@@ -1118,7 +1117,7 @@ namespace QuataLia.AdPlayListEditor
                                     DateTime dt21 = DateTime.Parse(intervalTime21);
                                     int time21 = dt21.Hour * 3600 + dt21.Minute * 60 + dt21.Second;
                                     resource2.PlayTime = resource2.PlayTime + time21;
-                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", resource.MediaPath);
+                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", System.Security.SecurityElement.Escape(resource.MediaPath));
                                 }
                             }
                             else
@@ -1147,7 +1146,7 @@ namespace QuataLia.AdPlayListEditor
                                 {
                                     resource2.resourceType = ReType.jpg;
                                 }
-                                if (mediaType.Equals("swf"))
+                                if (mediaType.ToLower().Equals("swf"))
                                 {
                                     resource2.resourceType = ReType.flash;
                                 }
@@ -1293,7 +1292,7 @@ namespace QuataLia.AdPlayListEditor
                                     wplBuilder.Append("\r\n<title>视频播放列表</title>");
                                     wplBuilder.Append("\r\n</head>");
                                     wplBuilder.Append("\r\n<body><seq>");
-                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", resource.MediaPath);
+                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", System.Security.SecurityElement.Escape(resource.MediaPath));
                                 }
                                 else
                                 {
@@ -1302,7 +1301,7 @@ namespace QuataLia.AdPlayListEditor
                                     DateTime dt21 = DateTime.Parse(intervalTime21);
                                     int time21 = dt21.Hour * 3600 + dt21.Minute * 60 + dt21.Second;
                                     resource2.PlayTime = resource2.PlayTime + time21;
-                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", resource.MediaPath);
+                                    wplBuilder.AppendFormat("\r\n<media src='{0}'/>", System.Security.SecurityElement.Escape(resource.MediaPath));
                                 }
                             }
                             else
@@ -1330,7 +1329,7 @@ namespace QuataLia.AdPlayListEditor
                                 {
                                     resource2.resourceType = ReType.jpg;
                                 }
-                                if (mediaType.Equals("swf"))
+                                if (mediaType.ToLower().Equals("swf"))
                                 {
                                     resource2.resourceType = ReType.flash;
                                 }
@@ -1654,7 +1653,7 @@ namespace QuataLia.AdPlayListEditor
                                         }
                                     }
 
-                                    imgPath = imgPath.Replace("\\", "\\\\");
+                                    imgPath = imgPath.Replace("\\", "\\\\").Replace("'", "\\'");
                                     // Mtime is PlayTime in seconds, and the script turns it into
                                     // milliseconds. Mtransition is wrapped in double quotes, which
                                     // the filter strings from TransferMode never contain.
@@ -1663,7 +1662,7 @@ namespace QuataLia.AdPlayListEditor
                                 case ReType.flash:
                                     // Flash and video items carry Mtransition -1, because
                                     // transitions are applied only between images.
-                                    PlayListBuilder.AppendFormat("Mclass:'swf',Mid:'Area{0}_SwfObj{1}',Moffline:1,Mtime:{2},Mrepeat:1,Mtransition:-1,Msrc:'{3}'", resource.areaID, resource.ID, resource.PlayTime, resource.MediaPath);
+                                    PlayListBuilder.AppendFormat("Mclass:'swf',Mid:'Area{0}_SwfObj{1}',Moffline:1,Mtime:{2},Mrepeat:1,Mtransition:-1,Msrc:'{3}'", resource.areaID, resource.ID, resource.PlayTime, resource.MediaPath.Replace("'", "\\'"));
                                     break;
                                 case ReType.video:
                                     // For a video, Msrc is the .wpl file name, which resolves next
@@ -1674,8 +1673,9 @@ namespace QuataLia.AdPlayListEditor
                             PlayListBuilder.Append("},");
                         }
                     }
-                    // Drops the comma after the last item.
-                    PlayListBuilder.Remove(PlayListBuilder.Length - 1, 1);
+                    // Drops the comma after the last item, if the area has any.
+                    if (PlayListBuilder[PlayListBuilder.Length - 1] == ',')
+                        PlayListBuilder.Remove(PlayListBuilder.Length - 1, 1);
                     PlayListBuilder.Append("]");
                     PlayListBuilder.Append("\r\n};");
 
@@ -1915,7 +1915,7 @@ namespace QuataLia.AdPlayListEditor
                     PlayListBuilder.AppendFormat("\r\n <MARQUEE id=\"marquee\" direction=\"left\" loop=\"-1\" style=\"\" scrollAmount=\"{0}\">", m_ScheduleItems.ScrollingText.Speed);
                     // The font size is scaled by the zoom and truncated, so 40 at 25% gives 10.
                     PlayListBuilder.AppendFormat("\r\n <font style=\"FONT-FAMILY:Chinese-黑体; COLOR: {0}; FONT-SIZE: {1}px; fontWeight: bold\">{2}</font>",
-                        strColor, (int)(m_ScheduleItems.ScrollingText.FontSize / iPercent), scrollTextSplit);
+                        strColor, (int)(m_ScheduleItems.ScrollingText.FontSize / iPercent), System.Net.WebUtility.HtmlEncode(scrollTextSplit));
                     PlayListBuilder.Append("\r\n</MARQUEE>");
                     PlayListBuilder.Append("\r\n</div>");
                 }

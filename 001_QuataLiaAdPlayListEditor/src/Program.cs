@@ -75,17 +75,20 @@ namespace QuataLia.AdPlayListEditor
 			AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomain_AssemblyResolve);
 			Application.ApplicationExit += new EventHandler(Application_ApplicationExit);
 
-			// This blocks until the main form closes, so the code below runs only after the UI has
-			// ended.
-			Application.Run(new MainForm());
-
 			// 중복 실행검사
 			if (CheckRunningInstance())
 			{
 				string strVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
 				AppLogger.Log(AppLogger.LoggerLevel.Info, "Application is running. (ver" + strVersion + ")");
+				// Environment.Exit raises no ApplicationExit, so the buffered log is written here.
+				AppLogger.Close();
 				Environment.Exit(0);
 			}
+
+			// This blocks until the main form closes.
+			Application.Run(new MainForm());
+			// The mutex is held while the editor runs.
+			GC.KeepAlive(appRunningMutex);
 		}
 
 		#region Loader Handler
@@ -120,14 +123,14 @@ namespace QuataLia.AdPlayListEditor
 				// 현재 동일한 프로세스명의 프로세스 가운데 실행위치가 동일한 경우
 				if (process.Id != currentRunningProcess.Id)
 				{
-					if (Assembly.GetExecutingAssembly().Location.Replace("/ ", @"\ ") == currentRunningProcess.MainModule.FileName)
+					if (Assembly.GetExecutingAssembly().Location.Replace("/ ", @"\ ") == process.MainModule.FileName)
 					{
-						return false;
+						return true;
 					}
 				}
 			}
 
-			return true;
+			return false;
 		}
 		#endregion
 

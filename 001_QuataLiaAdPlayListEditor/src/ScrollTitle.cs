@@ -23,6 +23,12 @@ namespace QuataLia.AdPlayListEditor
             {
                 components.Dispose();
             }
+            // The measuring graphics belong to this overlay's label.
+            if (disposing && g1 != null)
+            {
+                g1.Dispose();
+                g2.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -125,7 +131,8 @@ namespace QuataLia.AdPlayListEditor
         private static int startPosition;
         static ScrollTitle instance1;
         /// <summary>
-        /// Created on each call and then reused by the timer for measuring. Both come from label1.
+        /// Created on each call and then reused by the timer for measuring. Both come from label1,
+        /// and are disposed when replaced or when the overlay is.
         /// </summary>
         private static Graphics g1;
         private static SizeF s1;
@@ -199,6 +206,8 @@ namespace QuataLia.AdPlayListEditor
             else if (!instance1.IsDisposed)
             {
                 lableIndex = 0;
+                // The same intervals as the constructor's, so a new speed takes effect at once.
+                instance1.timer1.Interval = speed == 1 ? 200 : speed == 2 ? 150 : speed == 3 ? 80 : speed == 4 ? 20 : 40;
                 instance1.Location = new Point(point.X + thisPoint.X, point.Y + thisPoint.Y);
                 instance1.Width = width;
                 instance1.Height = height;
@@ -215,7 +224,9 @@ namespace QuataLia.AdPlayListEditor
                 {
                     instance1.label1.Text = scrollStr;
                     lableIndex = -1;
+                    hasTillEnd = true;
                 }
+                g1.Dispose();
                 g1 = instance1.label1.CreateGraphics();
                 s1 = new SizeF();
                 s1 = g1.MeasureString(instance1.label1.Text, instance1.label1.Font);
@@ -241,6 +252,7 @@ namespace QuataLia.AdPlayListEditor
                 {
                     instance1.label2.Text = allText.Substring(200 * lableIndex, 200);
                 }
+                g2.Dispose();
                 g2 = instance1.label1.CreateGraphics();
                 s2 = new SizeF();
                 s2 = g2.MeasureString(instance1.label2.Text, instance1.label2.Font);
@@ -267,6 +279,7 @@ namespace QuataLia.AdPlayListEditor
                 {
                     instance1.label1.Text = scrollStr;
                     lableIndex = -1;
+                    hasTillEnd = true;
                 }
                 g1 = instance1.label1.CreateGraphics();
                 s1 = new SizeF();
@@ -380,8 +393,12 @@ namespace QuataLia.AdPlayListEditor
             // transparency key, leaving a visible fringe. Single-bit rendering keeps every pixel
             // either text colour or background.
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixelGridFit;
-            g.DrawString(label1.Text, label1.Font, new SolidBrush(label1.ForeColor), label1.Location);
-            g.DrawString(label2.Text, label2.Font, new SolidBrush(label2.ForeColor), label2.Location);
+            using (SolidBrush brush1 = new SolidBrush(label1.ForeColor))
+            using (SolidBrush brush2 = new SolidBrush(label2.ForeColor))
+            {
+                g.DrawString(label1.Text, label1.Font, brush1, label1.Location);
+                g.DrawString(label2.Text, label2.Font, brush2, label2.Location);
+            }
         }
     }
 }

@@ -324,6 +324,7 @@ namespace QuataLia.AdPlayListEditor
             set
             {
                 m_ConfigData = value;
+                timerGridControl.DataSource = value;
             }
         }
 

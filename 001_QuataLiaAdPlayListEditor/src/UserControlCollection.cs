@@ -43,9 +43,10 @@ namespace QuataLia.AdPlayListEditor
                         try
                         {
                             // The name must be a full type name in this assembly. Matching ignores
-                            // case, and a non-public parameterless constructor is accepted. A type
-                            // that is not a T fails the cast and reaches the last catch.
-                            local = (T) typeof(UserControlCollection).Assembly.CreateInstance(controlName, true, BindingFlags.Instance | BindingFlags.NonPublic, null, null, null, null);
+                            // case, and a public or non-public parameterless constructor is
+                            // accepted. A type that is not a T fails the cast and reaches the last
+                            // catch.
+                            local = (T) typeof(UserControlCollection).Assembly.CreateInstance(controlName, true, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null, null);
                         }
                         catch (ArgumentNullException)
                         {
@@ -63,9 +64,12 @@ namespace QuataLia.AdPlayListEditor
                         {
                             AppLogger.Log(AppLogger.LoggerLevel.Exception, "The specified control can't be created.");
                         }
-                        // Runs even when creation failed, so null is stored and returned for this
-                        // name from then on, without a retry.
-                        m_FormCollection.Add(controlName, local);
+                        // Only a created panel is stored; after a failure null is returned and the
+                        // next call tries again.
+                        if (local != null)
+                        {
+                            m_FormCollection.Add(controlName, local);
+                        }
                     }
                     else
                     {
@@ -77,7 +81,7 @@ namespace QuataLia.AdPlayListEditor
                     Monitor.Exit(dictionary);
                 }
             }
-            if (parentControl != null)
+            if (parentControl != null && local != null)
             {
                 parentControl.Controls.Add(local);
                 // Fill makes the panel take up the parent's whole client area.

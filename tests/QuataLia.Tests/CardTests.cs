@@ -62,6 +62,40 @@ namespace QuataLia.Tests
             Assert.Equal("08:15 22:30", loaded.OnTime.ToString("HH:mm") + " " + loaded.OffTime.ToString("HH:mm"));
         }
 
+        [Fact]
+        public void TimerDataSetBeforeTheSettingsLoadIsKept()
+        {
+            EditorHost.Run(() =>
+            {
+                GridIBindingListItemCollection data = new GridIBindingListItemCollection();
+                data.Add(new GridIBindingListItem(data, true, 1, DateTime.Today.AddHours(7), DateTime.Today.AddHours(19)));
+                using (Form form = new Form())
+                {
+                    SystemConfigUserControl control = new SystemConfigUserControl();
+                    control.TimerConfigData = data;
+                    form.Controls.Add(control);
+                    form.Show();
+                    Assert.Same(data, control.TimerConfigData);
+                }
+            });
+        }
+
+        [Fact]
+        public void TimerRowCancelRestoresTheValuesFromBeforeTheEdit()
+        {
+            GridIBindingListItemCollection rows = new GridIBindingListItemCollection();
+            GridIBindingListItem row = new GridIBindingListItem(rows, false, 1, DateTime.Today.AddHours(8), DateTime.Today.AddHours(9));
+            rows.Add(row);
+            row.BeginEdit();
+            row.IsChecked = true;
+            row.OnTime = DateTime.Today.AddHours(10);
+            // The grid begins the edit again while it is under way.
+            row.BeginEdit();
+            row.CancelEdit();
+            Assert.False(row.IsChecked);
+            Assert.Equal(DateTime.Today.AddHours(8), row.OnTime);
+        }
+
         /// <summary>
         /// The root drive stands in for the card; MONO_IOMAP may put MEDIA into an existing
         /// /media, so both are looked at and cleaned the way the card code names them.

@@ -122,6 +122,72 @@ namespace QuataLia.Tests
                 DataTable table = EditorHost.Field<DataSet>(editor, "m_DataSet").Tables[grid.GridControl.DataMember];
                 Assert.Equal(new[] { "one.jpg", "two.jpg" }, Array.ConvertAll(table.Select(), r => r["imageFile"].ToString()));
                 Assert.Equal(2, grid.RowCount);
+
+                // The first two rows of the reopened playlist at once.
+                EditorHost.Call(editor, "LoadPlayList", gpl);
+                grid = (DevExpress.XtraGrid.Views.Grid.GridView)EditorHost.Call(editor, "GetCurrentGridView");
+                grid.FocusedRowHandle = 0;
+                grid.SelectRow(1);
+                EditorHost.Answer<Form>("MessageBoxForm", f => f.DialogResult = DialogResult.Yes);
+                EditorHost.Call(editor, "deleteMediaButton_Click", editor, EventArgs.Empty);
+                table = EditorHost.Field<DataSet>(editor, "m_DataSet").Tables[grid.GridControl.DataMember];
+                Assert.Equal(new[] { "three.jpg|1" }, Array.ConvertAll(table.Select(), r => r["imageFile"] + "|" + r["sequenceNumber"]));
+                Assert.Equal(1, grid.RowCount);
+            });
+        }
+
+        [Fact]
+        public void AppendedVideoTakesItsLengthFromFfmpegAndAnUnreadableOneNone()
+        {
+            Directory.CreateDirectory(PlayListTests.Folder);
+            string clip = PlayListTests.Folder + "two-seconds.avi";
+            using (System.Diagnostics.Process ffmpeg = System.Diagnostics.Process.Start("ffmpeg",
+                "-loglevel error -y -f lavfi -i testsrc=duration=2:size=64x48:rate=5 \"" + clip + "\""))
+            {
+                ffmpeg.WaitForExit();
+            }
+            string broken = PlayListTests.Folder + "broken.avi";
+            File.WriteAllBytes(broken, new byte[3000]);
+            EditorHost.Run(() =>
+            {
+                EditorUserControl editor = EditorHost.Editor;
+                PlayListTests.NewPlayList(editor);
+                editor.AppendMedia(clip);
+                editor.AppendMedia(broken);
+                ListView list = EditorHost.Field<ListView>(editor, "scheduleListView");
+                DataTable table = EditorHost.Field<DataSet>(editor, "m_DataSet").Tables[((ScheduleItem)list.Items[0].Tag).Id + "_vidGridControl"];
+                Assert.Equal(new[] { "00:00:02", "00:00:00" }, Array.ConvertAll(table.Select(), r => r["intervalTime"].ToString()));
+                Assert.Equal("VID  00:00:02", EditorHost.Field<TabControl>(editor, "mediaTabControl").TabPages[0].Text);
+            });
+        }
+
+        [Fact]
+        public void PanelsAreMadeByTypeNameAndAMissingOneIsNotAdded()
+        {
+            EditorHost.Run(() =>
+            {
+                using (Panel parent = new Panel())
+                {
+                    SystemConfigUserControl panel = UserControlCollection.GetControl<SystemConfigUserControl>(typeof(SystemConfigUserControl).FullName, parent);
+                    Assert.Same(panel, parent.Controls[0]);
+                    Assert.Null(UserControlCollection.GetControl<UserControl>("QuataLia.AdPlayListEditor.NoSuchPanel", parent));
+                    Assert.Single(parent.Controls);
+                }
+            });
+        }
+
+        [Fact]
+        public void ScrollingOverlayTakesANewSpeedWhileItShows()
+        {
+            EditorHost.Run(() =>
+            {
+                using (Font font = new Font(FontFamily.GenericSansSerif, 24))
+                {
+                    ScrollTitle overlay = ScrollTitle.Instantce1(Point.Empty, font, Color.Red, "Sale today", 1, Point.Empty, 300, 37);
+                    Assert.Same(overlay, ScrollTitle.Instantce1(Point.Empty, font, Color.Red, "Sale today", 4, Point.Empty, 300, 37));
+                    Assert.Equal(20, EditorHost.Field<System.Windows.Forms.Timer>(overlay, "timer1").Interval);
+                    overlay.Dispose();
+                }
             });
         }
 

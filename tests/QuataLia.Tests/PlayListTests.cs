@@ -125,6 +125,69 @@ namespace QuataLia.Tests
         }
 
         [Fact]
+        public void OpeningReadsEachDurationFormAndCountsTimeForItsOwnSchedule()
+        {
+            // Minutes and seconds in a video area, and a schedule whose only media area is its
+            // picture area, holding a video.
+            ScheduleItem first = new ScheduleItem("2027-07-01", "2027-07-31", "", "");
+            first.ScreenMode = "100";
+            ScheduleItem second = new ScheduleItem("2027-08-01", "2027-08-31", "", "");
+            second.ScreenMode = "101";
+            DataSet media = new DataSet();
+            PackageTests.AddRow(PackageTests.AddTable(media, first.Id + "_vidGridControl"), Folder + "first.avi", "2:30", 0);
+            PackageTests.AddRow(PackageTests.AddTable(media, second.Id + "_img1GridControl"), Folder + "second.avi", "00:01:00", 0);
+            string gpl = Folder + "durations.gpl";
+            Directory.CreateDirectory(Folder);
+            Assert.True(new CompressAdPlayListPackage2(gpl, new List<ScheduleItem> { first, second }, media)
+                .DoCompress(PackageTests.Worker(), new System.ComponentModel.DoWorkEventArgs(null)));
+
+            EditorHost.Run(() =>
+            {
+                EditorUserControl editor = EditorHost.Editor;
+                EditorHost.Call(editor, "LoadPlayList", gpl);
+                ListView list = EditorHost.Field<ListView>(editor, "scheduleListView");
+                TabControl tabs = EditorHost.Field<TabControl>(editor, "mediaTabControl");
+                Dictionary<string, string> totals = new Dictionary<string, string>();
+                foreach (ListViewItem entry in list.Items)
+                {
+                    entry.Selected = true;
+                    totals[((ScheduleItem)entry.Tag).ScreenMode] = tabs.TabPages[0].Text;
+                    entry.Selected = false;
+                }
+                Assert.Equal("VID  00:02:30", totals["100"]);
+                Assert.Equal("VID  00:01:00", totals["101"]);
+            });
+        }
+
+        [Fact]
+        public void CloseKeepsThePlayListWhenTheUserStaysOrTheSaveIsCancelled()
+        {
+            string photo = Picture("close.jpg", 40, 30, Color.Teal);
+            EditorHost.Run(() =>
+            {
+                EditorUserControl editor = EditorHost.Editor;
+                NewPlayList(editor);
+                editor.AppendMedia(photo);
+                ListView list = EditorHost.Field<ListView>(editor, "scheduleListView");
+                TabPage vid = EditorHost.Field<TabControl>(editor, "mediaTabControl").TabPages[0];
+                Assert.Equal("VID  00:00:10", vid.Text);
+
+                // Cancel at the save prompt.
+                EditorHost.Answer<Form>("MessageBoxForm", f => f.DialogResult = DialogResult.Cancel);
+                editor.DoAction(MainAction.Close);
+                Assert.Equal("VID  00:00:10", vid.Text);
+                Assert.NotNull(EditorUserControl.DefaultItem);
+
+                // Yes, then the save dialog is cancelled.
+                EditorHost.Answer<Form>("MessageBoxForm", f => f.DialogResult = DialogResult.Yes);
+                EditorHost.Answer<Form>("DialogForm", f => f.DialogResult = DialogResult.Cancel);
+                editor.DoAction(MainAction.Close);
+                Assert.Single(list.Items);
+                Assert.Equal(PlayListStatus.Modified.ToString(), EditorHost.Field<object>(editor, "m_Status").ToString());
+            });
+        }
+
+        [Fact]
         public void NewGoesOnAfterTheSavePromptUnlessItsSaveWasCancelled()
         {
             string photo = Picture("prompt.jpg", 40, 30, Color.Gray);

@@ -35,9 +35,11 @@ namespace QuataLia.AdPlayListEditor.FileExplorer
                     ref sfi,
                     (uint)Marshal.SizeOf(sfi),
                     Win32.SHGFI_ICON);
-                // The icon wraps the shell handle in sfi.hIcon; when the call fails that handle
-                // stays zero, and FromHandle then throws, landing in the catch.
-                sysIcon = System.Drawing.Icon.FromHandle(sfi.hIcon);
+                // The icon copies the shell handle in sfi.hIcon, which is then destroyed; when the
+                // call fails that handle stays zero, and FromHandle then throws, landing in the
+                // catch.
+                sysIcon = (Icon)System.Drawing.Icon.FromHandle(sfi.hIcon).Clone();
+                Win32.DestroyIcon(sfi.hIcon);
             }
             catch
             {
@@ -73,7 +75,8 @@ namespace QuataLia.AdPlayListEditor.FileExplorer
                     ref sfi,
                     (uint)Marshal.SizeOf(sfi),
                     Win32.SHGFI_ICON);
-                icon = Icon.FromHandle(sfi.hIcon);
+                icon = (Icon)Icon.FromHandle(sfi.hIcon).Clone();
+                Win32.DestroyIcon(sfi.hIcon);
                 // The shell's icon index doubles as the cache key, so folders sharing one icon
                 // share one key.
                 key = sfi.iIcon.ToString();

@@ -16,7 +16,7 @@ namespace QuataLia.AdPlayListEditor.FileExplorer
     }
 
     /// <summary>
-    /// shell32的文件信息调用；在没有shell32的系统上调用失败，GetSystemIcon因此返回null
+    /// shell32的文件信息调用和user32的图标释放；在没有shell32的系统上调用失败，GetSystemIcon因此返回null
     /// </summary>
     public class Win32
     {
@@ -25,5 +25,8 @@ namespace QuataLia.AdPlayListEditor.FileExplorer
         [DllImport("shell32.dll", CharSet = CharSet.Auto)]
         public static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes,
             ref SHFILEINFO psfi, uint cbFileInfo, uint uFlags);
+
+        [DllImport("user32.dll")]
+        public static extern bool DestroyIcon(IntPtr hIcon);
     }
 }
