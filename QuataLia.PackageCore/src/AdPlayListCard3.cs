@@ -353,7 +353,7 @@ namespace QuataLia.PackageCore
                     totalSize += info.Length;
                 }
             }
-            totalSize = (long)((double)totalSize * 1.05);   //size*1.05
+            totalSize = (long)(totalSize * 1.05);   //size*1.05
 
             //计算出要制作每个广告卡的进度比例
             foreach (string file in para.MediaFiles)    //获取媒体数量
@@ -673,7 +673,7 @@ namespace QuataLia.PackageCore
                                                             {
                                                                 if (child.Name.Equals("Signature"))
                                                                 {
-                                                                    string fileTmp = child.InnerText.ToString() + ".pls";
+                                                                    string fileTmp = child.InnerText + ".pls";
                                                                     string fileDir = Utilities.GetFilePath(single);
                                                                     sch.ProgramName = nod.Attributes["name"].Value;
                                                                     sch.ProgramFid = nod.Attributes["fid"].Value;
@@ -825,7 +825,7 @@ namespace QuataLia.PackageCore
                                                                     {
                                                                         SCH sch = new SCH();
                                                                         sch.ProgramID = nod.Attributes["id"].Value;
-                                                                        nod.Attributes["name"].Value= child.InnerText.ToString() + ".pls";
+                                                                        nod.Attributes["name"].Value= child.InnerText + ".pls";
                                                                         sch.ProgramName = nod.Attributes["name"].Value;
                                                                         sch.ProgramFid = nod.Attributes["fid"].Value;
 
@@ -1270,7 +1270,7 @@ namespace QuataLia.PackageCore
                 //读取位图文件头
                 buff = new Byte[BmpHeader.SIZE];
                 bitmapFile.Seek(0, SeekOrigin.Begin);
-                bitmapFile.Read(buff, 0, (int)BmpHeader.SIZE);
+                bitmapFile.Read(buff, 0, BmpHeader.SIZE);
                 BmpHeader bmpHeader = BmpHeader.FromByteArray(buff);
                 if (bmpHeader == null)
                 {
@@ -1310,7 +1310,7 @@ namespace QuataLia.PackageCore
                 byte[] bMatrix = new byte[4];
                 int bytePerPixel = bmpHeader.BitPerPixel / 8;
                 long position = bmpHeader.DataOffset + (bmpHeader.Width * bytePerPixel * bmpHeader.Height);
-                int oneLineBufferSize = (int)(bmpHeader.Width * bytePerPixel);
+                int oneLineBufferSize = bmpHeader.Width * bytePerPixel;
                 for (long heightPos = 0; heightPos < bmpHeader.Height; heightPos += 1)
                 {
                     buff = new Byte[oneLineBufferSize];
@@ -1343,8 +1343,8 @@ namespace QuataLia.PackageCore
                 //写入Y
                 fileStreamY1 = File.Open(dummyY1, FileMode.Open);
                 fileStreamY2 = File.Open(dummyY2, FileMode.Open);
-                int bufferSize = (int)bmpHeader.Width;
-                int bufferheight = (int)bmpHeader.Height;
+                int bufferSize = bmpHeader.Width;
+                int bufferheight = bmpHeader.Height;
                 for (int i = 0; i < bufferheight; ++i)
                 {
                     buff = new Byte[bufferSize];
@@ -1357,8 +1357,8 @@ namespace QuataLia.PackageCore
                 //写入UV
                 fileStreamU = File.Open(dummyU, FileMode.Open);
                 fileStreamV = File.Open(dummyV, FileMode.Open);
-                bufferSize = (int)bmpHeader.Width / 4;
-                bufferheight = (int)bmpHeader.Height;
+                bufferSize = bmpHeader.Width / 4;
+                bufferheight = bmpHeader.Height;
                 for (int i = 0; i < bufferheight; ++i)
                 {
                     buff = new Byte[bufferSize];
@@ -1712,7 +1712,7 @@ namespace QuataLia.PackageCore
                 //读取位图文件头
                 buff = new Byte[BmpHeader.SIZE];
                 bitmapFile.Seek(0, SeekOrigin.Begin);
-                bitmapFile.Read(buff, 0, (int)BmpHeader.SIZE);
+                bitmapFile.Read(buff, 0, BmpHeader.SIZE);
                 BmpHeader bmpHeader = BmpHeader.FromByteArray(buff);
                 if (bmpHeader == null)
                 {
@@ -1751,7 +1751,7 @@ namespace QuataLia.PackageCore
                 byte[,] bMatrix = new byte[2, 2];
                 int bytePerPixel = bmpHeader.BitPerPixel / 8;
                 long position = bmpHeader.DataOffset + (bmpHeader.Width * bytePerPixel * bmpHeader.Height);
-                int oneLineBufferSize = (int)(bmpHeader.Width * bytePerPixel * 2);
+                int oneLineBufferSize = bmpHeader.Width * bytePerPixel * 2;
                 for (long heightPos = 0; heightPos < bmpHeader.Height; heightPos += 2)
                 {
                     buff = new Byte[oneLineBufferSize];
@@ -1794,8 +1794,8 @@ namespace QuataLia.PackageCore
                 //写入Y
                 fileStreamY1 = File.Open(dummyY1, FileMode.Open);
                 fileStreamY2 = File.Open(dummyY2, FileMode.Open);
-                int bufferSize = (int)bmpHeader.Width;
-                int bufferheight = (int)bmpHeader.Height;
+                int bufferSize = bmpHeader.Width;
+                int bufferheight = bmpHeader.Height;
                 for (int i = 0; i < bufferheight; i += 2)
                 {
                     buff = new Byte[bufferSize];
@@ -1811,8 +1811,8 @@ namespace QuataLia.PackageCore
                 //写入UV
                 fileStreamU = File.Open(dummyU, FileMode.Open);
                 fileStreamV = File.Open(dummyV, FileMode.Open);
-                bufferSize = (int)bmpHeader.Width / 2;
-                bufferheight = (int)bmpHeader.Height / 2;
+                bufferSize = bmpHeader.Width / 2;
+                bufferheight = bmpHeader.Height / 2;
                 for (int i = 0; i < bufferheight; ++i)
                 {
                     buff = new Byte[bufferSize];
@@ -2225,7 +2225,7 @@ namespace QuataLia.PackageCore
                         }
                         buffer = new byte[FileHeader.SIZE];
                         rw.Seek(0, SeekOrigin.Begin);
-                        rw.Read(buffer, 0, (int)FileHeader.SIZE);
+                        rw.Read(buffer, 0, FileHeader.SIZE);
                         for (int i = 88; i < 92; ++i)
                         {
                             buffer[i] = (byte)(encryptionValue >> ((91 - i) * 8));
@@ -2241,7 +2241,7 @@ namespace QuataLia.PackageCore
                             buffer[i] = (byte)(encryptionValue >> ((95 - i) * 8));
                         }
                         rw.Seek(0, SeekOrigin.Begin);
-                        rw.Write(buffer, 0, (int)FileHeader.SIZE);
+                        rw.Write(buffer, 0, FileHeader.SIZE);
                         rw.Close();
                     }
                     finally
@@ -2421,7 +2421,7 @@ namespace QuataLia.PackageCore
                         }
                         buffer = new byte[FileHeader.SIZE];
                         rw.Seek(0, SeekOrigin.Begin);
-                        rw.Read(buffer, 0, (int)FileHeader.SIZE);
+                        rw.Read(buffer, 0, FileHeader.SIZE);
                         for (int i = 88; i < 92; ++i)
                         {
                             buffer[i] = (byte)(encryptionValue >> ((91 - i) * 8));
@@ -2437,7 +2437,7 @@ namespace QuataLia.PackageCore
                             buffer[i] = (byte)(encryptionValue >> ((95 - i) * 8));
                         }
                         rw.Seek(0, SeekOrigin.Begin);
-                        rw.Write(buffer, 0, (int)FileHeader.SIZE);
+                        rw.Write(buffer, 0, FileHeader.SIZE);
                         rw.Close();
                     }
                     finally

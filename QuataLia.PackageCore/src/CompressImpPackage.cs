@@ -246,8 +246,8 @@ namespace QuataLia.PackageCore
                             byte[] finalSignature = GetFileSignature(bufferBytes4ReadFile, true);
 
                             //把以保持到文件里的文件签名重新写文件签名
-                            bw.Seek((int)(FileHeader.SIZE 
-                                + dataOffset * FileItem.SIZE + 16), SeekOrigin.Begin);
+                            bw.Seek(FileHeader.SIZE 
+                                + dataOffset * FileItem.SIZE + 16, SeekOrigin.Begin);
                             bw.Write(finalSignature);
 
                             //重新把光标置于文件末尾
@@ -316,7 +316,7 @@ namespace QuataLia.PackageCore
                 using (FileStream fs = new FileStream(this.m_PackageFile, FileMode.Open))
                 {
                     byte[] buffBytes = new byte[(int)(fileHeader.DataOffset - FileHeader.SIZE)];
-                    fs.Seek((int)FileHeader.SIZE, SeekOrigin.Begin);
+                    fs.Seek(FileHeader.SIZE, SeekOrigin.Begin);
                     fs.Read(buffBytes, 0, buffBytes.Length);
                     worker.ReportProgress(++progressValue);
                     int loopCounter = 0;
@@ -331,7 +331,7 @@ namespace QuataLia.PackageCore
                     }
                     passwordAlgorithmCounter ^= 0x6B3AC685;
                     
-                    fs.Seek((int)FileHeader.SIZE, SeekOrigin.Begin);
+                    fs.Seek(FileHeader.SIZE, SeekOrigin.Begin);
                     fs.Write(buffBytes, 0, buffBytes.Length);
                     worker.ReportProgress(++progressValue);
                 }
@@ -361,7 +361,7 @@ namespace QuataLia.PackageCore
                 #region "Password Algorithm 7.4"
                 using (FileStream fs = new FileStream(this.m_PackageFile, FileMode.Open))
                 {
-                    int bufferSize = (int)FileHeader.SIZE;
+                    int bufferSize = FileHeader.SIZE;
                     byte[] bufferBytes = new byte[bufferSize];
                     fs.Seek(0, SeekOrigin.Begin);
                     fs.Read(bufferBytes, 0, bufferSize);

@@ -48,9 +48,9 @@ namespace QuataLia.PackageCore
             {
                 using (FileStream fs = File.Open(packageFile, FileMode.Open))
                 {
-                    byte[] buffBytes = new byte[(int)FileHeader.SIZE];
+                    byte[] buffBytes = new byte[FileHeader.SIZE];
                     fs.Seek(0, SeekOrigin.Begin);
-                    fs.Read(buffBytes, 0, (int)FileHeader.SIZE);
+                    fs.Read(buffBytes, 0, FileHeader.SIZE);
                     worker.ReportProgress(++progressValue);
                     FileHeader fileHeader = FileHeader.FromByteArray(buffBytes);
                     worker.ReportProgress(++progressValue);
@@ -64,7 +64,7 @@ namespace QuataLia.PackageCore
                     uint offsetIndex = fileHeader.DataOffset;
                     int fileCount = fileHeader.FileCount;
                     buffBytes = new byte[(int)(fileHeader.DataOffset - FileHeader.SIZE)];
-                    fs.Seek((int)FileHeader.SIZE, SeekOrigin.Begin);
+                    fs.Seek(FileHeader.SIZE, SeekOrigin.Begin);
                     fs.Read(buffBytes, 0, buffBytes.Length);
                     int algorithmV1KeyCounter = 0;
                     for (int i = 0; i < buffBytes.Length; i++)

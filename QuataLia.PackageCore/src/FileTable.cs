@@ -92,7 +92,7 @@ namespace QuataLia.PackageCore
             {
                 for (int i = 1; i <= remainder; i++)
                 {
-                    m_FileNameByteArray.Add((byte)0x00);
+                    m_FileNameByteArray.Add(0x00);
                 }
                 m_BaseDataOffset += (uint)remainder;
             }
@@ -105,7 +105,7 @@ namespace QuataLia.PackageCore
             //先取出文件名列表的字节数组
             byte[] fileNameArray = new byte[source.Length - fileCount * FileItem.SIZE];
             m_FileList = new List<FileItem>();
-            int startPosition = fileCount * (int)FileItem.SIZE;
+            int startPosition = fileCount * FileItem.SIZE;
             for (int j = 0; j < fileNameArray.Length; j++)
             {
                 fileNameArray[j] = source[startPosition++];

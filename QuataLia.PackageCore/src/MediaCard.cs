@@ -549,7 +549,7 @@ namespace QuataLia.PackageCore
                         iMediaSize = (int) fi.Length;
                         if (file.EndsWith(".xml"))
                         {
-                            iXmlSize = ((int)iMediaSize + 3) / 4 * 4;
+                            iXmlSize = (iMediaSize + 3) / 4 * 4;
                         }
                         fileLength = iMediaSize;
 
@@ -602,7 +602,7 @@ namespace QuataLia.PackageCore
                                 bufferFile[i] = signature[i];
                             }
                             sign = GetFileSignature(bufferFile);
-                            binWriter.Seek((int)(FileHeader.SIZE + index * FileItem.SIZE + 16), SeekOrigin.Begin);
+                            binWriter.Seek(FileHeader.SIZE + index * FileItem.SIZE + 16, SeekOrigin.Begin);
                             binWriter.Write(sign);
                             binWriter.Seek(0, SeekOrigin.End);
 
@@ -622,7 +622,7 @@ namespace QuataLia.PackageCore
                             arrayData = new byte[appendSize];
                             for (int i = 0; i < appendSize; i++)
                             {
-                                arrayData[i] = (byte)0xff;
+                                arrayData[i] = 0xff;
                             }
                             binWriter.Write(arrayData);
                         }
@@ -705,7 +705,7 @@ namespace QuataLia.PackageCore
                     //头文件 
                     buffTemp = new byte[FileHeader.SIZE];
                     fs.Seek(0, SeekOrigin.Begin);
-                    fs.Read(buffTemp, 0, (int)FileHeader.SIZE);
+                    fs.Read(buffTemp, 0, FileHeader.SIZE);
 
                     for (int i = 88; i < 92; ++i)
                     {
@@ -724,7 +724,7 @@ namespace QuataLia.PackageCore
                         buffTemp[i] = (byte)(newSum >> ((95 - i) * 8));
                     }
                     fs.Seek(0, SeekOrigin.Begin);
-                    fs.Write(buffTemp, 0, (int)FileHeader.SIZE);
+                    fs.Write(buffTemp, 0, FileHeader.SIZE);
 
                     fs.Close();
                 }
@@ -749,7 +749,7 @@ namespace QuataLia.PackageCore
             {
                 buffer = new byte[FileHeader.SIZE];
                 fs.Seek(0, SeekOrigin.Begin);
-                fs.Read(buffer, 0, (int)FileHeader.SIZE);
+                fs.Read(buffer, 0, FileHeader.SIZE);
 
                 //读取文件头
                 FileHeader header = FileHeader.FromByteArray(buffer);
@@ -764,8 +764,8 @@ namespace QuataLia.PackageCore
 
                 uint offset = header.DataOffset;
                 int fileCount = header.FileCount;
-                buffer = new byte[(long)(header.DataOffset - FileHeader.SIZE)];
-                fs.Seek((int)FileHeader.SIZE, SeekOrigin.Begin);
+                buffer = new byte[header.DataOffset - FileHeader.SIZE];
+                fs.Seek(FileHeader.SIZE, SeekOrigin.Begin);
                 fs.Read(buffer, 0, buffer.Length);
 
                 //解密文件表

@@ -590,10 +590,10 @@ namespace QuataLia.PackageCore
                                 sigList.Add((byte)(fileLen >> 16 & 0xFF));
                                 sigList.Add((byte)(fileLen >> 8 & 0xFF));
                                 sigList.Add((byte)(fileLen >> 0 & 0xFF));
-                                sigList.Add((byte)0x57);  //W
-                                sigList.Add((byte)0x68);  //h
-                                sigList.Add((byte)0x79);  //y
-                                sigList.Add((byte)0x3F);  //?
+                                sigList.Add(0x57);  //W
+                                sigList.Add(0x68);  //h
+                                sigList.Add(0x79);  //y
+                                sigList.Add(0x3F);  //?
                                 sigArr = new byte[sigList.Count];
                                 for (int i = 0; i < sigList.Count; i++)
                                 {
@@ -602,7 +602,7 @@ namespace QuataLia.PackageCore
 
                                 //写入MD5签名信息
                                 sigInfo = GetFileSignature(sigArr, true);
-                                fniss.Seek((int)(FileHeader.SIZE + idx * FileItem.SIZE + 16), SeekOrigin.Begin);
+                                fniss.Seek(FileHeader.SIZE + idx * FileItem.SIZE + 16, SeekOrigin.Begin);
                                 fniss.Write(sigInfo);
                                 fniss.Seek(0, SeekOrigin.End);
                                 foreach (byte b in sigInfo)
@@ -633,10 +633,10 @@ namespace QuataLia.PackageCore
                     allFileSigList.Add((byte)(fileHeader.FileSize >> 16 & 0xFF));
                     allFileSigList.Add((byte)(fileHeader.FileSize >> 8 & 0xFF));
                     allFileSigList.Add((byte)(fileHeader.FileSize >> 0 & 0xFF));
-                    allFileSigList.Add((byte)0x49); //I
-                    allFileSigList.Add((byte)0x53); //S
-                    allFileSigList.Add((byte)0x65); //e
-                    allFileSigList.Add((byte)0x65); //e
+                    allFileSigList.Add(0x49); //I
+                    allFileSigList.Add(0x53); //S
+                    allFileSigList.Add(0x65); //e
+                    allFileSigList.Add(0x65); //e
 
                     sigTail = new byte[allFileSigList.Count];
                     for (int i = 0; i < allFileSigList.Count; i++)
@@ -705,9 +705,9 @@ namespace QuataLia.PackageCore
                         worker.ReportProgress(++progress);
 
                         //写入校检和
-                        buffer = new byte[(int)FileHeader.SIZE];
+                        buffer = new byte[FileHeader.SIZE];
                         fs.Seek(0, SeekOrigin.Begin);
-                        fs.Read(buffer, 0, (int)FileHeader.SIZE);
+                        fs.Read(buffer, 0, FileHeader.SIZE);
                         worker.ReportProgress(++progress);
                         //校验和
                         for (int i = 88; i < 92; i++)
@@ -728,7 +728,7 @@ namespace QuataLia.PackageCore
 
                         //写入头部信息
                         fs.Seek(0, SeekOrigin.Begin);
-                        fs.Write(buffer, 0, (int)FileHeader.SIZE);
+                        fs.Write(buffer, 0, FileHeader.SIZE);
                         worker.ReportProgress(++progress);
                         fs.Close();
                     }
