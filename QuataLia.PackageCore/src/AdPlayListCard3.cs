@@ -62,9 +62,7 @@ namespace QuataLia.PackageCore
         /// <returns>返回一个时间的字符串</returns>
         private static string GetDt()
         {
-            DateTime dt = DateTime.Now;
-            string timestr = string.Format("{0:yyyyMMddHHmmss}", dt);
-            return timestr;
+            return string.Format("{0:yyyyMMddHHmmss}", DateTime.Now);
         }
 
         /// <summary>
@@ -2187,7 +2185,7 @@ namespace QuataLia.PackageCore
                     {
                         totalSize2 = (int)((h.DataOffset) - FileHeader.SIZE);     //计算头信息和文件列表的大小
                         buffer = new byte[totalSize2];
-                        rw.Seek(96, SeekOrigin.Begin);
+                        rw.Seek(FileHeader.SIZE, SeekOrigin.Begin);
                         rw.Read(buffer, 0, totalSize2);
                         count = 0;
                         //循环加密
@@ -2201,7 +2199,7 @@ namespace QuataLia.PackageCore
                             }
                         }
                         encryptionValue ^= 0x6B3AC685;                  //加密特征值
-                        rw.Seek(96, SeekOrigin.Begin);
+                        rw.Seek(FileHeader.SIZE, SeekOrigin.Begin);
                         rw.Write(buffer, 0, totalSize2);            //写回加密数据
 
                         //下面开始第二个循环
@@ -2383,7 +2381,7 @@ namespace QuataLia.PackageCore
                     {
                         totalSize2 = (int)(h.DataOffset - FileHeader.SIZE);     //计算头信息和文件列表的大小
                         buffer = new byte[totalSize2];
-                        rw.Seek(96, SeekOrigin.Begin);
+                        rw.Seek(FileHeader.SIZE, SeekOrigin.Begin);
                         rw.Read(buffer, 0, totalSize2);
                         count = 0;
                         //循环加密
@@ -2397,7 +2395,7 @@ namespace QuataLia.PackageCore
                             }
                         }
                         encryptionValue ^= 0x6B3AC685;                  //加密特征值
-                        rw.Seek(96, SeekOrigin.Begin);
+                        rw.Seek(FileHeader.SIZE, SeekOrigin.Begin);
                         rw.Write(buffer, 0, totalSize2);            //写回加密数据
 
                         //下面开始第二个循环

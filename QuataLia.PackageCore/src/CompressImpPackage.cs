@@ -132,7 +132,6 @@ namespace QuataLia.PackageCore
         public bool DoCompress(BackgroundWorker worker, DoWorkEventArgs e)
         {
             int progressValue = 0;
-            string fileName = Utilities.GetFileName(this.m_PackageFile);
             string fileExtName = Utilities.GetFileExtension(this.m_PackageFile);
 
             //如果源数据为空，则返回false

@@ -61,8 +61,6 @@ namespace QuataLia.PackageCore
                     }
                     byte[] passwordByteArray = GetPasswordArray(fileHeader.RandomNumber);
                     worker.ReportProgress(++progressValue);
-                    uint offsetIndex = fileHeader.DataOffset;
-                    int fileCount = fileHeader.FileCount;
                     buffBytes = new byte[(int)(fileHeader.DataOffset - FileHeader.SIZE)];
                     fs.Seek(FileHeader.SIZE, SeekOrigin.Begin);
                     fs.Read(buffBytes, 0, buffBytes.Length);

@@ -505,8 +505,7 @@ namespace QuataLia.PackageCore
         /// <returns>保存成功返回true，否则返回false</returns>
         private bool SaveSingleFile(string xmlFile, string configFile)
         {   
-            //config file name, extension
-            string name = Utilities.GetFileName(configFile);
+            //config file extension
             string strExt = Utilities.GetFileExtension(configFile);
 
             // structure of config file is:
@@ -665,7 +664,7 @@ namespace QuataLia.PackageCore
                     // 将整个文件进行加密
                     int blockLength = (int)(fileHeader.DataOffset - FileHeader.SIZE);
                     byte[] buffTemp = new byte[blockLength];
-                    fs.Seek(96, SeekOrigin.Begin);
+                    fs.Seek(FileHeader.SIZE, SeekOrigin.Begin);
                     fs.Read(buffTemp, 0, blockLength);
                     int k = 0;
                     int keyIndex;
@@ -681,7 +680,7 @@ namespace QuataLia.PackageCore
                         }
                     }
                     sum ^= 0x6B3AC685;
-                    fs.Seek(96, SeekOrigin.Begin);
+                    fs.Seek(FileHeader.SIZE, SeekOrigin.Begin);
                     fs.Write(buffTemp, 0, blockLength);
 
                     //XML文件数据
@@ -762,8 +761,6 @@ namespace QuataLia.PackageCore
                 //生成密码
                 byte[] passwordArray = GetPasswordArray(header.RandomNumber);
 
-                uint offset = header.DataOffset;
-                int fileCount = header.FileCount;
                 buffer = new byte[header.DataOffset - FileHeader.SIZE];
                 fs.Seek(FileHeader.SIZE, SeekOrigin.Begin);
                 fs.Read(buffer, 0, buffer.Length);
@@ -1008,7 +1005,7 @@ namespace QuataLia.PackageCore
                             {
                                 path = item.LocalPath.Substring(0, 
                                     item.LocalPath.Length - item.FileName.Length);
-                                if (item.Signature.StartsWith("$DUMMY_SIGNATURE$"))
+                                if (item.Signature.StartsWith(MediaItem.DUMMY_MEDIASIGNATURE))
                                 {
                                     sw.WriteLine(string.Format(strItem, count, item.FileName,
                                         path, item.Size, ""));
@@ -1021,7 +1018,7 @@ namespace QuataLia.PackageCore
                             }
                             else if(item.ServerHas)
                             {
-                                if (item.Signature.StartsWith("$DUMMY_SIGNATURE$"))
+                                if (item.Signature.StartsWith(MediaItem.DUMMY_MEDIASIGNATURE))
                                 {
                                     sw.WriteLine(string.Format(strItem, count, item.FileName,
                                         item.ServerPath, item.Size, ""));
@@ -1048,7 +1045,7 @@ namespace QuataLia.PackageCore
                         if (item.LocalHas)
                         {
                             path = item.LocalPath.Substring(0, item.LocalPath.Length - item.FileName.Length);
-                            if (item.Signature.StartsWith("$DUMMY_SIGNATURE$"))
+                            if (item.Signature.StartsWith(MediaItem.DUMMY_MEDIASIGNATURE))
                             {
                                 sw.WriteLine(string.Format(strItem, count, item.FileName, path, item.Size, ""));
                             }
@@ -1059,7 +1056,7 @@ namespace QuataLia.PackageCore
                         }
                         else if (item.ServerHas)
                         {
-                            if (item.Signature.StartsWith("$DUMMY_SIGNATURE$"))
+                            if (item.Signature.StartsWith(MediaItem.DUMMY_MEDIASIGNATURE))
                             {
                                 sw.WriteLine(string.Format(strItem, count, item.FileName,
                                     item.ServerPath, item.Size, ""));

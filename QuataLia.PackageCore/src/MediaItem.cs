@@ -238,9 +238,7 @@ namespace QuataLia.PackageCore
         /// </summary>
         public static string GetMediaFileSignature(string file,bool ibool)
         {
-            String result = String.Empty;
-            result =MediaEncrypt.encrypt(file);
-            return result;
+            return MediaEncrypt.encrypt(file);
         }
         #endregion
     }

@@ -495,7 +495,6 @@ namespace QuataLia.PackageCore
         public bool DoCompress(BackgroundWorker worker, DoWorkEventArgs e)
         {
             int progress = 0;
-            string fName = Utilities.GetFileName(m_PackageFile);
             string fExt = Utilities.GetFileExtension(m_PackageFile);
 
             if (m_SourceItems.Count == 0)
@@ -535,7 +534,7 @@ namespace QuataLia.PackageCore
                     //文件数据
                     int idx = 0;
                     FileInfo finfo;
-                    byte[] buffer, fileArr;
+                    byte[] buffer;
                     int fileLen, fileRest, padding = 0;
                     int bufferSize = 8 << 10;   //缓冲区,默认8KB
                     int bufferLeft = 0;

@@ -37,11 +37,10 @@ namespace  QuataLia.PackageCore
         }
         public void ReadXml(XmlReader reader)
         {
-            XmlSerializer ser = s_Serializer;
             // Steps past the wrapper element so the deserializer starts on the ArrayList element
             // inside it, and past the wrapper's end element after it.
             reader.Read();
-            ArrayList list = ser.Deserialize(reader) as ArrayList;
+            ArrayList list = s_Serializer.Deserialize(reader) as ArrayList;
             reader.ReadEndElement();
             if (list == null) return;
             foreach (Node node in list)
@@ -55,14 +54,13 @@ namespace  QuataLia.PackageCore
 
         public void WriteXml(XmlWriter writer)
         {
-            XmlSerializer ser = s_Serializer;
             ArrayList list = new ArrayList();
             // StringDictionary stores keys lowercased, so saved keys come back in lowercase.
             foreach (string key in this.Keys)
             {
                 list.Add(new Node(key, this[key]));
             }
-            ser.Serialize(writer, list);
+            s_Serializer.Serialize(writer, list);
         }
         #endregion
 
