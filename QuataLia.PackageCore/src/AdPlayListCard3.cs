@@ -385,7 +385,7 @@ namespace QuataLia.PackageCore
             //开始制作广告卡
             List<string> message = new List<string>();
             string readyOk = string.Empty;
-            string aioRemove = string.Empty;
+            string noSpace = string.Empty;
             string diskError = string.Empty;
             string NotReady = string.Empty;
             if (worker.CancellationPending)
@@ -410,21 +410,21 @@ namespace QuataLia.PackageCore
                         // 判断U电脑可用空间是否充足
                         if (driver.AvailableFreeSpace < totalSize)
                         {
-                            aioRemove = aioRemove + driver.Name + ", ";
+                            noSpace = noSpace + driver.Name + ", ";
                         }
                         else
                         {
-                            bool destroyUdisk;
+                            bool isReady;
                             try
                             {
-                                destroyUdisk = PrepareRemovableDisk(driver, para);//准备U盘里中存储的设备
+                                isReady = PrepareRemovableDisk(driver, para);//准备U盘里中存储的设备
                             }
                             catch
                             {
-                                destroyUdisk = false;
+                                isReady = false;
                                 diskError = diskError + driver.Name + ", ";
                             }
-                            if (destroyUdisk)
+                            if (isReady)
                             {
                                 diskList.Add(driver);
                                 diskCount++;
@@ -515,16 +515,16 @@ namespace QuataLia.PackageCore
                                                 ExeCommand(imageBackup);
                                                 string t = scheduleVideoFile + media.Signature + "." + Utilities.GetFileExtension(media.FileName);
                                                 string f = Application.StartupPath + "\\buffer\\tmp.flv";
-                                                string mediaOut = GetCmdText(f, t);
-                                                ExeCommand(mediaOut);
+                                                string cmdText = GetCmdText(f, t);
+                                                ExeCommand(cmdText);
                                             }  // end if = "swf"
                                             else
                                             {
                                                 mediaBitrate = 0;
                                                 GetMediaInfo(media.LocalPath);
-                                                string mediaIn = scheduleVideoFile + media.Signature + "." + Utilities.GetFileExtension(media.FileName);
-                                                string mediaOut = media.LocalPath;
-                                                string cmdText = GetCmdText(mediaOut, mediaIn);
+                                                string mediaOut = scheduleVideoFile + media.Signature + "." + Utilities.GetFileExtension(media.FileName);
+                                                string mediaIn = media.LocalPath;
+                                                string cmdText = GetCmdText(mediaIn, mediaOut);
                                                 timer = new System.Timers.Timer();
                                                 timer.Elapsed += new ElapsedEventHandler(timer_Elapsed);
                                                 timer.Interval = 100;       // 0.1s
@@ -704,11 +704,11 @@ namespace QuataLia.PackageCore
                                                                                                     string ext = "";
                                                                                                     string newmediaFile = "";
                                                                                                     string newName = "";
-                                                                                                    foreach (XmlNode nodettt in child4.ChildNodes)
+                                                                                                    foreach (XmlNode resourceChild in child4.ChildNodes)
                                                                                                     {
-                                                                                                        if (nodettt.Name.Equals("URL"))
+                                                                                                        if (resourceChild.Name.Equals("URL"))
                                                                                                         {
-                                                                                                            mediaFile = nodettt.InnerText + "\\" + child4.Attributes["name"].Value;
+                                                                                                            mediaFile = resourceChild.InnerText + "\\" + child4.Attributes["name"].Value;
                                                                                                             ext = Utilities.GetFileExtension(mediaFile).ToUpper();
                                                                                                         }
                                                                                                     }
@@ -1024,9 +1024,9 @@ namespace QuataLia.PackageCore
                 {
                     readyOk = readyOk.Substring(0, readyOk.Length - 2);
                 }
-                if (aioRemove.EndsWith(", "))
+                if (noSpace.EndsWith(", "))
                 {
-                    aioRemove = aioRemove.Substring(0, aioRemove.Length - 2);
+                    noSpace = noSpace.Substring(0, noSpace.Length - 2);
                 }
                 if (diskError.EndsWith(", "))
                 {
@@ -1040,7 +1040,7 @@ namespace QuataLia.PackageCore
             // the end of if( worker.CancellationPending ) else
             message.Add(readyOk);
             message.Add(NotReady);
-            message.Add(aioRemove);
+            message.Add(noSpace);
             message.Add(diskError);
             Thread.Sleep(100);
             TerminalType = "";
@@ -1994,14 +1994,14 @@ namespace QuataLia.PackageCore
         private bool PrepareRemovableDisk(DriveInfo driver, CreateCardParameter para)
         {
             //对每一个盘符制作一个广告机U盘
-            bool destroyLocalDisk = driver.IsReady;
+            bool isReady = driver.IsReady;
             string oldPackageFolder = driver.Name + @"SYSTEM\";
             string newPackageFolder = driver.Name + @"MEDIA\";      // ADFILE --> MEDIA
             string scheduleVideoFile = newPackageFolder + @"VIDEO\";
             string scheduleImageFile = newPackageFolder + @"IMAGE\";
             string yuv = newPackageFolder + @"YUV\";
 
-            if (destroyLocalDisk)
+            if (isReady)
             {
                 if (Directory.Exists(oldPackageFolder))
                 {
@@ -2024,7 +2024,7 @@ namespace QuataLia.PackageCore
                     Directory.CreateDirectory(yuv);
                 }
             }
-            return destroyLocalDisk;
+            return isReady;
         }
 
         #endregion

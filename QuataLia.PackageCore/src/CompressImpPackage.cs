@@ -157,7 +157,7 @@ namespace QuataLia.PackageCore
             }else
             {
                 FileHeader fileHeader = null;
-                int minusAlgorithm_6_2_FileSize = 0;
+                int alignedXmlSize = 0;
                 using (BinaryWriter bw = new BinaryWriter(File.Open(this.m_PackageFile, FileMode.Create)))
                 {
                     fileHeader = new FileHeader(fileExtName, (ushort)fileList.Count);
@@ -189,7 +189,7 @@ namespace QuataLia.PackageCore
                         if (file.EndsWith(".xml"))
                         {
                             //保存内存填充后的大小，后面在进行6.2类算法处理的时候，需要使用
-                            minusAlgorithm_6_2_FileSize = (fileSize + 3) / 4 * 4;
+                            alignedXmlSize = (fileSize + 3) / 4 * 4;
                         }
                         int totalSize = fileSize;
                         if (fileSize > CompressImpPackage.MAX_FILE_SIGNATURE_SIZE)
@@ -338,9 +338,9 @@ namespace QuataLia.PackageCore
                 //把文件数据区加密
                 using (FileStream fs = new FileStream(this.m_PackageFile, FileMode.Open))
                 {
-                    byte[] buffBytes = new byte[minusAlgorithm_6_2_FileSize];
+                    byte[] buffBytes = new byte[alignedXmlSize];
                     fs.Seek((int)fileHeader.DataOffset, SeekOrigin.Begin);
-                    fs.Read(buffBytes, 0, minusAlgorithm_6_2_FileSize);
+                    fs.Read(buffBytes, 0, alignedXmlSize);
                     worker.ReportProgress(++progressValue);
                     int loopCounter = 0;
                     for (int i = 0; i < buffBytes.Length; i++)
@@ -352,7 +352,7 @@ namespace QuataLia.PackageCore
                         }
                     }
                     fs.Seek((int)fileHeader.DataOffset, SeekOrigin.Begin);
-                    fs.Write(buffBytes, 0, minusAlgorithm_6_2_FileSize);
+                    fs.Write(buffBytes, 0, alignedXmlSize);
                     worker.ReportProgress(++progressValue);
                 }
                 #endregion
