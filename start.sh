@@ -3,9 +3,9 @@
 # the program, and runs under xvfb-run when there is no display.
 set -e
 cd "$(dirname "$0")"
-bin=001_QuataLiaAdPlayListEditor/bin/Debug/net48
+bin=QuataLia.AdPlayListEditor/bin/Debug/net48
 if [ ! -f "$bin/QuataLia.AdPlayListEditor.exe" ]; then
-    dotnet build 001_QuataLiaAdPlayListEditor/QuataLia.AdPlayListEditor.csproj -c Debug -nologo -v q
+    dotnet build QuataLia.AdPlayListEditor/QuataLia.AdPlayListEditor.csproj -c Debug -nologo -v q
 fi
 for tool in ffmpeg mencoder; do
     [ -x "/usr/bin/$tool" ] && ln -sf "/usr/bin/$tool" "$bin/$tool"
