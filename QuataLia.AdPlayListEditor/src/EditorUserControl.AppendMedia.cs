@@ -166,11 +166,11 @@ namespace QuataLia.AdPlayListEditor
                                 BindingFlags.NonPublic | BindingFlags.Instance)[0] as FieldInfo;
                     Sidtime[] numberList = fi1.GetValue(eachTime) as Sidtime[];
                     int number = 0;
-                    foreach (Sidtime num in eachTime)
+                    foreach (Sidtime entry in eachTime)
                     {
-                        if (num.item_id == item.Id)
+                        if (entry.item_id == item.Id)
                         {
-                            number = num.num;
+                            number = entry.num;
                         }
                     }
                     // number stays 0 when no entry matches item.Id, so the time is then added to
@@ -219,11 +219,11 @@ namespace QuataLia.AdPlayListEditor
                             BindingFlags.NonPublic | BindingFlags.Instance)[0] as FieldInfo;
                 Sidtime[] numberList2 = fi2.GetValue(eachTime) as Sidtime[];
                 int number2 = 0;
-                foreach (Sidtime num in eachTime)
+                foreach (Sidtime entry in eachTime)
                 {
-                    if (num.item_id == item.Id)
+                    if (entry.item_id == item.Id)
                     {
-                        number2 = num.num;
+                        number2 = entry.num;
                     }
                 }
                 // Unlike the image branch, this adds the measured length, while intervalValue
@@ -255,7 +255,6 @@ namespace QuataLia.AdPlayListEditor
 
         public string GetVideoLength(string file)
         {
-            string s = "";
             // Stays as it is when ffmpeg prints no length for the file.
             mediaFormatTime = "00:00:00";
             // Set up ProcessStartInfo's properties
@@ -284,14 +283,11 @@ namespace QuataLia.AdPlayListEditor
 
             // mediaFormatTime is set by Output while ffmpeg's error stream is read. If no line
             // gave a length, it is still 00:00:00.
-            s = mediaFormatTime;
-
-            return s;
+            return mediaFormatTime;
         }
 
         private void Output(object sendProcess, DataReceivedEventArgs output)
         {
-            string m_strFileDuartion = "";
             if (!String.IsNullOrEmpty(output.Data))
             {
                 if (output.Data.Contains("Duration") && !output.Data.Contains("Duration: N/A"))
@@ -300,25 +296,23 @@ namespace QuataLia.AdPlayListEditor
                     // The eight characters after "Duration: " (the word plus colon and space is 10
                     // characters) are taken as the hh:mm:ss part; fractional seconds after them
                     // are dropped.
-                    m_strFileDuartion = output.Data.Substring(index + 10, 8);
-                    mediaFormatTime = m_strFileDuartion;
+                    mediaFormatTime = output.Data.Substring(index + 10, 8);
                 }
             }
         }
 
         public static string GetSwfDuration(string filepath)
         {
-            global::FlashInfo i = new global::FlashInfo(filepath);
+            global::FlashInfo flashInfo = new global::FlashInfo(filepath);
             // The length in seconds is the frame count divided by the frame rate, rounded to the
             // nearest second by Convert. For example 300 frames at 12 fps gives 25 seconds, shown
             // as "00:00:25".
-            int seconds = System.Convert.ToInt32((i.FrameCount / i.FrameRate));
+            int seconds = System.Convert.ToInt32((flashInfo.FrameCount / flashInfo.FrameRate));
 
             int hour = seconds / 3600;
             int min = (seconds - hour * 3600) / 60;
             int sec = seconds - hour * 3600 - min * 60;
-            string time = string.Format("{0:d2}:{1:d2}:{2:d2}", hour, min, sec);
-            return time;
+            return string.Format("{0:d2}:{1:d2}:{2:d2}", hour, min, sec);
         }
     }
 }

@@ -173,16 +173,16 @@ namespace QuataLia.AdPlayListEditor
                 }
                 // Looks up the stored running video length for this schedule. The last matching
                 // entry wins, and the length is 0 when no entry matches.
-                bool flag = true;
+                bool notFound = true;
                 foreach (Sidtime t in eachTime)
                 {
                     if (t.item_id == item.Id)
                     {
                         totalTime = t.id_totalTime;
-                        flag = false;
+                        notFound = false;
                     }
                 }
-                if (flag == true)
+                if (notFound == true)
                 {
                     totalTime = 0;
                 }
@@ -280,13 +280,13 @@ namespace QuataLia.AdPlayListEditor
             {
                 return;
             }
-            string p = "vid";
+            string mediaType = "vid";
             if (gridView.Name != "vidGridView")
             {
-                p = "pic";
+                mediaType = "pic";
             }
 
-            PlayListItemEditForm form = new PlayListItemEditForm(m_DataSet.Tables[dataMember], null, null, p, this);
+            PlayListItemEditForm form = new PlayListItemEditForm(m_DataSet.Tables[dataMember], null, null, mediaType, this);
             if (form.ShowDialog() == DialogResult.OK)
             {
                 if (form.PlayListItem != null)
@@ -330,13 +330,13 @@ namespace QuataLia.AdPlayListEditor
                 {
                     return;
                 }
-                string p = "vid";
+                string mediaType = "vid";
                 if (gridView.Name != "vidGridView")
                 {
-                    p = "pic";
+                    mediaType = "pic";
                 }
 
-                PlayListItemEditForm form = new PlayListItemEditForm(m_DataSet.Tables[dataMember], gridView.GetDataRow(gridView.FocusedRowHandle), null, p, this);
+                PlayListItemEditForm form = new PlayListItemEditForm(m_DataSet.Tables[dataMember], gridView.GetDataRow(gridView.FocusedRowHandle), null, mediaType, this);
                 if (form.ShowDialog() == DialogResult.OK)
                 {
                     if (!this.titleButton.Text.EndsWith("*"))
@@ -653,9 +653,9 @@ namespace QuataLia.AdPlayListEditor
         /// </summary>
         private void mediaTabControl_DrawItem(object sender, DrawItemEventArgs e)
         {
-            RectangleF TabTextArea = (RectangleF)this.mediaTabControl.GetTabRect(e.Index);
+            RectangleF TabTextArea = this.mediaTabControl.GetTabRect(e.Index);
             System.Drawing.Graphics g = e.Graphics;
-            Font TabFont = new Font("Microsoft Sans Serif", (float)10.0, FontStyle.Bold);
+            Font TabFont = new Font("Microsoft Sans Serif", 10.0F, FontStyle.Bold);
             SolidBrush TabTextBrush = new SolidBrush(Color.Black);
 
             if (scheduleListView.Items.Count == 0)

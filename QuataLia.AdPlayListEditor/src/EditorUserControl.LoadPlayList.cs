@@ -92,7 +92,7 @@ namespace QuataLia.AdPlayListEditor
 
                     if (allLoaded)
                     {
-                        string gplFile = string.Empty;
+                        string plsFile = string.Empty;
                         int resourceCount = 0;
                         int currentResourceIndex = 0;
 
@@ -105,14 +105,14 @@ namespace QuataLia.AdPlayListEditor
                             // later file count as unreadable.
                             allLoaded = true;
 
-                            gplFile = sourceFolder + schnode.InnerText + ".pls";
-                            if (!File.Exists(gplFile))
+                            plsFile = sourceFolder + schnode.InnerText + ".pls";
+                            if (!File.Exists(plsFile))
                                 continue;
 
-                            XmlDocument gpldoc = new XmlDocument();
+                            XmlDocument plsDoc = new XmlDocument();
                             try
                             {
-                                gpldoc.Load(gplFile);
+                                plsDoc.Load(plsFile);
                             }
                             catch
                             {
@@ -122,7 +122,7 @@ namespace QuataLia.AdPlayListEditor
 
                             if (!allLoaded) continue;
 
-                            foreach (XmlNode areaNode in gpldoc.SelectNodes("/SignwayPoster/Programme/AreaList"))
+                            foreach (XmlNode areaNode in plsDoc.SelectNodes("/SignwayPoster/Programme/AreaList"))
                             {
                                 foreach (XmlNode resNode in areaNode.SelectNodes("Resource"))
                                     resourceCount++;
@@ -149,13 +149,13 @@ namespace QuataLia.AdPlayListEditor
                             // .pls file.
                             allLoaded = true;
 
-                            gplFile = sourceFolder + schnode.SelectSingleNode("Signature").InnerText + ".pls";
-                            if (File.Exists(gplFile))
+                            plsFile = sourceFolder + schnode.SelectSingleNode("Signature").InnerText + ".pls";
+                            if (File.Exists(plsFile))
                             {
-                                XmlDocument gpldoc = new XmlDocument();
+                                XmlDocument plsDoc = new XmlDocument();
                                 try
                                 {
-                                    gpldoc.Load(gplFile);
+                                    plsDoc.Load(plsFile);
                                 }
                                 catch
                                 {
@@ -165,7 +165,7 @@ namespace QuataLia.AdPlayListEditor
 
                                 if (allLoaded)
                                 {
-                                    XmlNode screenTypeNode = gpldoc.SelectSingleNode("/SignwayPoster/Programme/ScreenType");
+                                    XmlNode screenTypeNode = plsDoc.SelectSingleNode("/SignwayPoster/Programme/ScreenType");
                                     // A .pls file without ScreenType keeps whatever mode the
                                     // ScheduleItem constructor set. Each attribute read here
                                     // throws if that attribute is absent.
@@ -204,7 +204,7 @@ namespace QuataLia.AdPlayListEditor
                                     }
 
 
-                                    foreach (XmlNode areaNode in gpldoc.SelectNodes("/SignwayPoster/Programme/AreaList"))
+                                    foreach (XmlNode areaNode in plsDoc.SelectNodes("/SignwayPoster/Programme/AreaList"))
                                     {
                                         // Only the video and image1..3 areas get a grid table.
                                         // Matching is case-insensitive. A scrolltext area is read
@@ -223,15 +223,15 @@ namespace QuataLia.AdPlayListEditor
                                             if (!eachTime.Exists(t => t.item_id == item.Id))
                                             {
                                                 //针对每个schedule中的each_time单独相加
-                                                Sidtime time_list;
-                                                time_list.item_id = item.Id;
-                                                time_list.id_totalTime = 0;
+                                                Sidtime sid;
+                                                sid.item_id = item.Id;
+                                                sid.id_totalTime = 0;
                                                 // One Sidtime per schedule, made at its first media
                                                 // area, whichever area that is. num records its
                                                 // list index so the time sums below can find it
                                                 // again.
-                                                time_list.num = eachTime.Count;
-                                                eachTime.Add(time_list);
+                                                sid.num = eachTime.Count;
+                                                eachTime.Add(sid);
                                             }
                                             if (areaNode.Attributes["name"].Value.ToLower() == "video")
                                             {
@@ -297,17 +297,17 @@ namespace QuataLia.AdPlayListEditor
                                                     // to parse, intervalValue keeps the default from
                                                     // settings. For example, "01:02:03" gives 3723 and
                                                     // "02:30" gives 150.
-                                                    string[] timeArs = duration.Split(':');
-                                                    if (timeArs != null)
+                                                    string[] timeParts = duration.Split(':');
+                                                    if (timeParts != null)
                                                     {
-                                                        if (timeArs.Length == 3)
+                                                        if (timeParts.Length == 3)
                                                         {
-                                                            if (int.TryParse(timeArs[0], out itvHour) && int.TryParse(timeArs[1], out itvMininute) && int.TryParse(timeArs[2], out itvSecond))
+                                                            if (int.TryParse(timeParts[0], out itvHour) && int.TryParse(timeParts[1], out itvMininute) && int.TryParse(timeParts[2], out itvSecond))
                                                                 intervalValue = ((itvHour * 60) + itvMininute) * 60 + itvSecond;
                                                         }
-                                                        else if (timeArs.Length == 2)
+                                                        else if (timeParts.Length == 2)
                                                         {
-                                                            if (int.TryParse(timeArs[0], out itvMininute) && int.TryParse(timeArs[1], out itvSecond))
+                                                            if (int.TryParse(timeParts[0], out itvMininute) && int.TryParse(timeParts[1], out itvSecond))
                                                                 intervalValue = itvMininute * 60 + itvSecond;
                                                         }
                                                     }
@@ -502,7 +502,7 @@ namespace QuataLia.AdPlayListEditor
 
                                                 string fontsize = areaNode.FirstChild.ChildNodes[0].Attributes["size"].Value;
                                                 string speed = areaNode.FirstChild.ChildNodes[0].Attributes["speed"].Value;
-                                                string transmode = areaNode.FirstChild.ChildNodes[0].Attributes["bgmix"].Value;
+                                                string transparency = areaNode.FirstChild.ChildNodes[0].Attributes["bgmix"].Value;
                                                 string color = areaNode.FirstChild.ChildNodes[0].Attributes["color"].Value;
                                                 string bgcolor = areaNode.FirstChild.ChildNodes[0].Attributes["bgcolor"].Value;
                                                 string text = areaNode.FirstChild.ChildNodes[0].InnerText;
@@ -519,14 +519,13 @@ namespace QuataLia.AdPlayListEditor
                                                     // and aborts the whole load.
                                                     item.ScrollingText.FontSize = int.Parse(fontsize);
                                                     item.ScrollingText.Speed = int.Parse(speed);
-                                                    item.ScrollingText.Transparency = transmode;
+                                                    item.ScrollingText.Transparency = transparency;
                                                     item.ScrollingText.ForeColor = foreColor;
                                                     item.ScrollingText.BackColor = backColor;
                                                     item.ScrollingText.TextFilePath = originalPath;
                                                     // Removes the "\r\n_" sequences before storing the
                                                     // text.
-                                                    string tempText = text.Replace("\r\n_", "");
-                                                    item.ScrollingText.TextString = tempText;
+                                                    item.ScrollingText.TextString = text.Replace("\r\n_", "");
                                                     item.Encoding = encoding;
                                                 }
                                             }
@@ -537,10 +536,9 @@ namespace QuataLia.AdPlayListEditor
                                 #region  整个列表 播放时间转换
                                 // Formats the current schedule's seconds as hh:mm:ss. For example,
                                 // 3723 becomes "01:02:03".
-                                int sum1 = totalTime;
-                                int itvHour2 = sum1 / 3600;
-                                int itvMininute2 = (sum1 - itvHour2 * 3600) / 60;
-                                int itvSecond2 = sum1 - itvHour2 * 3600 - itvMininute2 * 60;
+                                int itvHour2 = totalTime / 3600;
+                                int itvMininute2 = (totalTime - itvHour2 * 3600) / 60;
+                                int itvSecond2 = totalTime - itvHour2 * 3600 - itvMininute2 * 60;
                                 vidTabPage.Text = "VID  " + string.Format("{0:d2}:{1:d2}:{2:d2}", itvHour2, itvMininute2, itvSecond2);
                                 #endregion
                                 Refresh();
@@ -659,19 +657,19 @@ namespace QuataLia.AdPlayListEditor
                 {
                     // The video and picture grids allow up to 99 rows to be appended, while TOP
                     // and BOT allow only one. All four depend on vidGridControl being enabled.
-                    appendMediaButton.Enabled = (tmpGridView.RowCount < 100) && vidGridControl.Enabled;
+                    appendMediaButton.Enabled = (tmpGridView.RowCount < MAX_VID_MEDIA_ITEM) && vidGridControl.Enabled;
                 }
                 else if (tmpGridView.Name == "picGridView")
                 {
-                    appendMediaButton.Enabled = (tmpGridView.RowCount < 100) && vidGridControl.Enabled;
+                    appendMediaButton.Enabled = (tmpGridView.RowCount < MAX_PIC_MEDIA_ITEM) && vidGridControl.Enabled;
                 }
                 else if (tmpGridView.Name == "topGridView")
                 {
-                    appendMediaButton.Enabled = (tmpGridView.RowCount < 1) && vidGridControl.Enabled;
+                    appendMediaButton.Enabled = (tmpGridView.RowCount < MAX_TOP_MEDIA_ITEM) && vidGridControl.Enabled;
                 }
                 else if (tmpGridView.Name == "botGridView")
                 {
-                    appendMediaButton.Enabled = (tmpGridView.RowCount < 1) && vidGridControl.Enabled;
+                    appendMediaButton.Enabled = (tmpGridView.RowCount < MAX_BOT_MEDIA_ITEM) && vidGridControl.Enabled;
                 }
             }
         }
@@ -693,7 +691,7 @@ namespace QuataLia.AdPlayListEditor
                     selCount++;
             }
 
-            bool allSel = selCount == 1;
+            bool oneSelected = selCount == 1;
 
             if (scheduleListView.SelectedItems.Count < 1)
             {
@@ -711,7 +709,7 @@ namespace QuataLia.AdPlayListEditor
             }
             else
             {
-                if (!allSel)
+                if (!oneSelected)
                     editMediaButton.Enabled = false;
                 else
                     editMediaButton.Enabled = true;
@@ -719,8 +717,8 @@ namespace QuataLia.AdPlayListEditor
             deleteMediaButton.Enabled = selCount > 0;
             
             // Up is allowed unless the focused row is first, and down unless it is last.
-            upMediaButton.Enabled = allSel && (tmpGridView.FocusedRowHandle > 0);
-            downMediaButton.Enabled = allSel && (tmpGridView.FocusedRowHandle < tmpGridView.RowCount - 1);
+            upMediaButton.Enabled = oneSelected && (tmpGridView.FocusedRowHandle > 0);
+            downMediaButton.Enabled = oneSelected && (tmpGridView.FocusedRowHandle < tmpGridView.RowCount - 1);
 
         }
 
@@ -759,11 +757,11 @@ namespace QuataLia.AdPlayListEditor
                 dirs.Create();
                 dirs.Attributes = dirs.Attributes | FileAttributes.Hidden;
             }
-            string applicationPath = Application.StartupPath + "\\config\\";
+            string configPath = Application.StartupPath + "\\config\\";
             //获得程序当前目录
-            if (!Directory.Exists(applicationPath))
+            if (!Directory.Exists(configPath))
             {
-                Directory.CreateDirectory(applicationPath);
+                Directory.CreateDirectory(configPath);
             }
             //检查该目录是否存在，若不存在则以这个目录为参数创对象建一个目录
 
@@ -827,10 +825,10 @@ namespace QuataLia.AdPlayListEditor
         {
             if (ConfirmSavePlayList())
             {
-                string[] fileName = Utilities.OpenFileDialog("ADPlayList(*.gpl)|*.gpl", false, "EditorUserControl.LastOpenGplFolder");
-                if (fileName != null)
+                string[] fileNames = Utilities.OpenFileDialog("ADPlayList(*.gpl)|*.gpl", false, "EditorUserControl.LastOpenGplFolder");
+                if (fileNames != null)
                 {
-                    LoadPlayList(fileName[0]);
+                    LoadPlayList(fileNames[0]);
                 }
             }
 

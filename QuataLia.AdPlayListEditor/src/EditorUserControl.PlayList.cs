@@ -25,119 +25,119 @@ namespace QuataLia.AdPlayListEditor
         internal void ApplyLanguage()
         {
             string language = Settings.Default.Language.ToString();
-            foreach (ListViewItem temitem in scheduleListView.Items)
+            foreach (ListViewItem listItem in scheduleListView.Items)
             {
                 // The third sub-item holds the screen-mode label, so every row in the list must
                 // have at least three sub-items or this line throws.
-                switch (temitem.SubItems[2].Text)
+                switch (listItem.SubItems[2].Text)
                 {
                     case "分屏1 VID(L)+PIC(R)+BOT":
                         if (language == "en-US")
-                            temitem.SubItems[2].Text = "Split1 VID(L)+PIC(R)+BOT";
+                            listItem.SubItems[2].Text = "Split1 VID(L)+PIC(R)+BOT";
                         else if (language == "ja-JP")
-                            temitem.SubItems[2].Text = "分割1 VID(L)+PIC(R)+BOT";
+                            listItem.SubItems[2].Text = "分割1 VID(L)+PIC(R)+BOT";
                         break;
                     case "分屏2 VID(R)+PIC(L)+BOT":
                         if (language == "en-US")
-                            temitem.SubItems[2].Text = "Split2 VID(R)+PIC(L)+BOT";
+                            listItem.SubItems[2].Text = "Split2 VID(R)+PIC(L)+BOT";
                         else if (language == "ja-JP")
-                            temitem.SubItems[2].Text = "分割2 VID(R)+PIC(L)+BOT";
+                            listItem.SubItems[2].Text = "分割2 VID(R)+PIC(L)+BOT";
                         break;
                     case "分屏1 TOP+VID(U)+PIC(D)+BOT":
                         if (language == "en-US")
-                            temitem.SubItems[2].Text = "Split1 TOP+VID(U)+PIC(D)+BOT";
+                            listItem.SubItems[2].Text = "Split1 TOP+VID(U)+PIC(D)+BOT";
                         else if (language == "ja-JP")
-                            temitem.SubItems[2].Text = "分割1 TOP+VID(U)+PIC(D)+BOT";
+                            listItem.SubItems[2].Text = "分割1 TOP+VID(U)+PIC(D)+BOT";
                         break;
                     case "分屏2 TOP+VID(D)+PIC(U)+BOT":
                         if (language == "en-US")
-                            temitem.SubItems[2].Text = "Split2 TOP+VID(D)+PIC(U)+BOT";
+                            listItem.SubItems[2].Text = "Split2 TOP+VID(D)+PIC(U)+BOT";
                         else if (language == "ja-JP")
-                            temitem.SubItems[2].Text = "分割2 TOP+VID(D)+PIC(U)+BOT";
+                            listItem.SubItems[2].Text = "分割2 TOP+VID(D)+PIC(U)+BOT";
                         break;
                     case "全屏(水平)":
                         if (language == "en-US")
-                            temitem.SubItems[2].Text = "Full Screen(Horizontal)";
+                            listItem.SubItems[2].Text = "Full Screen(Horizontal)";
                         else if (language == "ja-JP")
-                            temitem.SubItems[2].Text = "全画面(横置き)";
+                            listItem.SubItems[2].Text = "全画面(横置き)";
                         break;
                     case "全屏(垂直)":
                         if (language == "en-US")
-                            temitem.SubItems[2].Text = "Full Screen(Vertical)";
+                            listItem.SubItems[2].Text = "Full Screen(Vertical)";
                         else if (language == "ja-JP")
-                            temitem.SubItems[2].Text = "全画面(縦置き)";
+                            listItem.SubItems[2].Text = "全画面(縦置き)";
                         break;
                     case "Full Screen(Horizontal)":
                         if (language == "zh-CN")
-                            temitem.SubItems[2].Text = "全屏(水平)";
+                            listItem.SubItems[2].Text = "全屏(水平)";
                         else if (language == "ja-JP")
-                            temitem.SubItems[2].Text = "全画面(横置き)";
+                            listItem.SubItems[2].Text = "全画面(横置き)";
                         break;
                     case "Full Screen(Vertical)":
                         if (language == "zh-CN")
-                            temitem.SubItems[2].Text = "全屏(垂直)";
+                            listItem.SubItems[2].Text = "全屏(垂直)";
                         else if (language == "ja-JP")
-                            temitem.SubItems[2].Text = "全画面(縦置き)";
+                            listItem.SubItems[2].Text = "全画面(縦置き)";
                         break;
                     case "Split1 VID(L)+PIC(R)+BOT":
                         if (language == "zh-CN")
-                            temitem.SubItems[2].Text = "分屏1 VID(L)+PIC(R)+BOT";
+                            listItem.SubItems[2].Text = "分屏1 VID(L)+PIC(R)+BOT";
                         else if (language == "ja-JP")
-                            temitem.SubItems[2].Text = "分割1 VID(L)+PIC(R)+BOT";
+                            listItem.SubItems[2].Text = "分割1 VID(L)+PIC(R)+BOT";
                         break;
                     case "Split2 VID(R)+PIC(L)+BOT":
                         if (language == "zh-CN")
-                            temitem.SubItems[2].Text = "分屏2 VID(R)+PIC(L)+BOT";
+                            listItem.SubItems[2].Text = "分屏2 VID(R)+PIC(L)+BOT";
                         else if (language == "ja-JP")
-                            temitem.SubItems[2].Text = "分割2 VID(R)+PIC(L)+BOT";
+                            listItem.SubItems[2].Text = "分割2 VID(R)+PIC(L)+BOT";
                         break;
                     case "Split1 TOP+VID(U)+PIC(D)+BOT":
                         if (language == "zh-CN")
-                            temitem.SubItems[2].Text = "分屏1 TOP+VID(U)+PIC(D)+BOT";
+                            listItem.SubItems[2].Text = "分屏1 TOP+VID(U)+PIC(D)+BOT";
                         else if (language == "ja-JP")
-                            temitem.SubItems[2].Text = "分割1 TOP+VID(U)+PIC(D)+BOT";
+                            listItem.SubItems[2].Text = "分割1 TOP+VID(U)+PIC(D)+BOT";
                         break;
                     case "Split2 TOP+VID(D)+PIC(U)+BOT":
                         if (language == "zh-CN")
-                            temitem.SubItems[2].Text = "分屏2 TOP+VID(D)+PIC(U)+BOT";
+                            listItem.SubItems[2].Text = "分屏2 TOP+VID(D)+PIC(U)+BOT";
                         else if (language == "ja-JP")
-                            temitem.SubItems[2].Text = "分割2 TOP+VID(D)+PIC(U)+BOT";
+                            listItem.SubItems[2].Text = "分割2 TOP+VID(D)+PIC(U)+BOT";
                         break;
                     case "全画面(横置き)":
                         if (language == "zh-CN")
-                            temitem.SubItems[2].Text = "全屏(水平)";
+                            listItem.SubItems[2].Text = "全屏(水平)";
                         else if (language == "en-US")
-                            temitem.SubItems[2].Text = "Full Screen(Horizontal)";
+                            listItem.SubItems[2].Text = "Full Screen(Horizontal)";
                         break;
                     case "全画面(縦置き)":
                         if (language == "zh-CN")
-                            temitem.SubItems[2].Text = "全屏(垂直)";
+                            listItem.SubItems[2].Text = "全屏(垂直)";
                         else if (language == "en-US")
-                            temitem.SubItems[2].Text = "Full Screen(Vertical)";
+                            listItem.SubItems[2].Text = "Full Screen(Vertical)";
                         break;
                     case "分割1 VID(L)+PIC(R)+BOT":
                         if (language == "zh-CN")
-                            temitem.SubItems[2].Text = "分屏1 VID(L)+PIC(R)+BOT";
+                            listItem.SubItems[2].Text = "分屏1 VID(L)+PIC(R)+BOT";
                         else if (language == "en-US")
-                            temitem.SubItems[2].Text = "Split1 VID(L)+PIC(R)+BOT";
+                            listItem.SubItems[2].Text = "Split1 VID(L)+PIC(R)+BOT";
                         break;
                     case "分割2 VID(R)+PIC(L)+BOT":
                         if (language == "zh-CN")
-                            temitem.SubItems[2].Text = "分屏2 VID(R)+PIC(L)+BOT";
+                            listItem.SubItems[2].Text = "分屏2 VID(R)+PIC(L)+BOT";
                         else if (language == "en-US")
-                            temitem.SubItems[2].Text = "Split2 VID(R)+PIC(L)+BOT";
+                            listItem.SubItems[2].Text = "Split2 VID(R)+PIC(L)+BOT";
                         break;
                     case "分割1 TOP+VID(U)+PIC(D)+BOT":
                         if (language == "zh-CN")
-                            temitem.SubItems[2].Text = "分屏1 TOP+VID(U)+PIC(D)+BOT";
+                            listItem.SubItems[2].Text = "分屏1 TOP+VID(U)+PIC(D)+BOT";
                         else if (language == "en-US")
-                            temitem.SubItems[2].Text = "Split1 TOP+VID(U)+PIC(D)+BOT";
+                            listItem.SubItems[2].Text = "Split1 TOP+VID(U)+PIC(D)+BOT";
                         break;
                     case "分割2 TOP+VID(D)+PIC(U)+BOT":
                         if (language == "zh-CN")
-                            temitem.SubItems[2].Text = "分屏2 TOP+VID(D)+PIC(U)+BOT";
+                            listItem.SubItems[2].Text = "分屏2 TOP+VID(D)+PIC(U)+BOT";
                         else if (language == "en-US")
-                            temitem.SubItems[2].Text = "Split2 TOP+VID(D)+PIC(U)+BOT";
+                            listItem.SubItems[2].Text = "Split2 TOP+VID(D)+PIC(U)+BOT";
                         break;
                 }
             }
@@ -182,19 +182,19 @@ namespace QuataLia.AdPlayListEditor
             // The selected index is kept before Items.Clear, which drops the selection, and is put
             // back once the translated items are added. The list is rebuilt with four items, so an
             // old index of 0 to 3 or -1 (nothing selected) can be restored.
-            int scrollingTextScorllingSpeedComboBoxWidth = scrollingTextScorllingSpeedComboBox.SelectedIndex;
-            string scor1 = MainForm.GetString(m_LanguagePrefix + "scrollingTextScorllingSpeedComboBox01");
-            string scor2 = MainForm.GetString(m_LanguagePrefix + "scrollingTextScorllingSpeedComboBox02");
-            string scor3 = MainForm.GetString(m_LanguagePrefix + "scrollingTextScorllingSpeedComboBox03");
-            string scor4 = MainForm.GetString(m_LanguagePrefix + "scrollingTextScorllingSpeedComboBox04");
+            int speedIndex = scrollingTextScorllingSpeedComboBox.SelectedIndex;
+            string speed1 = MainForm.GetString(m_LanguagePrefix + "scrollingTextScorllingSpeedComboBox01");
+            string speed2 = MainForm.GetString(m_LanguagePrefix + "scrollingTextScorllingSpeedComboBox02");
+            string speed3 = MainForm.GetString(m_LanguagePrefix + "scrollingTextScorllingSpeedComboBox03");
+            string speed4 = MainForm.GetString(m_LanguagePrefix + "scrollingTextScorllingSpeedComboBox04");
             scrollingTextScorllingSpeedComboBox.Items.Clear();
             this.scrollingTextScorllingSpeedComboBox.Items.AddRange(new object[] {
-                    scor1,
-                    scor2,
-                    scor3,
-                    scor4});
+                    speed1,
+                    speed2,
+                    speed3,
+                    speed4});
 
-            scrollingTextScorllingSpeedComboBox.SelectedIndex = scrollingTextScorllingSpeedComboBoxWidth;
+            scrollingTextScorllingSpeedComboBox.SelectedIndex = speedIndex;
 
             // Once the list is filled, its items are replaced in place so the selected encoding
             // keeps its index. The resource keys go in the order 3, 1, 2 in both branches, so each
@@ -280,10 +280,10 @@ namespace QuataLia.AdPlayListEditor
         internal string ValidateScheduleItem(ScheduleItem newItem, bool isUpdate, string originalDateString)
         {
             List<String> warnings = new List<string>();
-            // The limit warning fires only when an entry is added to a list of exactly 100.
-            if (!isUpdate && scheduleListView.Items.Count == 100)
+            // The limit warning fires only when an entry is added to a list of exactly MAX_SCHEDULE_ITEM.
+            if (!isUpdate && scheduleListView.Items.Count == MAX_SCHEDULE_ITEM)
             {
-                warnings.Add( string.Format(MainForm.GetString("EditorUserControl.MaxGroup"),100));
+                warnings.Add( string.Format(MainForm.GetString("EditorUserControl.MaxGroup"),MAX_SCHEDULE_ITEM));
             }
             if (newItem.IsDateAssigned || newItem.IsTimeAssigned)
             {
@@ -359,7 +359,7 @@ namespace QuataLia.AdPlayListEditor
             // Scales 1 and 3 map to mode "100", and 2 and 4 to mode "200". Any other value leaves
             // the mode unset and shows an empty label, but the row still gets its third sub-item,
             // which ApplyLanguage reads.
-            switch ((int)m_SelectScreenScale)
+            switch (m_SelectScreenScale)
             {
                 case 1:
                 case 3:
@@ -414,12 +414,12 @@ namespace QuataLia.AdPlayListEditor
             }
             if (m_Status == PlayListStatus.Modified)
             {
-                DialogResult result = MessageBox.Show(string.Format(MainForm.GetString("EditorUserControl.ConfirmSave"), name.ToString()), "ADPlayListEditor", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
+                DialogResult result = MessageBox.Show(string.Format(MainForm.GetString("EditorUserControl.ConfirmSave"), name), "ADPlayListEditor", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
                 if (result == DialogResult.Yes)
                 {
                     // SavePlayList clears confirmSave when the user closes the file dialog
                     // without saving.
-                    SavePlayList(false, name.ToString());
+                    SavePlayList(false, name);
                 }
                 else if (result == DialogResult.Cancel)
                 {
@@ -442,7 +442,7 @@ namespace QuataLia.AdPlayListEditor
             scheduleItem.TopMediaCollection.Clear();
             scheduleItem.BotMediaCollection.Clear();
 
-            string tablenameprefix = scheduleItem.Id.ToString() + "_";
+            string tablenameprefix = scheduleItem.Id + "_";
 
             string dataTableName = tablenameprefix + "vidGridControl";
             if (m_DataSet.Tables.Contains(dataTableName))

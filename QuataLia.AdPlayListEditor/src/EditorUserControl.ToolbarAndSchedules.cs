@@ -118,15 +118,15 @@ namespace QuataLia.AdPlayListEditor
             }
             // Player settings are kept in the buffer folder, with a copy under config. A default
             // is generated only when neither file exists.
-            string DestFileName = m_BufferFolder + "ADPSysSet.CFG";
-            string srcFilename = Application.StartupPath + @"\config\ADPSysSet.CFG";
-            if (!File.Exists(DestFileName) && !File.Exists(srcFilename))
+            string bufferFileName = m_BufferFolder + "ADPSysSet.CFG";
+            string configFileName = Application.StartupPath + @"\config\ADPSysSet.CFG";
+            if (!File.Exists(bufferFileName) && !File.Exists(configFileName))
             {
                 m_SystemConfigForm.CreateDefaultSystemConfig();
                 // The copy runs from the buffer file to the config file, so it relies on
                 // CreateDefaultSystemConfig having written the buffer file first. File.Copy throws
                 // if that file is absent.
-                File.Copy(DestFileName, srcFilename, true);
+                File.Copy(bufferFileName, configFileName, true);
             }
             m_SystemConfigForm.ShowDialog();
         }
@@ -135,10 +135,9 @@ namespace QuataLia.AdPlayListEditor
         {
             // Any .xml files left in the buffer folder from an earlier run are removed before a
             // new card is built.
-            string bufferFolder = m_BufferFolder;
-            if (Directory.Exists(bufferFolder))
+            if (Directory.Exists(m_BufferFolder))
             {
-                string[] names = Directory.GetFileSystemEntries(bufferFolder);
+                string[] names = Directory.GetFileSystemEntries(m_BufferFolder);
                 foreach (string name in names)
                 {
                     if (name.EndsWith(".xml"))
@@ -155,9 +154,7 @@ namespace QuataLia.AdPlayListEditor
             {
                 this.Refresh();
 
-                // Despite the name, this is the path of the playlist file written to the card, not
-                // a folder.
-                string mediaFolder = m_BufferFolder + @"ADPlaylist.GPL";
+                string playListFile = m_BufferFolder + @"ADPlaylist.GPL";
                 bool playListCopied = false;
 
                 // Copy current opened file to buffer folder.
@@ -169,36 +166,36 @@ namespace QuataLia.AdPlayListEditor
                     // one.
                     if (m_Status == PlayListStatus.Saved || m_Status == PlayListStatus.Opened)
                     {
-                        string mediaFileFullPath = titleButton.Tag.ToString();
-                        if (File.Exists(mediaFileFullPath) && mediaFolder != mediaFileFullPath)
+                        string openedPlayList = titleButton.Tag.ToString();
+                        if (File.Exists(openedPlayList) && playListFile != openedPlayList)
                         {
-                            File.Copy(mediaFileFullPath, mediaFolder, true);
+                            File.Copy(openedPlayList, playListFile, true);
                             playListCopied = true;
                         }
-                        else if (File.Exists(mediaFolder))
+                        else if (File.Exists(playListFile))
                         {
-                            File.Delete(mediaFolder);
+                            File.Delete(playListFile);
                         }
                     }
                 }
 
-                if (!playListCopied && File.Exists(mediaFolder))
+                if (!playListCopied && File.Exists(playListFile))
                 {
-                    File.Delete(mediaFolder);
+                    File.Delete(playListFile);
                 }
 
-                SavePlayList(mediaFolder);
+                SavePlayList(playListFile);
 
                 // The card is built only if saving actually produced the playlist file. Otherwise
                 // the dialog closes with nothing written.
-                if (File.Exists(mediaFolder))
+                if (File.Exists(playListFile))
                 {
 
                     CreateCardParameter cardParameter = new CreateCardParameter(createCardForm.SelectedDisks);
                     cardParameter.SystemFiles.Add(Application.StartupPath + @"\fonts\HDCHNFONTBASE.FNT");
                     cardParameter.SystemFiles.Add(Application.StartupPath + @"\fonts\HDCHNFONTBASE_ST40.fnt");
                     cardParameter.SystemFiles.Add(Application.StartupPath + @"\fonts\YH_GB2312_26.FNT");
-                    cardParameter.MediaFiles.Add(mediaFolder);
+                    cardParameter.MediaFiles.Add(playListFile);
 
                     if (createCardForm.IsEncrypt)
                     {
@@ -215,7 +212,7 @@ namespace QuataLia.AdPlayListEditor
                         {
                             File.Delete(idfilename_bin);
                         }
-                        PackageCore.AdpKey.CreateKey(mediaFolder, idfilename_bin, Properties.Settings.Default.AdpKey);
+                        PackageCore.AdpKey.CreateKey(playListFile, idfilename_bin, Properties.Settings.Default.AdpKey);
                         if (File.Exists(idfilename_bin))
                         {
                             cardParameter.MediaFiles.Add(idfilename_bin);
@@ -232,11 +229,11 @@ namespace QuataLia.AdPlayListEditor
                         string time1FileName = Application.StartupPath + @"\buffer\Time1.cfg";
                         string clientView1FileNmae = Application.StartupPath + @"\buffer\ClientView1.cfg";
 
-                        string defaultWWWFileName = Application.StartupPath + @"\config\iSysPara.cfg";
+                        string defaultISysParaFileName = Application.StartupPath + @"\config\iSysPara.cfg";
                         string defaultTimeFileName = Application.StartupPath + @"\config\TIME.cfg";
                         string defaultClientViewFileName = Application.StartupPath + @"\config\CLIENTVIEW.cfg";
 
-                        string defaultWWW1FileName = Application.StartupPath + @"\config\iSysPara1.cfg";
+                        string defaultISysPara1FileName = Application.StartupPath + @"\config\iSysPara1.cfg";
                         string defaultTime1FileName = Application.StartupPath + @"\config\Time1.cfg";
                         string defaultClientView1FileName = Application.StartupPath + @"\config\ClientView1.cfg";
 
@@ -252,19 +249,19 @@ namespace QuataLia.AdPlayListEditor
                         // from the main files with GetNewGpl instead.
                         if (!File.Exists(iSysParaFileName) && !File.Exists(timeFileName) && !File.Exists(clientViewFileNmae))
                         {
-                            File.Copy(defaultWWWFileName, iSysParaFileName, true);
+                            File.Copy(defaultISysParaFileName, iSysParaFileName, true);
                             File.Copy(defaultTimeFileName, timeFileName, true);
                             File.Copy(defaultClientViewFileName, clientViewFileNmae, true);
-                            File.Copy(defaultWWW1FileName, iSysPara1FileName, true);
+                            File.Copy(defaultISysPara1FileName, iSysPara1FileName, true);
                             File.Copy(defaultTime1FileName, time1FileName, true);
                             File.Copy(defaultClientView1FileName, clientView1FileNmae, true);
                         }
                         else
                         {
-                            AdPlayListCard3 cd = new AdPlayListCard3();
-                            cd.GetNewGpl(iSysPara1FileName, filenames);
-                            cd.GetNewGpl(time1FileName, filenames2);
-                            cd.GetNewGpl(clientView1FileNmae, filenames3);
+                            AdPlayListCard3 card = new AdPlayListCard3();
+                            card.GetNewGpl(iSysPara1FileName, filenames);
+                            card.GetNewGpl(time1FileName, filenames2);
+                            card.GetNewGpl(clientView1FileNmae, filenames3);
                         }
 
                         // All six config files are always added. In the GetNewGpl branch this
@@ -403,8 +400,8 @@ namespace QuataLia.AdPlayListEditor
 
         private void addScheduleButton_Click(object sender, EventArgs e)
         {
-            // Adding is silently refused once 100 slots exist.
-            if (scheduleListView.Items.Count >= 100)
+            // Adding is silently refused once MAX_SCHEDULE_ITEM slots exist.
+            if (scheduleListView.Items.Count >= MAX_SCHEDULE_ITEM)
             {
                 return;
             }
@@ -500,7 +497,7 @@ namespace QuataLia.AdPlayListEditor
 
             // Read before the null check, so a row with a null Tag throws here rather than being
             // skipped.
-            string OldId = item.ScreenMode;
+            string oldScreenMode = item.ScreenMode;
 
             if (item != null)
             {
@@ -543,7 +540,7 @@ namespace QuataLia.AdPlayListEditor
 
                     // Changing the screen mode changes the layout, so the slot's four media tables
                     // are emptied and its video duration total is zeroed.
-                    if (scheduleEditForm.ScheduleItem.ScreenMode != OldId)
+                    if (scheduleEditForm.ScheduleItem.ScreenMode != oldScreenMode)
                     {
                         SetTabPageCount(item);
 
