@@ -24,7 +24,7 @@ namespace QuataLia.AdPlayListEditor
         /// </summary>
         internal void ApplyLanguage()
         {
-            string language = Settings.Default.Language.ToString();
+            string language = Settings.Default.Language;
             foreach (ListViewItem listItem in scheduleListView.Items)
             {
                 // The third sub-item holds the screen-mode label, so every row in the list must

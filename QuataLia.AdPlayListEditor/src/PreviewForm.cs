@@ -72,7 +72,7 @@ namespace QuataLia.AdPlayListEditor
         /// <summary>
         /// 子车的数据源
         /// </summary>
-        private ScheduleItem m_ScheduleItems;
+        private ScheduleItem m_ScheduleItem;
         /// <summary>
         /// Holds one table per area, each named by the schedule item's Id plus a suffix such as
         /// "_vidGridControl".
@@ -128,7 +128,7 @@ namespace QuataLia.AdPlayListEditor
         /// <summary>
         /// Built only for modes 100 and 200 with scrolling text; null otherwise.
         /// </summary>
-        private ScrollBackForm scrollbackFrom;
+        private ScrollBackForm scrollBackForm;
         private ScrollTitle scrolltitle;
         //显示比例
         private double iPercent = 1;
@@ -143,7 +143,7 @@ namespace QuataLia.AdPlayListEditor
             InitializeComponent();
             ScreenH = Screen.PrimaryScreen.Bounds.Height;
             ScreenW = Screen.PrimaryScreen.Bounds.Width;
-            m_ScheduleItems = scheduleItem;
+            m_ScheduleItem = scheduleItem;
             m_MediaDataSet = mediaData;
             string folderPath = Application.StartupPath + "\\Program";
             screenMode = scheduleItem.ScreenMode;
@@ -153,7 +153,7 @@ namespace QuataLia.AdPlayListEditor
             GetScrollText();
             // ScreenScale "1" or "3" means landscape at 1920x1080. Any other value, null included,
             // means portrait at 1080x1920. These sizes are the 100% page size.
-            if (m_ScheduleItems.ScreenScale == "1" || m_ScheduleItems.ScreenScale == "3")//横屏，默认
+            if (m_ScheduleItem.ScreenScale == "1" || m_ScheduleItem.ScreenScale == "3")//横屏，默认
             {
                 hDefault = 1080;
                 wDefault = 1920;
@@ -174,9 +174,9 @@ namespace QuataLia.AdPlayListEditor
                 // too; both fall back to "100".
                 try
                 {
-                    string Tempcolor = scheduleItem.ScrollingText.Transparency;
-                    string subcolor = Tempcolor.Substring(0, Tempcolor.LastIndexOf("%"));
-                    BmixSplit = subcolor;
+                    string transparency = scheduleItem.ScrollingText.Transparency;
+                    string percentText = transparency.Substring(0, transparency.LastIndexOf("%"));
+                    BmixSplit = percentText;
                 }
                 catch (Exception ex)
                 {
@@ -186,8 +186,8 @@ namespace QuataLia.AdPlayListEditor
             }
             if (scrollText != "")//滚动字幕
             {
-                string Tempcolor;
-                string subcolor;
+                string transparency;
+                string percentText;
                 double tempValue;
                 try
                 {
@@ -198,9 +198,9 @@ namespace QuataLia.AdPlayListEditor
                         {
                             // For the overlay the percentage becomes a fraction, so "80%" gives
                             // 0.8. Any parse failure gives 1.
-                            Tempcolor = scheduleItem.ScrollingText.Transparency;
-                            subcolor = Tempcolor.Substring(0, Tempcolor.LastIndexOf("%"));
-                            tempValue = Convert.ToDouble(subcolor);
+                            transparency = scheduleItem.ScrollingText.Transparency;
+                            percentText = transparency.Substring(0, transparency.LastIndexOf("%"));
+                            tempValue = Convert.ToDouble(percentText);
                             Bmix = Convert.ToDouble(tempValue / 100);
                         }
                         catch (Exception ex)
@@ -232,17 +232,17 @@ namespace QuataLia.AdPlayListEditor
                         // landscape it is 1080 - 37 + 60 = 1103. PreviewForm_Move adds it to
                         // Location to keep the overlays in place.
                         scrollLoc = new Point(3, hDefault - fontHeight + 60);
-                        scrollbackFrom = ScrollBackForm.Instance(Location, Bmix, backcolor, scrollLoc, Width - 23, fontHeight);
-                        scrolltitle = ScrollTitle.Instantce1(Location, font, forecolor, scrollText, speed, scrollLoc, Width - 20, fontHeight);
+                        scrollBackForm = ScrollBackForm.Instance(Location, Bmix, backcolor, scrollLoc, Width - 23, fontHeight);
+                        scrolltitle = ScrollTitle.Instance(Location, font, forecolor, scrollText, speed, scrollLoc, Width - 20, fontHeight);
                         // The form owns the band form, and the band form owns the text form. The
                         // text therefore stays above the band, and both stay in front of the
                         // preview.
-                        AddOwnedForm(scrollbackFrom);
-                        scrollbackFrom.AddOwnedForm(scrolltitle);
-                        scrollbackFrom.Show();
+                        AddOwnedForm(scrollBackForm);
+                        scrollBackForm.AddOwnedForm(scrolltitle);
+                        scrollBackForm.Show();
                         scrolltitle.Show();
                         // Records the band's screen position at creation.
-                        scrollLocation_Now = scrollbackFrom.Location;
+                        scrollLocation_Now = scrollBackForm.Location;
                     }
                 }
                 catch (Exception ex)
@@ -268,15 +268,15 @@ namespace QuataLia.AdPlayListEditor
                 //先删除文件夹里边的文件
                 if (Directory.Exists(dir))
                 {
-                    foreach (string dFE in Directory.GetFileSystemEntries(dir))
+                    foreach (string entry in Directory.GetFileSystemEntries(dir))
                     {
-                        if (File.Exists(dFE))
+                        if (File.Exists(entry))
                         {
-                            File.Delete(dFE);
+                            File.Delete(entry);
                         }
                         else
                         {
-                            DeleteFolder(dFE);
+                            DeleteFolder(entry);
                         }
                     }
                     //删除当前文件夹
@@ -314,10 +314,10 @@ namespace QuataLia.AdPlayListEditor
         /// </summary>
         public void GetScrollText()
         {
-            if (!string.IsNullOrEmpty(m_ScheduleItems.ScrollingText.TextString))
+            if (!string.IsNullOrEmpty(m_ScheduleItem.ScrollingText.TextString))
             {
                 StringBuilder Temp = new StringBuilder();
-                Temp.Append(m_ScheduleItems.ScrollingText.TextString);
+                Temp.Append(m_ScheduleItem.ScrollingText.TextString);
                 if (screenMode == "101" || screenMode == "102" || screenMode == "201" || screenMode == "202")
                 {
                     scrollTextSplit = Temp.ToString();
@@ -332,7 +332,7 @@ namespace QuataLia.AdPlayListEditor
                 }
             }
 
-            strColor = System.Drawing.ColorTranslator.ToHtml(Color.FromArgb(m_ScheduleItems.ScrollingText.ForeColor.R, m_ScheduleItems.ScrollingText.ForeColor.G, m_ScheduleItems.ScrollingText.ForeColor.B));
+            strColor = System.Drawing.ColorTranslator.ToHtml(Color.FromArgb(m_ScheduleItem.ScrollingText.ForeColor.R, m_ScheduleItem.ScrollingText.ForeColor.G, m_ScheduleItem.ScrollingText.ForeColor.B));
         }
         /// <summary>
         /// Outputs of GetImgScale.
@@ -388,12 +388,12 @@ namespace QuataLia.AdPlayListEditor
             areaList.Clear();
             resourceList.Clear();
             //功能描述：生成、读取节目的html
-            switch (m_ScheduleItems.ScreenMode)
+            switch (m_ScheduleItem.ScreenMode)
             {
                 case "100"://大模式全屏      视频     跑马灯              
                     // Each area reads a table named by the schedule item's Id plus a suffix. A
                     // missing table leaves that area out of the page entirely.
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_vidGridControl"))//含有媒体信息Table
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_vidGridControl"))//含有媒体信息Table
                     {
                         Area area = new Area();
                         area.areaID = 1;
@@ -412,7 +412,7 @@ namespace QuataLia.AdPlayListEditor
                         StringBuilder wplBuilder = null;
                         StreamWriter wplWriter = null;
                         string transferMode = "";
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_vidGridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_vidGridControl"].Rows)
                         {
                             resource.MediaPath = row["imageFileFull"].ToString().Replace("\\", "/");
                             // The extension is whatever follows the last dot. A path with no dot
@@ -542,7 +542,7 @@ namespace QuataLia.AdPlayListEditor
                     break;
                 case "200"://小模式全屏      视频       跑马灯                 
                     // Same single full-screen area 1 and the same video grouping as mode 100.
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_vidGridControl"))//含有媒体信息Table
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_vidGridControl"))//含有媒体信息Table
                     {
                         Area area = new Area();
                         area.areaID = 1;
@@ -556,7 +556,7 @@ namespace QuataLia.AdPlayListEditor
                         StringBuilder wplBuilder = null;
                         StreamWriter wplWriter = null;
                         string transferMode = "";
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_vidGridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_vidGridControl"].Rows)
                         {
                             resource.MediaPath = row["imageFileFull"].ToString().Replace("\\", "/");
                             string mediaType = resource.MediaPath.Substring(resource.MediaPath.LastIndexOf(".") + 1);
@@ -658,7 +658,7 @@ namespace QuataLia.AdPlayListEditor
                     }
                     break;
                 case "101"://大模式半屏      视频      滚动字幕                       
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_vidGridControl"))//含有媒体信息Table
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_vidGridControl"))//含有媒体信息Table
                     {
                         Area area = new Area();
                         area.areaID = 1;
@@ -676,7 +676,7 @@ namespace QuataLia.AdPlayListEditor
                         StreamWriter wplWriter = null;
                         string transferMode = "";
                         // Videos are grouped into .wpl runs exactly as in mode 100.
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_vidGridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_vidGridControl"].Rows)
                         {
                             resource.MediaPath = row["imageFileFull"].ToString().Replace("\\", "/");
                             string mediaType = resource.MediaPath.Substring(resource.MediaPath.LastIndexOf(".") + 1);
@@ -776,7 +776,7 @@ namespace QuataLia.AdPlayListEditor
                         areaList.Add(area);
                         area = null;
                     }
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_img1GridControl"))//含有媒体信息Table
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_img1GridControl"))//含有媒体信息Table
                     {
                         Area area = new Area();
                         area.areaID = 2;
@@ -789,7 +789,7 @@ namespace QuataLia.AdPlayListEditor
                         int i = 0;//区域内资源计数
                         // Image areas do no grouping: every row becomes one jpg resource, whatever
                         // its extension.
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_img1GridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_img1GridControl"].Rows)
                         {
                             Resource resource2 = new Resource();
                             i++;
@@ -813,7 +813,7 @@ namespace QuataLia.AdPlayListEditor
                         area = null;
                     }
                     // Area 4 spans the full width below areas 1 and 2, from 89 to 100 percent.
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_img3GridControl"))//含有媒体信息Table区域4(1,2以外的竖屏区域)
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_img3GridControl"))//含有媒体信息Table区域4(1,2以外的竖屏区域)
                     {
                         Area area = new Area();
                         area.areaID = 4;
@@ -823,7 +823,7 @@ namespace QuataLia.AdPlayListEditor
                         area.areaWidth = 100 * 100 / 100;
 
                         int i = 0;//区域内资源计数
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_img3GridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_img3GridControl"].Rows)
                         {
                             Resource resource2 = new Resource();
                             i++;
@@ -849,7 +849,7 @@ namespace QuataLia.AdPlayListEditor
                     }
                     break;
                 case "201"://小模式半屏       视频      滚动字幕                       
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_vidGridControl"))//含有媒体信息Table
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_vidGridControl"))//含有媒体信息Table
                     {
                         Area area = new Area();
                         area.areaID = 1;
@@ -866,7 +866,7 @@ namespace QuataLia.AdPlayListEditor
                         StringBuilder wplBuilder = null;
                         StreamWriter wplWriter = null;
                         string transferMode = "";//区域资源转场模式
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_vidGridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_vidGridControl"].Rows)
                         {
                             resource.MediaPath = row["imageFileFull"].ToString().Replace("\\", "/");
                             string mediaType = resource.MediaPath.Substring(resource.MediaPath.LastIndexOf(".") + 1);
@@ -966,7 +966,7 @@ namespace QuataLia.AdPlayListEditor
                         areaList.Add(area);
                         area = null;
                     }
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_img1GridControl"))//含有媒体信息Table
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_img1GridControl"))//含有媒体信息Table
                     {
                         Area area = new Area();
                         area.areaID = 2;
@@ -975,7 +975,7 @@ namespace QuataLia.AdPlayListEditor
                         area.areaHeight = 100 * 42.08 / 100;
                         area.areaWidth = 100 * 100 / 100;
                         int i = 0;//区域内资源计数
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_img1GridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_img1GridControl"].Rows)
                         {
                             Resource resource2 = new Resource();
                             i++;
@@ -998,7 +998,7 @@ namespace QuataLia.AdPlayListEditor
                         areaList.Add(area);
                         area = null;
                     }
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_img2GridControl"))//含有媒体信息Table
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_img2GridControl"))//含有媒体信息Table
                     {
                         Area area = new Area();
                         area.areaID = 3;
@@ -1007,7 +1007,7 @@ namespace QuataLia.AdPlayListEditor
                         area.areaHeight = 100 * 9.38 / 100;
                         area.areaWidth = 100 * 100 / 100;
                         int i = 0;//区域内资源计数
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_img2GridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_img2GridControl"].Rows)
                         {
                             Resource resource2 = new Resource();
                             i++;
@@ -1029,7 +1029,7 @@ namespace QuataLia.AdPlayListEditor
                         areaList.Add(area);
                         area = null;
                     }
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_img3GridControl"))//含有媒体信息Table区域4(1,2以外的竖屏区域)
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_img3GridControl"))//含有媒体信息Table区域4(1,2以外的竖屏区域)
                     {
                         Area area = new Area();
                         area.areaID = 4;
@@ -1039,7 +1039,7 @@ namespace QuataLia.AdPlayListEditor
                         area.areaWidth = 100 * 100 / 100;
 
                         int i = 0;//区域内资源计数
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_img3GridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_img3GridControl"].Rows)
                         {
                             Resource resource2 = new Resource();
                             i++;
@@ -1063,7 +1063,7 @@ namespace QuataLia.AdPlayListEditor
                     }
                     break;
                 case "102"://大模式竖屏滚动字幕       视频                           
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_vidGridControl"))//含有媒体信息Table
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_vidGridControl"))//含有媒体信息Table
                     {
                         Area area = new Area();
                         area.areaID = 1;
@@ -1079,7 +1079,7 @@ namespace QuataLia.AdPlayListEditor
                         StringBuilder wplBuilder = null;
                         StreamWriter wplWriter = null;
                         string transferMode = "";
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_vidGridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_vidGridControl"].Rows)
                         {
                             resource.MediaPath = row["imageFileFull"].ToString().Replace("\\", "/");
                             string mediaType = resource.MediaPath.Substring(resource.MediaPath.LastIndexOf(".") + 1);
@@ -1180,7 +1180,7 @@ namespace QuataLia.AdPlayListEditor
                         areaList.Add(area);
                         area = null;
                     }
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_img1GridControl"))//含有媒体信息Table
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_img1GridControl"))//含有媒体信息Table
                     {
                         Area area = new Area();
                         area.areaID = 2;
@@ -1189,7 +1189,7 @@ namespace QuataLia.AdPlayListEditor
                         area.areaHeight = 100 * 89 / 100;
                         area.areaWidth = 100 * 30 / 100;
                         int i = 0;//区域内资源计数
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_img1GridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_img1GridControl"].Rows)
                         {
                             Resource resource2 = new Resource();
                             i++;
@@ -1212,7 +1212,7 @@ namespace QuataLia.AdPlayListEditor
                         areaList.Add(area);
                         area = null;
                     }
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_img3GridControl"))//含有媒体信息Table区域4(1,2以外的竖屏区域)
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_img3GridControl"))//含有媒体信息Table区域4(1,2以外的竖屏区域)
                     {
                         Area area = new Area();
                         area.areaID = 4;
@@ -1222,7 +1222,7 @@ namespace QuataLia.AdPlayListEditor
                         area.areaWidth = 100 * 100 / 100;
 
                         int i = 0;//区域内资源计数
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_img3GridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_img3GridControl"].Rows)
                         {
                             Resource resource2 = new Resource();
                             i++;
@@ -1247,7 +1247,7 @@ namespace QuataLia.AdPlayListEditor
                     break;
 
                 case "202":
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_vidGridControl"))//含有媒体信息Table
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_vidGridControl"))//含有媒体信息Table
                     {
                         Area area = new Area();
                         area.areaID = 1;
@@ -1263,7 +1263,7 @@ namespace QuataLia.AdPlayListEditor
                         StringBuilder wplBuilder = null;
                         StreamWriter wplWriter = null;
                         string transferMode = "";
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_vidGridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_vidGridControl"].Rows)
                         {
                             resource.MediaPath = row["imageFileFull"].ToString().Replace("\\", "/");
                             string mediaType = resource.MediaPath.Substring(resource.MediaPath.LastIndexOf(".") + 1);
@@ -1363,7 +1363,7 @@ namespace QuataLia.AdPlayListEditor
                         areaList.Add(area);
                         area = null;
                     }
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_img1GridControl"))//含有媒体信息Table
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_img1GridControl"))//含有媒体信息Table
                     {
                         Area area = new Area();
                         area.areaID = 2;
@@ -1372,7 +1372,7 @@ namespace QuataLia.AdPlayListEditor
                         area.areaHeight = 100 * 42.08 / 100;
                         area.areaWidth = 100 * 100 / 100;
                         int i = 0;//区域内资源计数
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_img1GridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_img1GridControl"].Rows)
                         {
                             Resource resource2 = new Resource();
                             i++;
@@ -1395,7 +1395,7 @@ namespace QuataLia.AdPlayListEditor
                         areaList.Add(area);
                         area = null;
                     }
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_img2GridControl"))//含有媒体信息Table
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_img2GridControl"))//含有媒体信息Table
                     {
                         Area area = new Area();
                         area.areaID = 3;
@@ -1404,7 +1404,7 @@ namespace QuataLia.AdPlayListEditor
                         area.areaHeight = 100 * 9.38 / 100;
                         area.areaWidth = 100 * 100 / 100;
                         int i = 0;//区域内资源计数
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_img2GridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_img2GridControl"].Rows)
                         {
                             Resource resource2 = new Resource();
                             i++;
@@ -1425,7 +1425,7 @@ namespace QuataLia.AdPlayListEditor
                         areaList.Add(area);
                         area = null;
                     }
-                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItems.Id.ToString() + "_img3GridControl"))//含有媒体信息Table区域4(1,2以外的竖屏区域)
+                    if (m_MediaDataSet.Tables.Contains(m_ScheduleItem.Id.ToString() + "_img3GridControl"))//含有媒体信息Table区域4(1,2以外的竖屏区域)
                     {
                         Area area = new Area();
                         area.areaID = 4;
@@ -1435,7 +1435,7 @@ namespace QuataLia.AdPlayListEditor
                         area.areaWidth = 100 * 100 / 100;
 
                         int i = 0;//区域内资源计数
-                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItems.Id.ToString() + "_img3GridControl"].Rows)
+                        foreach (DataRow row in m_MediaDataSet.Tables[m_ScheduleItem.Id.ToString() + "_img3GridControl"].Rows)
                         {
                             Resource resource2 = new Resource();
                             i++;
@@ -1493,7 +1493,7 @@ namespace QuataLia.AdPlayListEditor
                 // Areas appear in the page in the order the switch added them.
                 foreach (Area Area in areaList.ToArray())
                 {
-                    int flag = 0;
+                    int videoCount = 0;
                     // Percentages become pixels against h and w, truncated. With w = 960 and h =
                     // 540, area 2 of mode 101 gets left 672, width 288 and height 480.
                     int areaTop = (int)(h * Area.areaTop / 100);
@@ -1585,10 +1585,10 @@ namespace QuataLia.AdPlayListEditor
                                     PlayListBuilder.Append("\r\n<param name=\"showstatusbar\" value=\"false\" />");
                                     PlayListBuilder.Append("\r\n<param name=\"enabled\" value=\"0\" />");
                                     // Only the area's first video object starts by itself, and
-                                    // only when it is also the area's first item (max == 1). flag
+                                    // only when it is also the area's first item (max == 1). videoCount
                                     // makes sure just one video is considered. Every other video
                                     // waits for controls.play() from the page script.
-                                    if (flag == 0)
+                                    if (videoCount == 0)
                                     {
                                         //是否为第一个视频
                                         //是则播放
@@ -1601,7 +1601,7 @@ namespace QuataLia.AdPlayListEditor
                                         {
                                             PlayListBuilder.Append("\r\n<param name=\"autoStart\" value=\"false\" />");
                                         }
-                                        flag++;
+                                        videoCount++;
                                     }
                                     else
                                     {
@@ -1903,19 +1903,19 @@ namespace QuataLia.AdPlayListEditor
                         }
                     }
                     // The background colour drops alpha and becomes #RRGGBB.
-                    ColorOtherScreen = System.Drawing.ColorTranslator.ToHtml(Color.FromArgb(m_ScheduleItems.ScrollingText.BackColor.R, m_ScheduleItems.ScrollingText.BackColor.G, m_ScheduleItems.ScrollingText.BackColor.B));
+                    ColorOtherScreen = System.Drawing.ColorTranslator.ToHtml(Color.FromArgb(m_ScheduleItem.ScrollingText.BackColor.R, m_ScheduleItem.ScrollingText.BackColor.G, m_ScheduleItem.ScrollingText.BackColor.B));
                     // The band height is FontSize / iPercent * 5 / 4 in page pixels. FontSize 40
                     // at 50% (iPercent 2) gives 25, so with h = 540 the band's top is 515.
                     // BmixSplit is the opacity from 0 to 100.
                     PlayListBuilder.AppendFormat("\r\n <div id=\"marqueediv\" style=\"display: block;background-color: {0};filter:alpha(opacity={1});z-index:2;POSITION: absolute; WIDTH: {2}; HEIGHT: {3}; TOP: {4}; LEFT: {5};\"></div>",
-                        ColorOtherScreen, BmixSplit, w, m_ScheduleItems.ScrollingText.FontSize / iPercent * 5 / 4, h - m_ScheduleItems.ScrollingText.FontSize / iPercent * 5 / 4 - otherHeight, 0);
+                        ColorOtherScreen, BmixSplit, w, m_ScheduleItem.ScrollingText.FontSize / iPercent * 5 / 4, h - m_ScheduleItem.ScrollingText.FontSize / iPercent * 5 / 4 - otherHeight, 0);
                     PlayListBuilder.AppendFormat("\r\n <div style=\"display: block;z-index:2;POSITION: absolute; WIDTH: {0}; HEIGHT: {1}; TOP: {2}; LEFT: {3};\"onselectstart=\"return false;\">",
-                        w, m_ScheduleItems.ScrollingText.FontSize / iPercent * 5 / 4, h - m_ScheduleItems.ScrollingText.FontSize / iPercent * 5 / 4, 0);
+                        w, m_ScheduleItem.ScrollingText.FontSize / iPercent * 5 / 4, h - m_ScheduleItem.ScrollingText.FontSize / iPercent * 5 / 4, 0);
                     // ScrollingText.Speed becomes scrollAmount unchanged at every zoom.
-                    PlayListBuilder.AppendFormat("\r\n <MARQUEE id=\"marquee\" direction=\"left\" loop=\"-1\" style=\"\" scrollAmount=\"{0}\">", m_ScheduleItems.ScrollingText.Speed);
+                    PlayListBuilder.AppendFormat("\r\n <MARQUEE id=\"marquee\" direction=\"left\" loop=\"-1\" style=\"\" scrollAmount=\"{0}\">", m_ScheduleItem.ScrollingText.Speed);
                     // The font size is scaled by the zoom and truncated, so 40 at 25% gives 10.
                     PlayListBuilder.AppendFormat("\r\n <font style=\"FONT-FAMILY:Chinese-黑体; COLOR: {0}; FONT-SIZE: {1}px; fontWeight: bold\">{2}</font>",
-                        strColor, (int)(m_ScheduleItems.ScrollingText.FontSize / iPercent), System.Net.WebUtility.HtmlEncode(scrollTextSplit));
+                        strColor, (int)(m_ScheduleItem.ScrollingText.FontSize / iPercent), System.Net.WebUtility.HtmlEncode(scrollTextSplit));
                     PlayListBuilder.Append("\r\n</MARQUEE>");
                     PlayListBuilder.Append("\r\n</div>");
                 }
@@ -2113,7 +2113,7 @@ namespace QuataLia.AdPlayListEditor
             {
                 // Keeps both overlay forms at the form's location plus scrollLoc. In modes without
                 // overlays the null reference is caught and ignored.
-                scrollbackFrom.Location = new Point(Location.X + scrollLoc.X, Location.Y + scrollLoc.Y);
+                scrollBackForm.Location = new Point(Location.X + scrollLoc.X, Location.Y + scrollLoc.Y);
                 scrolltitle.Location = new Point(Location.X + scrollLoc.X, Location.Y + scrollLoc.Y);
             }
             catch (System.Exception ex)
@@ -2130,7 +2130,7 @@ namespace QuataLia.AdPlayListEditor
             {
                 // When the overlays were never created, the first line throws and the catch skips
                 // the rest.
-                scrollbackFrom.Close();
+                scrollBackForm.Close();
                 scrolltitle.Close();
                 this.Dispose();
             }
@@ -2179,15 +2179,15 @@ namespace QuataLia.AdPlayListEditor
         private void hw_Scroll(object sender, HtmlElementEventArgs e)
         {
             //功能描述：网页滚动是实时调整位置
-            if (scrollbackFrom != null && scrolltitle != null)
+            if (scrollBackForm != null && scrolltitle != null)
             {
                 int ScrollTop = webBrowserLoad.Document.Body.ScrollTop - WebScrollTop;
                 int ScrollLeft = webBrowserLoad.Document.Body.ScrollLeft;
-                scrollbackFrom.Location = new Point(scrollbackFrom.Location.X, scrollbackFrom.Location.Y - ScrollTop);
+                scrollBackForm.Location = new Point(scrollBackForm.Location.X, scrollBackForm.Location.Y - ScrollTop);
                 scrolltitle.Location = new Point(scrolltitle.Location.X, scrolltitle.Location.Y - ScrollTop);
                 scrollLoc = new Point(scrollLoc.X, scrollLoc.Y - ScrollTop);
                 WebScrollTop = webBrowserLoad.Document.Body.ScrollTop;
-                scrollbackFrom.Refresh();
+                scrollBackForm.Refresh();
                 scrolltitle.Refresh();
                 this.Refresh();
             }
@@ -2204,8 +2204,8 @@ namespace QuataLia.AdPlayListEditor
             int Width = 0;
             // These start values serve 100%, where the font and band height stay as the
             // constructor set them.
-            int BmixFontSize = fontsize;
-            int fonta = fontHeight;
+            int scaledFontSize = fontsize;
+            int bandHeight = fontHeight;
             int movedistance = 6;
 
             if (QuearterRadioButton.Checked)
@@ -2215,8 +2215,8 @@ namespace QuataLia.AdPlayListEditor
                 iPercent = 4;
                 // Integer math truncates: sizes 24, 40 and 60 become 6, 10 and 15, and band
                 // heights 37, 74 and 111 become 9, 18 and 27.
-                BmixFontSize = fontsize * 25 / 100;
-                fonta = fonta * 25 / 100;
+                scaledFontSize = fontsize * 25 / 100;
+                bandHeight = bandHeight * 25 / 100;
             }
             if (halfRadioButton.Checked)
             {
@@ -2225,8 +2225,8 @@ namespace QuataLia.AdPlayListEditor
                 iPercent = 2;
                 // At 50%, sizes 24, 40 and 60 become 12, 20 and 30, and band heights become 18, 37
                 // and 55.
-                BmixFontSize = fontsize * 50 / 100;
-                fonta = fonta * 50 / 100;
+                scaledFontSize = fontsize * 50 / 100;
+                bandHeight = bandHeight * 50 / 100;
                 if (screenMode == "200")
                 {
                     movedistance = 23;
@@ -2274,8 +2274,8 @@ namespace QuataLia.AdPlayListEditor
                 // iPercent is not a whole number here: 1920 / 1745 is about 1.1, so size 40
                 // becomes 36.
                 iPercent = (double)wDefault / (double)Width;
-                BmixFontSize = (int)(fontsize / iPercent);
-                fonta = (int)(fonta / iPercent);
+                scaledFontSize = (int)(fontsize / iPercent);
+                bandHeight = (int)(bandHeight / iPercent);
             }
 
             // The extra 26 pixels hold the toolbar row above the browser.
@@ -2290,18 +2290,18 @@ namespace QuataLia.AdPlayListEditor
                 {
                     try
                     {
-                        font = new Font("宋体", BmixFontSize);
+                        font = new Font("宋体", scaledFontSize);
                         // Same offset rule as in the constructor, with 56 in place of 60. At 50%
                         // with size 40 it is 540 - 37 + 56 = 559.
-                        scrollLoc = new Point(3, Height - fonta + 56);
+                        scrollLoc = new Point(3, Height - bandHeight + 56);
                         // The overlays are rebuilt with the scaled band height; their width
                         // follows the form's Width, not the page width.
-                        scrollbackFrom = ScrollBackForm.Instance(Location, Bmix, backcolor, scrollLoc, this.Width - movedistance, fonta);
-                        scrollbackFrom.Show();
+                        scrollBackForm = ScrollBackForm.Instance(Location, Bmix, backcolor, scrollLoc, this.Width - movedistance, bandHeight);
+                        scrollBackForm.Show();
 
-                        scrolltitle = scrolltitle = ScrollTitle.Instantce1(Location, font, forecolor, scrollText, speed, scrollLoc, this.Width - movedistance, fonta);
+                        scrolltitle = ScrollTitle.Instance(Location, font, forecolor, scrollText, speed, scrollLoc, this.Width - movedistance, bandHeight);
                         scrolltitle.Show();
-                        scrollbackFrom.Refresh();
+                        scrollBackForm.Refresh();
                         scrolltitle.Refresh();
                     }
                     catch (Exception ex)
@@ -2325,7 +2325,7 @@ namespace QuataLia.AdPlayListEditor
         {
             if (screenMode == "100" || screenMode == "200")
             {
-                if (m_ScheduleItems.ScrollingText != null && m_ScheduleItems.ScrollingText.Enabled)
+                if (m_ScheduleItem.ScrollingText != null && m_ScheduleItem.ScrollingText.Enabled)
                 {
                     hw = webBrowserLoad.Document.Window;
                     hw.Scroll += new HtmlElementEventHandler(hw_Scroll);

@@ -119,7 +119,6 @@ namespace QuataLia.AdPlayListEditor
         private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             BackgroundWorker backWorker = sender as BackgroundWorker;
-            string strFileExtension = Utilities.GetFileExtension(m_PackageFile).ToLower();
             if (m_IsCompressPackage)
             {
                 CompressAdPlayListPackage2 cpack =

@@ -117,7 +117,7 @@ namespace QuataLia.AdPlayListEditor
         /// Chunk index into allText in steps of 200 characters. It is set to -1 once the last chunk
         /// is handed out, so the next increment wraps back to the first chunk.
         /// </summary>
-        static int lableIndex = 0;
+        static int chunkIndex = 0;
         static string allText = "";
         /// <summary>
         /// Set when the last chunk was just assigned. The next caption placed then gets an extra
@@ -129,7 +129,7 @@ namespace QuataLia.AdPlayListEditor
         /// recycled.
         /// </summary>
         private static int startPosition;
-        static ScrollTitle instance1;
+        static ScrollTitle instance;
         /// <summary>
         /// Created on each call and then reused by the timer for measuring. Both come from label1,
         /// and are disposed when replaced or when the overlay is.
@@ -142,179 +142,179 @@ namespace QuataLia.AdPlayListEditor
         /// Only one overlay exists at a time. A live one is reconfigured, and a null or disposed
         /// one is replaced. The three branches repeat largely the same setup.
         /// </summary>
-        public static ScrollTitle Instantce1(Point point, Font font, Color forecolor, string scrollStr, int speed, Point thisPoint, int width, int height)
+        public static ScrollTitle Instance(Point point, Font font, Color forecolor, string scrollStr, int speed, Point thisPoint, int width, int height)
         {
-            if (instance1 == null)
+            if (instance == null)
             {
-                lableIndex = 0;
-                instance1 = new ScrollTitle(speed);
-                instance1.Location = new Point(point.X + thisPoint.X, point.Y + thisPoint.Y);
-                instance1.Width = width;
-                instance1.Height = height;
-                instance1.label1.Top = instance1.label2.Top = 0;
+                chunkIndex = 0;
+                instance = new ScrollTitle(speed);
+                instance.Location = new Point(point.X + thisPoint.X, point.Y + thisPoint.Y);
+                instance.Width = width;
+                instance.Height = height;
+                instance.label1.Top = instance.label2.Top = 0;
                 // Location.X is point.X + thisPoint.X, so this works out to width and label1
                 // starts just past the right edge. With width 300, it starts at x = 300.
-                instance1.label1.Left = instance1.Right - thisPoint.X - point.X;
-                instance1.label1.Font = instance1.label2.Font = font;
-                instance1.label1.ForeColor = instance1.label2.ForeColor = forecolor;
+                instance.label1.Left = instance.Right - thisPoint.X - point.X;
+                instance.label1.Font = instance.label2.Font = font;
+                instance.label1.ForeColor = instance.label2.ForeColor = forecolor;
                 allText = scrollStr;
                 if (scrollStr.Length >= 200)
                 {
-                    instance1.label1.Text = scrollStr.Substring(0, 200);
+                    instance.label1.Text = scrollStr.Substring(0, 200);
                 }
                 else
                 {
-                    instance1.label1.Text = scrollStr;
+                    instance.label1.Text = scrollStr;
                     // Short text fits in one chunk. The -1 makes the increment below yield 0, so
                     // label2 repeats the whole text, set off by a gap of the overlay width.
-                    lableIndex = -1;
+                    chunkIndex = -1;
                     hasTillEnd = true;
                 }
-                g1 = instance1.label1.CreateGraphics();
+                g1 = instance.label1.CreateGraphics();
                 s1 = new SizeF();
-                s1 = g1.MeasureString(instance1.label1.Text, instance1.label1.Font);
+                s1 = g1.MeasureString(instance.label1.Text, instance.label1.Font);
                 // The 20 px padding keeps consecutive captions from touching.
-                instance1.label1.Width = (int)s1.Width + 20;
-                instance1.label1.Height = (int)s1.Height;
+                instance.label1.Width = (int)s1.Width + 20;
+                instance.label1.Height = (int)s1.Height;
                 if (hasTillEnd)
                 {
-                    instance1.label2.Left = instance1.label1.Right + instance1.Width;
+                    instance.label2.Left = instance.label1.Right + instance.Width;
                     hasTillEnd = false;
                 }
                 else
                 {
                     // label2 follows label1 directly so the ticker reads as one line.
-                    instance1.label2.Left = instance1.label1.Right;
+                    instance.label2.Left = instance.label1.Right;
                 }
-                lableIndex++;
-                if (scrollStr.Substring(200 * lableIndex).Length < 200)
+                chunkIndex++;
+                if (scrollStr.Substring(200 * chunkIndex).Length < 200)
                 {
-                    instance1.label2.Text = allText.Substring(200 * lableIndex);
-                    lableIndex = -1;
+                    instance.label2.Text = allText.Substring(200 * chunkIndex);
+                    chunkIndex = -1;
                     hasTillEnd = true;
                 }
                 else
                 {
-                    instance1.label2.Text = allText.Substring(200 * lableIndex, 200);
+                    instance.label2.Text = allText.Substring(200 * chunkIndex, 200);
                 }
-                g2 = instance1.label1.CreateGraphics();
+                g2 = instance.label1.CreateGraphics();
                 s2 = new SizeF();
-                s2 = g2.MeasureString(instance1.label2.Text, instance1.label2.Font);
-                instance1.label2.Width = (int)s2.Width + 20;
-                instance1.label2.Height = (int)s2.Height;
+                s2 = g2.MeasureString(instance.label2.Text, instance.label2.Font);
+                instance.label2.Width = (int)s2.Width + 20;
+                instance.label2.Height = (int)s2.Height;
             }
-            else if (!instance1.IsDisposed)
+            else if (!instance.IsDisposed)
             {
-                lableIndex = 0;
+                chunkIndex = 0;
                 // The same intervals as the constructor's, so a new speed takes effect at once.
-                instance1.timer1.Interval = speed == 1 ? 200 : speed == 2 ? 150 : speed == 3 ? 80 : speed == 4 ? 20 : 40;
-                instance1.Location = new Point(point.X + thisPoint.X, point.Y + thisPoint.Y);
-                instance1.Width = width;
-                instance1.Height = height;
-                instance1.label1.Top = instance1.label2.Top = 0;
-                instance1.label1.Left = instance1.Right - thisPoint.X - point.X;
-                instance1.label1.Font = instance1.label2.Font = font;
-                instance1.label1.ForeColor = instance1.label2.ForeColor = forecolor;
+                instance.timer1.Interval = speed == 1 ? 200 : speed == 2 ? 150 : speed == 3 ? 80 : speed == 4 ? 20 : 40;
+                instance.Location = new Point(point.X + thisPoint.X, point.Y + thisPoint.Y);
+                instance.Width = width;
+                instance.Height = height;
+                instance.label1.Top = instance.label2.Top = 0;
+                instance.label1.Left = instance.Right - thisPoint.X - point.X;
+                instance.label1.Font = instance.label2.Font = font;
+                instance.label1.ForeColor = instance.label2.ForeColor = forecolor;
                 allText = scrollStr;
                 if (scrollStr.Length >= 200)
                 {
-                    instance1.label1.Text = scrollStr.Substring(0, 200);
+                    instance.label1.Text = scrollStr.Substring(0, 200);
                 }
                 else
                 {
-                    instance1.label1.Text = scrollStr;
-                    lableIndex = -1;
+                    instance.label1.Text = scrollStr;
+                    chunkIndex = -1;
                     hasTillEnd = true;
                 }
                 g1.Dispose();
-                g1 = instance1.label1.CreateGraphics();
+                g1 = instance.label1.CreateGraphics();
                 s1 = new SizeF();
-                s1 = g1.MeasureString(instance1.label1.Text, instance1.label1.Font);
-                instance1.label1.Width = (int)s1.Width + 20;
-                instance1.label1.Height = (int)s1.Height;
+                s1 = g1.MeasureString(instance.label1.Text, instance.label1.Font);
+                instance.label1.Width = (int)s1.Width + 20;
+                instance.label1.Height = (int)s1.Height;
                 if (hasTillEnd)
                 {
-                    instance1.label2.Left = instance1.label1.Right + instance1.Width;
+                    instance.label2.Left = instance.label1.Right + instance.Width;
                     hasTillEnd = false;
                 }
                 else
                 {
-                    instance1.label2.Left = instance1.label1.Right;
+                    instance.label2.Left = instance.label1.Right;
                 }
-                lableIndex++;
-                if (scrollStr.Substring(200 * lableIndex).Length < 200)
+                chunkIndex++;
+                if (scrollStr.Substring(200 * chunkIndex).Length < 200)
                 {
-                    instance1.label2.Text = allText.Substring(200 * lableIndex);
-                    lableIndex = -1;
+                    instance.label2.Text = allText.Substring(200 * chunkIndex);
+                    chunkIndex = -1;
                     hasTillEnd = true;
                 }
                 else
                 {
-                    instance1.label2.Text = allText.Substring(200 * lableIndex, 200);
+                    instance.label2.Text = allText.Substring(200 * chunkIndex, 200);
                 }
                 g2.Dispose();
-                g2 = instance1.label1.CreateGraphics();
+                g2 = instance.label1.CreateGraphics();
                 s2 = new SizeF();
-                s2 = g2.MeasureString(instance1.label2.Text, instance1.label2.Font);
-                instance1.label2.Width = (int)s2.Width + 20;
-                instance1.label2.Height = (int)s2.Height;
+                s2 = g2.MeasureString(instance.label2.Text, instance.label2.Font);
+                instance.label2.Width = (int)s2.Width + 20;
+                instance.label2.Height = (int)s2.Height;
             }
             else
             {
-                lableIndex = 0;
-                instance1 = new ScrollTitle(speed);
-                instance1.Location = new Point(point.X + thisPoint.X, point.Y + thisPoint.Y);
-                instance1.Width = width;
-                instance1.Height = height;
-                instance1.label1.Top = instance1.label2.Top = 0;
-                instance1.label1.Left = instance1.Right - thisPoint.X - point.X;
-                instance1.label1.Font = instance1.label2.Font = font;
-                instance1.label1.ForeColor = instance1.label2.ForeColor = forecolor;
+                chunkIndex = 0;
+                instance = new ScrollTitle(speed);
+                instance.Location = new Point(point.X + thisPoint.X, point.Y + thisPoint.Y);
+                instance.Width = width;
+                instance.Height = height;
+                instance.label1.Top = instance.label2.Top = 0;
+                instance.label1.Left = instance.Right - thisPoint.X - point.X;
+                instance.label1.Font = instance.label2.Font = font;
+                instance.label1.ForeColor = instance.label2.ForeColor = forecolor;
                 allText = scrollStr;
                 if (scrollStr.Length >= 200)
                 {
-                    instance1.label1.Text = scrollStr.Substring(0, 200);
+                    instance.label1.Text = scrollStr.Substring(0, 200);
                 }
                 else
                 {
-                    instance1.label1.Text = scrollStr;
-                    lableIndex = -1;
+                    instance.label1.Text = scrollStr;
+                    chunkIndex = -1;
                     hasTillEnd = true;
                 }
-                g1 = instance1.label1.CreateGraphics();
+                g1 = instance.label1.CreateGraphics();
                 s1 = new SizeF();
-                s1 = g1.MeasureString(instance1.label1.Text, instance1.label1.Font);
-                instance1.label1.Width = (int)s1.Width + 20;
-                instance1.label1.Height = (int)s1.Height;
+                s1 = g1.MeasureString(instance.label1.Text, instance.label1.Font);
+                instance.label1.Width = (int)s1.Width + 20;
+                instance.label1.Height = (int)s1.Height;
                 if (hasTillEnd)
                 {
-                    instance1.label2.Left = instance1.label1.Right + instance1.Width;
+                    instance.label2.Left = instance.label1.Right + instance.Width;
                     hasTillEnd = false;
                 }
                 else
                 {
-                    instance1.label2.Left = instance1.label1.Right;
+                    instance.label2.Left = instance.label1.Right;
                 }
-                lableIndex++;
-                if (scrollStr.Substring(200 * lableIndex).Length < 200)
+                chunkIndex++;
+                if (scrollStr.Substring(200 * chunkIndex).Length < 200)
                 {
-                    instance1.label2.Text = allText.Substring(200 * lableIndex);
-                    lableIndex = -1;
+                    instance.label2.Text = allText.Substring(200 * chunkIndex);
+                    chunkIndex = -1;
                     hasTillEnd = true;
                 }
                 else
                 {
-                    instance1.label2.Text = allText.Substring(200 * lableIndex, 200);
+                    instance.label2.Text = allText.Substring(200 * chunkIndex, 200);
                 }
-                g2 = instance1.label1.CreateGraphics();
+                g2 = instance.label1.CreateGraphics();
                 s2 = new SizeF();
-                s2 = g2.MeasureString(instance1.label2.Text, instance1.label2.Font);
-                instance1.label2.Width = (int)s2.Width + 20;
-                instance1.label2.Height = (int)s2.Height;
+                s2 = g2.MeasureString(instance.label2.Text, instance.label2.Font);
+                instance.label2.Width = (int)s2.Width + 20;
+                instance.label2.Height = (int)s2.Height;
             }
             // Read after every branch so the recycle threshold matches where label1 now starts.
-            startPosition = instance1.label1.Left;
-            return instance1;
+            startPosition = instance.label1.Left;
+            return instance;
         }
 
         private void timer1_Tick(object sender, EventArgs e)
@@ -323,61 +323,61 @@ namespace QuataLia.AdPlayListEditor
             label2.Left = label2.Left - 3;
             // startPosition normally equals the width, so this threshold is 0. A caption is
             // recycled once it has left the left edge entirely.
-            if (label1.Right < startPosition - instance1.Width || label2.Right < startPosition - instance1.Width)
+            if (label1.Right < startPosition - instance.Width || label2.Right < startPosition - instance.Width)
             {
-                lableIndex++;
+                chunkIndex++;
                 // At most one caption is recycled per tick. It moves behind the other and takes
                 // the next chunk.
-                if (label1.Right < startPosition - instance1.Width)
+                if (label1.Right < startPosition - instance.Width)
                 {
                     if (hasTillEnd)
                     {
-                        instance1.label1.Left = instance1.label2.Right + instance1.Width;
+                        instance.label1.Left = instance.label2.Right + instance.Width;
                         hasTillEnd = false;
                     }
                     else
                     {
-                        instance1.label1.Left = instance1.label2.Right;
+                        instance.label1.Left = instance.label2.Right;
                     }
-                    if (allText.Substring(200 * lableIndex).Length < 200)
+                    if (allText.Substring(200 * chunkIndex).Length < 200)
                     {
-                        instance1.label1.Text = allText.Substring(200 * lableIndex);
-                        lableIndex = -1;
+                        instance.label1.Text = allText.Substring(200 * chunkIndex);
+                        chunkIndex = -1;
                         hasTillEnd = true;
                     }
                     else
                     {
-                        instance1.label1.Text = allText.Substring(200 * lableIndex, 200);
+                        instance.label1.Text = allText.Substring(200 * chunkIndex, 200);
                     }
                     // Re-measured because the width has to follow the new text.
-                    s1 = g1.MeasureString(instance1.label1.Text, instance1.label1.Font);
-                    instance1.label1.Width = (int)s1.Width + 20;
-                    instance1.label1.Height = (int)s1.Height;
+                    s1 = g1.MeasureString(instance.label1.Text, instance.label1.Font);
+                    instance.label1.Width = (int)s1.Width + 20;
+                    instance.label1.Height = (int)s1.Height;
                 }
                 else
                 {
                     if (hasTillEnd)
                     {
-                        instance1.label2.Left = instance1.label1.Right + instance1.Width;
+                        instance.label2.Left = instance.label1.Right + instance.Width;
                         hasTillEnd = false;
                     }
                     else
                     {
-                        label2.Left = instance1.label1.Right;
+                        label2.Left = instance.label1.Right;
                     }
-                    if (allText.Substring(200 * lableIndex).Length < 200)
+                    if (allText.Substring(200 * chunkIndex).Length < 200)
                     {
-                        instance1.label2.Text = allText.Substring(200 * lableIndex);
-                        lableIndex = -1;
+                        instance.label2.Text = allText.Substring(200 * chunkIndex);
+                        chunkIndex = -1;
                         hasTillEnd = true;
                     }
                     else
                     {
-                        instance1.label2.Text = allText.Substring(200 * lableIndex, 200);
+                        instance.label2.Text = allText.Substring(200 * chunkIndex, 200);
                     }
-                    s2 = g2.MeasureString(instance1.label2.Text, instance1.label2.Font);
-                    instance1.label2.Width = (int)s2.Width + 20;
-                    instance1.label2.Height = (int)s2.Height;
+                    s2 = g2.MeasureString(instance.label2.Text, instance.label2.Font);
+                    instance.label2.Width = (int)s2.Width + 20;
+                    instance.label2.Height = (int)s2.Height;
                 }
             }
             // The labels are hidden, so a repaint is forced each tick to show the new positions.

@@ -827,32 +827,32 @@ namespace QuataLia.AdPlayListEditor
             // Lookup order: the buffer XML is used if present. Otherwise the buffer CFG, seeded
             // from config when missing, is loaded through MediaCard, and the XML is checked for
             // afterwards. Returns false when none of the three files exist.
-            string _AdSetXMLPath = Application.StartupPath + "\\buffer\\iSysPara.xml";
-            string _SysConfigPath_ = Application.StartupPath + "\\buffer\\ADPSysSet.CFG";
-            string _SysConfigPath = Application.StartupPath + "\\config\\ADPSysSet.CFG";
-            if (!File.Exists(_AdSetXMLPath))
+            string xmlPath = Application.StartupPath + "\\buffer\\iSysPara.xml";
+            string bufferConfigPath = Application.StartupPath + "\\buffer\\ADPSysSet.CFG";
+            string configPath = Application.StartupPath + "\\config\\ADPSysSet.CFG";
+            if (!File.Exists(xmlPath))
             {
-                if (!File.Exists(_SysConfigPath_))
+                if (!File.Exists(bufferConfigPath))
                 {
-                    if (!File.Exists(_SysConfigPath))
+                    if (!File.Exists(configPath))
                     {
                         return false;
                     }
                 }             
                 QuataLia.PackageCore.MediaCard _tmpMedia = new QuataLia.PackageCore.MediaCard(new List<QuataLia.PackageCore.ScheduleItem>(),false);
-                if (!File.Exists(_SysConfigPath_))//buffer下的系统配置不存在，则将config下的复制到buffer下
+                if (!File.Exists(bufferConfigPath))//buffer下的系统配置不存在，则将config下的复制到buffer下
                 {
-                    File.Copy(_SysConfigPath, _SysConfigPath_, true);
+                    File.Copy(configPath, bufferConfigPath, true);
                 }
-                _tmpMedia.LoadSystemConfig(_SysConfigPath_);//载入系统配置
-                if (File.Exists(_AdSetXMLPath) == false)//如果建立失败，返回
+                _tmpMedia.LoadSystemConfig(bufferConfigPath);//载入系统配置
+                if (File.Exists(xmlPath) == false)//如果建立失败，返回
                 {
                     return false;
                 }
             }
             XmlDocument _XmlFile = new XmlDocument();
             //读取文件的一个选项
-            _XmlFile.Load(_AdSetXMLPath);
+            _XmlFile.Load(xmlPath);
             int value = -1;
             // These are fallback selections for entries missing from the file. They must run after
             // ApplyLanguage has refilled the items, or the indexes would not exist. Boxes not set
@@ -1003,10 +1003,10 @@ namespace QuataLia.AdPlayListEditor
         /// </summary>
         private void SaveSystemConfig()
         {
-            string AdSet_ = Application.StartupPath + "\\buffer\\iSysPara.xml";//保存迁入播放系统设置信息
+            string xmlPath = Application.StartupPath + "\\buffer\\iSysPara.xml";//保存迁入播放系统设置信息
 
-            string _SysConfigPath_ = Application.StartupPath + "\\buffer\\ADPSysSet.CFG";
-            string _SysConfigPath = Application.StartupPath + "\\config\\ADPSysSet.CFG";
+            string bufferConfigPath = Application.StartupPath + "\\buffer\\ADPSysSet.CFG";
+            string configPath = Application.StartupPath + "\\config\\ADPSysSet.CFG";
 
             string groupTemplate = "<group name=\"{0}\" mode=\"{1}\">";
             string itemTemplate = "<pi name=\"{0}\" value=\"{1}\"/>";
@@ -1014,7 +1014,7 @@ namespace QuataLia.AdPlayListEditor
             // Passing false overwrites the whole file, which is rebuilt from the controls each
             // time. Entries with no control shown here, such as Storage Priority and Playback
             // Mode, are not carried over from an earlier file.
-            using (StreamWriter writer = new StreamWriter(AdSet_, false, Encoding.Default))
+            using (StreamWriter writer = new StreamWriter(xmlPath, false, Encoding.Default))
             {
                 // The declaration names the same encoding the writer uses, so XmlDocument.Load
                 // decodes the file with the code page it was written in.
@@ -1070,8 +1070,8 @@ namespace QuataLia.AdPlayListEditor
             // buffer CFG from it. Only after that is the CFG copied over the one in config, so
             // both folders end with the same settings.
             QuataLia.PackageCore.MediaCard _tmpMedia = new QuataLia.PackageCore.MediaCard(new List<QuataLia.PackageCore.ScheduleItem>(), false);
-            _tmpMedia.SaveSystemConfig(AdSet_, _SysConfigPath_);//将系统配置文件发送到随身钱包和下钱包(buffer)
-            File.Copy(_SysConfigPath_, _SysConfigPath, true);//将系统缓冲文件复制到config下
+            _tmpMedia.SaveSystemConfig(xmlPath, bufferConfigPath);//将系统配置文件发送到随身钱包和下钱包(buffer)
+            File.Copy(bufferConfigPath, configPath, true);//将系统缓冲文件复制到config下
            
 
         }
@@ -1086,7 +1086,7 @@ namespace QuataLia.AdPlayListEditor
             // The default file writes this value plus one, because OSD Language is stored one
             // higher than the index.
             int _languageId = 0;
-            switch (QuataLia.AdPlayListEditor.Properties.Settings.Default.Language.ToString())
+            switch (QuataLia.AdPlayListEditor.Properties.Settings.Default.Language)
             {
                 case "en":
                     _languageId = 0;
@@ -1110,9 +1110,9 @@ namespace QuataLia.AdPlayListEditor
         internal void CreateDefaultSystemConfig()
         {           
             // The buffer XML is overwritten without checking for an existing file.
-            string _AdSetXMLPath = Application.StartupPath + "\\buffer\\iSysPara.xml";
-            string _SysConfigPath_ = Application.StartupPath + "\\buffer\\ADPSysSet.CFG";
-            using (StreamWriter writer = new StreamWriter(_AdSetXMLPath, false, Encoding.Default))
+            string xmlPath = Application.StartupPath + "\\buffer\\iSysPara.xml";
+            string bufferConfigPath = Application.StartupPath + "\\buffer\\ADPSysSet.CFG";
+            using (StreamWriter writer = new StreamWriter(xmlPath, false, Encoding.Default))
             {
                 writer.WriteLine("<?xml version=\"1.0\" encoding=\"" + Encoding.Default.BodyName + "\"?>");
                 writer.WriteLine("<programe>");
@@ -1184,7 +1184,7 @@ namespace QuataLia.AdPlayListEditor
             // Unlike SaveSystemConfig, this only produces the buffer CFG; nothing is copied to
             // config.
             QuataLia.PackageCore.MediaCard _tmpMedia = new QuataLia.PackageCore.MediaCard(new List<QuataLia.PackageCore.ScheduleItem>(), false);
-            _tmpMedia.SaveSystemConfig(_AdSetXMLPath, _SysConfigPath_);//将系统配置文件发送到随身钱包和下钱包(buffer)
+            _tmpMedia.SaveSystemConfig(xmlPath, bufferConfigPath);//将系统配置文件发送到随身钱包和下钱包(buffer)
             
         }
 
@@ -1614,12 +1614,12 @@ namespace QuataLia.AdPlayListEditor
                 }
 
                 //加载亮度，对比度和饱和度
-                XmlDocument doc3 = new XmlDocument();
-                doc3.Load(clientviewPath);
+                XmlDocument clientViewDoc = new XmlDocument();
+                clientViewDoc.Load(clientviewPath);
                 // Only the top-level node named ClientViewConfig is read, so the declaration is
                 // skipped. int.Parse throws on an empty or non-numeric element, and a value
                 // outside 0..100 makes the track bar throw; both end in the catch below.
-                foreach (XmlNode node in doc3.ChildNodes)
+                foreach (XmlNode node in clientViewDoc.ChildNodes)
                 {
                     if (node.Name.Equals("ClientViewConfig"))
                     {                        
@@ -1803,7 +1803,7 @@ namespace QuataLia.AdPlayListEditor
             // child of a timer control. The order is common, then Sunday through Saturday, and
             // deeper nesting is not searched. When none are found the result is an empty array,
             // never null.
-            List<System.Windows.Forms.ComboBox> cb1 = new List<System.Windows.Forms.ComboBox>();
+            List<System.Windows.Forms.ComboBox> comboBoxes = new List<System.Windows.Forms.ComboBox>();
 
             #region 常用界面集合-----GroupBox
 
@@ -1817,7 +1817,7 @@ namespace QuataLia.AdPlayListEditor
                         {
                             System.Windows.Forms.ComboBox cb = ((control as System.Windows.Forms.ComboBox)); 
 
-                            cb1.Add(cb);//1
+                            comboBoxes.Add(cb);//1
 
                         }
                     }
@@ -1837,7 +1837,7 @@ namespace QuataLia.AdPlayListEditor
                         {
                             System.Windows.Forms.ComboBox cb = ((control as System.Windows.Forms.ComboBox));
 
-                            cb1.Add(cb);//1
+                            comboBoxes.Add(cb);//1
 
                         }
                     }
@@ -1856,7 +1856,7 @@ namespace QuataLia.AdPlayListEditor
                         {
                             System.Windows.Forms.ComboBox cb = ((control as System.Windows.Forms.ComboBox));
 
-                            cb1.Add(cb);//1
+                            comboBoxes.Add(cb);//1
 
                         }
                     }
@@ -1873,7 +1873,7 @@ namespace QuataLia.AdPlayListEditor
                         if (control is System.Windows.Forms.ComboBox)
                         {
                             System.Windows.Forms.ComboBox cb = ((control as System.Windows.Forms.ComboBox));
-                            cb1.Add(cb);//2
+                            comboBoxes.Add(cb);//2
 
                         }
                     }
@@ -1891,7 +1891,7 @@ namespace QuataLia.AdPlayListEditor
                         {
                             System.Windows.Forms.ComboBox cb = ((control as System.Windows.Forms.ComboBox));
 
-                            cb1.Add(cb);//3
+                            comboBoxes.Add(cb);//3
 
                         }
                     }
@@ -1908,7 +1908,7 @@ namespace QuataLia.AdPlayListEditor
                         if (control is System.Windows.Forms.ComboBox)
                         {
                             System.Windows.Forms.ComboBox cb = ((control as System.Windows.Forms.ComboBox));
-                            cb1.Add(cb);//4
+                            comboBoxes.Add(cb);//4
 
                         }
                     }
@@ -1926,7 +1926,7 @@ namespace QuataLia.AdPlayListEditor
                         {
                             System.Windows.Forms.ComboBox cb = ((control as System.Windows.Forms.ComboBox));
 
-                            cb1.Add(cb);//5
+                            comboBoxes.Add(cb);//5
 
                         }
                     }
@@ -1944,7 +1944,7 @@ namespace QuataLia.AdPlayListEditor
                         {
                             System.Windows.Forms.ComboBox cb = ((control as System.Windows.Forms.ComboBox));
 
-                            cb1.Add(cb);//6
+                            comboBoxes.Add(cb);//6
 
                         }
 
@@ -1953,7 +1953,7 @@ namespace QuataLia.AdPlayListEditor
             }
             #endregion
             ///获取泛型list转化成数组
-            cbs = cb1.ToArray();
+            cbs = comboBoxes.ToArray();
 
         }
     }

@@ -26,10 +26,10 @@ namespace QuataLia.AdPlayListEditor
         public static T GetControl<T>(string controlName, Control parentControl) where T: UserControl
         {
             Dictionary<string, UserControl> dictionary;
-            T local = default(T);
+            T control = default(T);
             if (m_FormCollection.ContainsKey(controlName))
             {
-                local = (T) m_FormCollection[controlName];
+                control = (T) m_FormCollection[controlName];
             }
             else
             {
@@ -46,7 +46,7 @@ namespace QuataLia.AdPlayListEditor
                             // case, and a public or non-public parameterless constructor is
                             // accepted. A type that is not a T fails the cast and reaches the last
                             // catch.
-                            local = (T) typeof(UserControlCollection).Assembly.CreateInstance(controlName, true, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null, null);
+                            control = (T) typeof(UserControlCollection).Assembly.CreateInstance(controlName, true, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null, null);
                         }
                         catch (ArgumentNullException)
                         {
@@ -66,14 +66,14 @@ namespace QuataLia.AdPlayListEditor
                         }
                         // Only a created panel is stored; after a failure null is returned and the
                         // next call tries again.
-                        if (local != null)
+                        if (control != null)
                         {
-                            m_FormCollection.Add(controlName, local);
+                            m_FormCollection.Add(controlName, control);
                         }
                     }
                     else
                     {
-                        local = (T) m_FormCollection[controlName];
+                        control = (T) m_FormCollection[controlName];
                     }
                 }
                 finally
@@ -81,13 +81,13 @@ namespace QuataLia.AdPlayListEditor
                     Monitor.Exit(dictionary);
                 }
             }
-            if (parentControl != null && local != null)
+            if (parentControl != null && control != null)
             {
-                parentControl.Controls.Add(local);
+                parentControl.Controls.Add(control);
                 // Fill makes the panel take up the parent's whole client area.
-                local.Dock = DockStyle.Fill;
+                control.Dock = DockStyle.Fill;
             }
-            return local;
+            return control;
         }
     }
 }

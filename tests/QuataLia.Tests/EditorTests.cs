@@ -183,8 +183,8 @@ namespace QuataLia.Tests
             {
                 using (Font font = new Font(FontFamily.GenericSansSerif, 24))
                 {
-                    ScrollTitle overlay = ScrollTitle.Instantce1(Point.Empty, font, Color.Red, "Sale today", 1, Point.Empty, 300, 37);
-                    Assert.Same(overlay, ScrollTitle.Instantce1(Point.Empty, font, Color.Red, "Sale today", 4, Point.Empty, 300, 37));
+                    ScrollTitle overlay = ScrollTitle.Instance(Point.Empty, font, Color.Red, "Sale today", 1, Point.Empty, 300, 37);
+                    Assert.Same(overlay, ScrollTitle.Instance(Point.Empty, font, Color.Red, "Sale today", 4, Point.Empty, 300, 37));
                     Assert.Equal(20, EditorHost.Field<System.Windows.Forms.Timer>(overlay, "timer1").Interval);
                     overlay.Dispose();
                 }
